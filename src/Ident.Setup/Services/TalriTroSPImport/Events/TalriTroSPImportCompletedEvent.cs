@@ -1,0 +1,8 @@
+using Qiagen.ApplicationFramework.Foundation.AsyncServices;
+
+namespace Ident.Setup.Services.TalriTroSPImport.Events
+{
+    public class TalriTroSPImportCompletedEvent : AsyncServiceCompletedEvent<TalriTroSPImportCompletedArgs>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ident.Setup.Services
+{
+    public interface IGetWorklistReportPathService
+    { 
+        string GetReportPath(string worklistName);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ident.Setup.Utility
+{
+    public enum WorklistEditorAction
+    {
+        Invalid,
+        Create,
+        Modify,
+        Duplicate
+    }
+}

@@ -1,0 +1,8 @@
+using Qiagen.ApplicationFramework.Foundation.Events;
+
+namespace Ident.Setup.InternalEvents
+{
+    public class RequestDisposeSetupWizardEvent : EventAggregatorEventBase<EmptyEventArgument>
+    {
+    }
+}

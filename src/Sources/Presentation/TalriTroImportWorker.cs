@@ -1,0 +1,320 @@
+using Ident.Infrastructure.Factories.Worklists;
+using Ident.Infrastructure.Interfaces;
+using Ident.Infrastructure.Interfaces.Instruments;
+using Ident.Infrastructure.Interfaces.Navigation;
+using Ident.Infrastructure.Interfaces.Plugins;
+using Ident.Infrastructure.Interfaces.Settings;
+using Ident.Infrastructure.Utilities;
+using Ident.ObjectModel.Controls;
+using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.IdentSettings;
+using Ident.ObjectModel.Profiles;
+using Ident.ObjectModel.Profiles.Assay;
+using Ident.ObjectModel.Worklists;
+using Ident.Setup.Resources;
+using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
+using Ident.Setup.Services.WorklistImportExport.Events;
+using Microsoft.Practices.Unity;
+using Qiagen.ApplicationFramework.Foundation.AsyncServices;
+using Qiagen.ApplicationFramework.Foundation.Data;
+using Qiagen.ApplicationFramework.Foundation.Logging;
+using Qiagen.ApplicationFramework.Foundation.Security;
+using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
+using Qiagen.ApplicationFramework.Foundation.Utility.Serialization;
+using Qiagen.ApplicationFramework.Internationalization;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows;
+
+namespace Ident.Setup.Services.WorklistImportExport
+{
+	public partial class TalriTroImportWorker : WorkerThreadBase<TalriTroImportCompletedEvent, TalriTroImportCompletedArgs, AsyncServiceProgressEvent<AsyncServiceProgressArgs>, AsyncServiceProgressArgs>
+	{
+		private global::Ident.ObjectModel.Worklists.Worklist InitializeWorklist(SecondLevel.OutputPlateTrackNode plate, QiagenObservableList<FourthLevel.MessageNode> messageList, string rotorType, double reactionVolume, string name)
+		{
+			var obj = new global::Ident.ObjectModel.Worklists.Worklist
+			{
+				Source = WorklistSource.QS,
+				WorklistRunStatus = WorklistRunStatus.PreRun,
+				ApplicationMode = ACGJOECGNOCNONFDMIHNEIJLCINHLEGAFLAJ,
+				CreatorName = JIBIKNCFNBMGLEMIOKBKLFPMCDEMFDOGBDLC,
+				CreationDate = CLDCMBPENBMBAEBBLCNPOJMNNLPHBLLEFJMN.ToUniversalTime(),
+				LastModifierName = JIBIKNCFNBMGLEMIOKBKLFPMCDEMFDOGBDLC,
+				LastModifiedDate = CLDCMBPENBMBAEBBLCNPOJMNNLPHBLLEFJMN.ToUniversalTime(),
+				LastUsedDate = null,
+				LastUserName = string.Empty,
+				Name = name,
+				IsLocked = true,
+				IsMarkedAsFinished = true,
+				ReactionVolume = reactionVolume,
+				RotorTypeName = rotorType,
+				AssayRackId = plate.PlateId,
+				TalriTroAsResultFile = PJECEMKIMDNDNDCCJEFMJIPOAJKFOECGDBHI,
+				SoftwareVersion = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SoftwareVersion,
+				QSOperatorName = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.Operator,
+				ProcessConfigurationProfile = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.ProcessConfigurationProfile,
+				StartOfAssaySetupRun = HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF,
+				EndOfAssaySetupRun = ParseDateTime(DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.EndOfRun),
+				QSASSerialNumber = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.QSASSerialNumber
+			};
+			FillMessage(messageList, obj.Messages);
+			return obj;
+		}
+
+		private void FillMessage(IQiagenObservableList<FourthLevel.MessageNode> messageList, IQiagenObservableList<global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage> messages)
+		{
+			foreach (FourthLevel.MessageNode item in messageList)
+			{
+				var talriTroMessage = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage();
+				talriTroMessage.MessageText = item.MessageText;
+				int messageId;
+				if (int.TryParse(item.MessageId, NumberStyles.Integer, CultureInfo.InvariantCulture, out messageId))
+				{
+					talriTroMessage.MessageId = messageId;
+				}
+				talriTroMessage.CommandName = item.CommandName;
+				talriTroMessage.Timestamp = ParseDateTime(item.Timestamp);
+				messages.Add(talriTroMessage);
+			}
+		}
+
+		private string CreateWorklistName(SecondLevel.OutputPlateTrackNode plate)
+		{
+			string text = HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Year + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Month.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Day.ToString("00", CultureInfo.CurrentCulture) + "-" + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Hour.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Minute.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Second.ToString("00", CultureInfo.CurrentCulture);
+			return StringFormatter.Format(CultureInfo.CurrentUICulture, Labels.TalriTroImport_Worklist_Name, DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.BatchId, plate.SlotName, plate.PlateId, text);
+		}
+
+		private void AddSamplePrepInformation(global::Ident.ObjectModel.Worklists.Worklist worklist)
+		{
+			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack != null)
+			{
+				worklist.SPDeviceSerial = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPDeviceSerial;
+				worklist.SamplePrepTimeZone = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.TimeZone;
+				worklist.SamplePrepBatches.Clear();
+				worklist.SamplePrepLoadedKits.Clear();
+				foreach (ThirdLevel.SPBatchNode sPBatch in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPBatchList)
+				{
+					var samplePrepBatch = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel.SamplePrepBatch();
+					samplePrepBatch.BatchId = sPBatch.BatchId;
+					samplePrepBatch.KitInformation.Clear();
+					samplePrepBatch.Messages.Clear();
+					FillMessage(sPBatch.MessagesList, samplePrepBatch.Messages);
+					foreach (FourthLevel.KitInformationNode kitInformation in sPBatch.KitInformationList)
+					{
+						var talriTroKitInformation = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroKitInformation();
+						talriTroKitInformation.ExpirationDate = ParseDateTime(kitInformation.ExpirationDate);
+						talriTroKitInformation.Homogeneity = kitInformation.Homogeneity;
+						talriTroKitInformation.IdentNo = kitInformation.IdentNo;
+						talriTroKitInformation.LotNumber = kitInformation.LotNumber;
+						talriTroKitInformation.Name = kitInformation.Name;
+						samplePrepBatch.KitInformation.Add(talriTroKitInformation);
+					}
+					samplePrepBatch.StartBatchTime = ParseDateTime(sPBatch.StartBatchTime);
+					samplePrepBatch.EndBatchTime = ParseDateTime(sPBatch.EndBatchTime);
+					samplePrepBatch.UserNameOrdered = sPBatch.UserNameOrdered;
+					samplePrepBatch.UserNameStarted = sPBatch.UserNameStarted;
+					samplePrepBatch.SPRunMode = MapTalriTroRunMode(sPBatch.SamplePrepRunMode);
+					worklist.SamplePrepBatches.Add(samplePrepBatch);
+				}
+			}
+			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack != null)
+			{
+				foreach (ThirdLevel.SPLoadedKitNode sPLoadedKit in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList)
+				{
+					var samplePrepLoadedKit = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel.SamplePrepLoadedKit();
+					samplePrepLoadedKit.ExpiryDate = ParseDateTime(sPLoadedKit.ExpiryDate);
+					samplePrepLoadedKit.LotNumber = sPLoadedKit.LotNumber;
+					samplePrepLoadedKit.MaterialNumber = sPLoadedKit.MaterialNumber;
+					samplePrepLoadedKit.ProductName = sPLoadedKit.ProductName;
+					samplePrepLoadedKit.KitRef = sPLoadedKit.KitRef;
+					samplePrepLoadedKit.KitBarcode = sPLoadedKit.KitBarcode;
+					worklist.SamplePrepLoadedKits.Add(samplePrepLoadedKit);
+				}
+			}
+		}
+
+		private static TalriTroRunMode MapTalriTroRunMode(string mode)
+		{
+			if (mode == "normal")
+			{
+				return TalriTroRunMode.Normal;
+			}
+			if (mode == "singlebatch")
+			{
+				return TalriTroRunMode.SingleBatch;
+			}
+			if (mode == "multibatch")
+			{
+				return TalriTroRunMode.MultiBatch;
+			}
+			return TalriTroRunMode.Normal;
+		}
+
+		private bool CheckAssayPointTrackSPBatchIdReference(SecondLevel.OutputPlateTrackNode plate)
+		{
+			List<string> assayPointTrackBatchId = new List<string>();
+			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack != null)
+			{
+				assayPointTrackBatchId.AddRange((from x in plate.AssayPointTrack
+					select x.SPBatchId).Distinct());
+				IEnumerable<ThirdLevel.SPBatchNode> enumerable = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPBatchList
+					where assayPointTrackBatchId.Contains(x.BatchId)
+					select x;
+				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
+				{
+					if (string.IsNullOrEmpty(assayPointTrackNode.SPBatchId))
+					{
+						continue;
+					}
+
+					if (enumerable.FirstOrDefault() != null)
+					{
+						if (enumerable.Where((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId == assayPointTrackNode.SPBatchId).Select((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId).Count() != 0)
+						{
+							break;
+						}
+						BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+						return false;
+					}
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private bool CheckAssayPointTrackKitReference(SecondLevel.OutputPlateTrackNode plate)
+		{
+			List<string> assayPointTrackKitRef = new List<string>();
+			List<string> assayPointTrackICKitRef = new List<string>();
+			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack != null)
+			{
+				assayPointTrackKitRef.AddRange((from x in plate.AssayPointTrack
+					select x.KitRef).Distinct());
+				bool flag;
+				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList
+					where assayPointTrackKitRef.Contains(x.KitRef)
+					select x;
+				foreach (ThirdLevel.AssayPointTrackNode current2 in plate.AssayPointTrack)
+				{
+					flag = true;
+					if (string.IsNullOrEmpty(current2.KitRef))
+					{
+						continue;
+					}
+					if (enumerable.FirstOrDefault() != null)
+					{
+						foreach (ThirdLevel.SPLoadedKitNode loadedKit in enumerable)
+						{
+							if (current2.KitRef != loadedKit.KitRef)
+							{
+								flag = false;
+								continue;
+							}
+							flag = true;
+							break;
+						}
+						if (!flag)
+						{
+							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+							return false;
+						}
+						continue;
+					}
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+					return false;
+				}
+				assayPointTrackICKitRef.AddRange((from x in plate.AssayPointTrack
+					select x.ICKitRef).Distinct());
+				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable2 = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList
+					where assayPointTrackICKitRef.Contains(x.KitRef)
+					select x;
+				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
+				{
+					flag = true;
+					if (string.IsNullOrEmpty(assayPointTrackNode.ICKitRef))
+					{
+						continue;
+					}
+					if (enumerable2.FirstOrDefault() != null)
+					{
+						foreach (ThirdLevel.SPLoadedKitNode item in enumerable2)
+						{
+							if (assayPointTrackNode.ICKitRef != item.KitRef)
+							{
+								flag = false;
+								continue;
+							}
+							flag = true;
+							break;
+						}
+						if (!flag)
+						{
+							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+							return false;
+						}
+						continue;
+					}
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private void SetAnalysisResultFromPlugin(global::Ident.ObjectModel.Worklists.Worklist worklist)
+		{
+			bool flag = false;
+			foreach (WorklistAssay worklistAssay in worklist.WorklistAssays)
+			{
+				AssayProfile assayProfile = null;
+				using (ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IUnitOfWorkFactory>().Create())
+				{
+					assayProfile = LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(worklistAssay.AssayProfileKey);
+				}
+				IPluginWorklistImportService pluginWorklistImportService = ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IPluginManager>().Resolve<IPluginWorklistImportService>(assayProfile.PluginKey);
+				pluginWorklistImportService.SetPluginSpecificWorklistData(worklistAssay);
+				List<QiagenMessage> message = new List<QiagenMessage>();
+				if (!pluginWorklistImportService.CanAnalysisValid(assayProfile, worklistAssay, out message))
+				{
+					flag = true;
+					break;
+				}
+			}
+			worklist.CanRunProhibited = flag;
+		}
+
+		private bool AreRotorPositionsOK(SecondLevel.OutputPlateTrackNode plate)
+		{
+			for (int i = 1; i < plate.AssayPointTrack.Count; i++)
+			{
+				if (plate.AssayPointTrack[i - 1].RotorPosition != plate.AssayPointTrack[i].RotorPosition - 1)
+				{
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg, new string[0]));
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private void CheckSamples(IQiagenObservableList<WorklistAssay> worklistAssays)
+		{
+			bool flag = false;
+			foreach (WorklistAssay item in worklistAssays)
+			{
+				if (item.WorklistSamples.Any((WorklistSample item2) => item2.UpstreamStatus == UpstreamStatus.RejectedCustomer || item2.UpstreamStatus == UpstreamStatus.RejectedOperator))
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (flag)
+			{
+				OHNKPMCAMAOAHBGPNJODCJHLNPACCKGEKBON[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Ident.Setup.Utility
+{
+    public enum WorklistState
+    {
+        Valid,
+        InvalidSamples,
+        UnclearSamples,
+        DeactivatedOrExpiredAssayProfile,
+        InvalidAssayKit,
+        DeactivatedOrExpiredAssayProfileAndInvalidAssayKit
+    }
+}

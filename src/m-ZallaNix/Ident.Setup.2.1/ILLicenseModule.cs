@@ -1,0 +1,6 @@
+/// <summary>
+/// Ident module.
+/// </summary>
+internal class ILLicenseModule
+{
+}
