@@ -1,5 +1,5 @@
 using Ident.ObjectModel.ApplicationErrorMessages;
-using Qiagen.ApplicationFramework.Foundation.Events;
+using Ralsatra.ApplicationFramework.Foundation.Events;
 
 namespace Ident.Setup.InternalEvents
 {

@@ -1,5 +1,5 @@
 using Ident.Setup.Utility;
-using Qiagen.ApplicationFramework.Foundation.Events;
+using Ralsatra.ApplicationFramework.Foundation.Events;
 
 namespace Ident.Setup.InternalEvents
 {

@@ -1564,309 +1564,309 @@ namespace Ident.Setup.Resources
 
     public class MessageKeys
     {
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_AssayAlreadyPresent_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CycleType_NotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_Exclusive_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_NotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_DistributionChannelsNotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_OpticalConfigurationNotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_ReactionVolumesNotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_RotorTypesNotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_ThermoProfilesNotMergable_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysCompatibility_AssayProfileIsDeactivated_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_AssayMaterialNumbersAreEmpty_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_EnterValidSampleNumber_ToolTip;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_InvalidLotNumber;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_LotNumberMustBeMax40AlphaChars_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberMustBeMax40AlphaChars_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberMustContain7Digits_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_DirectoryNotAccessible;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_Error_InvalidPath;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_FailedFileAndSlotInfo;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_PathNotFound;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _CopyOperationFailed_NonContguous_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ErrorMessageCustomised;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _FailedToGenerateReport;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ExportFailed_ExceptionOccured;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_ExceptionOccured;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidSampleId;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayCheckCompatibilityFailed_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForReactionVolume_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForRotor_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForRotorType_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayLoginModeNotCompatible_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayProfileMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidAssay_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidAssayProfileName_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidChecksum_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidContent_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidModeContent_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidRotorType_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidSampleId_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidSampleType_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidUpstreamstatus_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_LimsFileConncetionLost_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_malformedXml_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_ReplicatesInAssay_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImport_VersionMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _LimsImportFailed_Msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_EmptyTube_Paste_Error;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_InvalidSelectedCells_Error;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_PerforatedTargetArea_Error;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_Samples_NotEnoughRegion;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_Samples_Paste_Error;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_TargetAreaNotSelected_Error;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroAutoImport_DatabaseErrorMessage_FileInfo;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayCompatibilityFailure_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayKitInvalid_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ExceptionOccurred_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ICKitRefMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidChecksum_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidContent_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidFileVersion_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidNumberOfAssayPoints_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSampleState_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSampleType_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSlot_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_KitRefMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoMatchingAssayProfiles_Original_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoSampleMatchingAssayProfiles;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoValidSamples_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_PositionsInvalid_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotFound_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotUnique_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotUniqueSeparator_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReplicatesDetected_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_RotorTubesExceeded_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_SampleArrangementMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_SPBatchIdMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_TubeSpecifiesWrongVolume_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_WorkflowMismatch_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_WorklistAlreadyInDatabase_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_ExceptionOccurred_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_InvalidChecksum_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_InvalidContent_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ReportNotGenerated;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ReportProfileService_FailedToGenerateReport;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheck_RunCannotBeStarted_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheck_Validation_ExperimentName_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckExperimentNameIsEmpty_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckExperimentNameIsNotValid_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_ConfirmCyclerSelection_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNotAvailable_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNotReleased_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_EmptyCyclerPosition_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_NoAvailableCyclers_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_NoCyclerSelected_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeDateExpired_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidChars_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidDate_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeIsInvalid;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberHasInvalidChars_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberNotProvided_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SelectSampleIDs_MoreSampleIdSelected_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SelectSampleIDs_Samples_Overwrite_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SetupEnvViewModel_AutoImport_InvalidFiles;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_ExperimentNotValidAnymore_lbl;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoInstrument_lbl;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoWorklist_lbl;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoWorklistAssays_lbl;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_Duplicate_Samples_NotAllowed;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_ExpiryDateRequired_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_KitLotNumberRequired_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_NoTestSamplesDefined_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_RotorCapacityExceeded_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsDeactivatedAssay_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsExpiredAssayKit_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsNoAssay_val;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistImport_AlreadyExists_Text_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistPropertiesErrorMessage_ExternalOrderId;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_CommentLength;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_SampleId;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_SampleId_Regex;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistView_ExecuteWorklist_DatabaseFull;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistView_OutdatedAssayProfile_Msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistListWithAssayRackID_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistWithNoAssayRackID_msg;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistWithWrongAssayRackID_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_AssayAlreadyPresent_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CycleType_NotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_Exclusive_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_CyclingGroup_NotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_DistributionChannelsNotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_OpticalConfigurationNotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_ReactionVolumesNotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_RotorTypesNotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssayCompatibility_ThermoProfilesNotMergable_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysCompatibility_AssayProfileIsDeactivated_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_AssayMaterialNumbersAreEmpty_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_EnterValidSampleNumber_ToolTip;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_InvalidLotNumber;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_LotNumberMustBeMax40AlphaChars_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberMustBeMax40AlphaChars_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberMustContain7Digits_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_DirectoryNotAccessible;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_Error_InvalidPath;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_FailedFileAndSlotInfo;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _AutoImportTalriTroWorklistService_PathNotFound;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _CopyOperationFailed_NonContguous_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ErrorMessageCustomised;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _FailedToGenerateReport;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ExportFailed_ExceptionOccured;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_ExceptionOccured;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidSampleId;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayCheckCompatibilityFailed_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForReactionVolume_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForRotor_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForRotorType_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayLoginModeNotCompatible_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayProfileMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidAssay_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidAssayProfileName_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidChecksum_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidContent_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidModeContent_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidRotorType_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidSampleId_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidSampleType_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_InvalidUpstreamstatus_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_LimsFileConncetionLost_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_malformedXml_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_ReplicatesInAssay_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_VersionMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImportFailed_Msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_EmptyTube_Paste_Error;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_InvalidSelectedCells_Error;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_PerforatedTargetArea_Error;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_Samples_NotEnoughRegion;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_Samples_Paste_Error;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ModifyWorklist_TargetAreaNotSelected_Error;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroAutoImport_DatabaseErrorMessage_FileInfo;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayCompatibilityFailure_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayKitInvalid_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ExceptionOccurred_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ICKitRefMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidChecksum_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidContent_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidFileVersion_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidNumberOfAssayPoints_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSampleState_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSampleType_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_InvalidSlot_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_KitRefMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoMatchingAssayProfiles_Original_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoSampleMatchingAssayProfiles;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_NoValidSamples_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_PositionsInvalid_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotFound_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotUnique_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReactionVolumeNotUniqueSeparator_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_ReplicatesDetected_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_RotorTubesExceeded_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_SampleArrangementMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_SPBatchIdMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_TubeSpecifiesWrongVolume_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_WorkflowMismatch_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroImport_WorklistAlreadyInDatabase_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_ExceptionOccurred_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_InvalidChecksum_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _TalriTroSPImport_InvalidContent_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ReportNotGenerated;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ReportProfileService_FailedToGenerateReport;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheck_RunCannotBeStarted_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheck_Validation_ExperimentName_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckExperimentNameIsEmpty_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckExperimentNameIsNotValid_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_ConfirmCyclerSelection_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNotAvailable_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_CyclerNotReleased_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_EmptyCyclerPosition_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_NoAvailableCyclers_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_NoCyclerSelected_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeDateExpired_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidChars_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidDate_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeIsInvalid;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberHasInvalidChars_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ScanKitBarcode_MaterialNumberNotProvided_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SelectSampleIDs_MoreSampleIdSelected_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SelectSampleIDs_Samples_Overwrite_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SetupEnvViewModel_AutoImport_InvalidFiles;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_ExperimentNotValidAnymore_lbl;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoInstrument_lbl;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoWorklist_lbl;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _SetupRunController_Exception_NoWorklistAssays_lbl;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_Duplicate_Samples_NotAllowed;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_ExpiryDateRequired_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_KitLotNumberRequired_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_NoTestSamplesDefined_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_RotorCapacityExceeded_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsDeactivatedAssay_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsExpiredAssayKit_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistEditorController_WorklistContainsNoAssay_val;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistImport_AlreadyExists_Text_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistPropertiesErrorMessage_ExternalOrderId;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_CommentLength;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_SampleId;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistSample_Validation_SampleId_Regex;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistView_ExecuteWorklist_DatabaseFull;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistView_OutdatedAssayProfile_Msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistListWithAssayRackID_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistWithNoAssayRackID_msg;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _WorklistView_WorklistWithWrongAssayRackID_msg;
 
       static MessageKeys()
       {
         global::System.Resources.ResourceManager resourceManager = ErrorMessages.ResourceManager;
-        _AssayCompatibility_AssayAlreadyPresent_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_AssayAlreadyPresent_msg, 470024);
-        _AssayCompatibility_CycleType_NotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CycleType_NotCompatible_msg, 470061);
-        _AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg, 470018);
-        _AssayCompatibility_CyclingGroup_Exclusive_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_Exclusive_msg, 470019);
-        _AssayCompatibility_CyclingGroup_NotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_NotCompatible_msg, 470020);
-        _AssayCompatibility_DistributionChannelsNotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_DistributionChannelsNotCompatible_msg, 470062);
-        _AssayCompatibility_OpticalConfigurationNotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_OpticalConfigurationNotCompatible_msg, 470021);
-        _AssayCompatibility_ReactionVolumesNotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_ReactionVolumesNotCompatible_msg, 470022);
-        _AssayCompatibility_RotorTypesNotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_RotorTypesNotCompatible_msg, 470017);
-        _AssayCompatibility_ThermoProfilesNotMergable_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_ThermoProfilesNotMergable_msg, 470023);
-        _AssaysCompatibility_AssayProfileIsDeactivated_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysCompatibility_AssayProfileIsDeactivated_val, 470026);
-        _AssaysView_AssayMaterialNumbersAreEmpty_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_AssayMaterialNumbersAreEmpty_msg, 470051);
-        _AssaysView_EnterValidSampleNumber_ToolTip = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_EnterValidSampleNumber_ToolTip, 470013);
-        _AssaysView_InvalidLotNumber = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_InvalidLotNumber, 470033);
-        _AssaysView_LotNumberMustBeMax40AlphaChars_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_LotNumberMustBeMax40AlphaChars_msg, 470038);
-        _AssaysView_MaterialNumberMustBeMax40AlphaChars_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberMustBeMax40AlphaChars_msg, 470039);
-        _AssaysView_MaterialNumberMustContain7Digits_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberMustContain7Digits_msg, 470037);
-        _AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg, 470036);
-        _AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val, 470025);
-        _AutoImportTalriTroWorklistService_DirectoryNotAccessible = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_DirectoryNotAccessible, 470114);
-        _AutoImportTalriTroWorklistService_Error_InvalidPath = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_Error_InvalidPath, 470123);
-        _AutoImportTalriTroWorklistService_FailedFileAndSlotInfo = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_FailedFileAndSlotInfo, 470116);
-        _AutoImportTalriTroWorklistService_PathNotFound = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_PathNotFound, 470115);
-        _CopyOperationFailed_NonContguous_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.CopyOperationFailed_NonContguous_msg, 470053);
-        _ErrorMessageCustomised = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ErrorMessageCustomised, 470129);
-        _FailedToGenerateReport = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.FailedToGenerateReport, 470052);
-        _IdentWorklistImportExportService_ExportFailed_ExceptionOccured = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ExportFailed_ExceptionOccured, 470067);
-        _IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch, 470068);
-        _IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg, 470069);
-        _IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated, 470070);
-        _IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase, 470071);
-        _IdentWorklistImportExportService_ImportFailed_ExceptionOccured = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_ExceptionOccured, 470072);
-        _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName, 470126);
-        _IdentWorklistImportExportService_ImportFailed_InvalidSampleId = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidSampleId, 470125);
-        _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown, 470073);
-        _LimsImport_AssayCheckCompatibilityFailed_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayCheckCompatibilityFailed_msg, 470098);
-        _LimsImport_AssayIncompatbleForReactionVolume_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForReactionVolume_msg, 470143);
-        _LimsImport_AssayIncompatbleForRotor_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForRotor_msg, 470099);
-        _LimsImport_AssayIncompatbleForRotorType_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForRotorType_msg, 470142);
-        _LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg, 470144);
-        _LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg, 470100);
-        _LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg, 470101);
-        _LimsImport_AssayLoginModeNotCompatible_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayLoginModeNotCompatible_msg, 470102);
-        _LimsImport_AssayProfileMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayProfileMismatch_msg, 470103);
-        _LimsImport_InvalidAssay_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidAssay_msg, 470104);
-        _LimsImport_InvalidAssayProfileName_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidAssayProfileName_msg, 470127);
-        _LimsImport_InvalidChecksum_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidChecksum_msg, 470105);
-        _LimsImport_InvalidContent_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidContent_msg, 470096);
-        _LimsImport_InvalidModeContent_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidModeContent_msg, 470106);
-        _LimsImport_InvalidRotorType_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidRotorType_msg, 470107);
-        _LimsImport_InvalidSampleId_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidSampleId_msg, 470128);
-        _LimsImport_InvalidSampleType_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidSampleType_msg, 470108);
-        _LimsImport_InvalidUpstreamstatus_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidUpstreamstatus_msg, 470109);
-        _LimsImport_LimsFileConncetionLost_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_LimsFileConncetionLost_msg, 470110);
-        _LimsImport_malformedXml_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_malformedXml_msg, 470111);
-        _LimsImport_ReplicatesInAssay_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_ReplicatesInAssay_msg, 470095);
-        _LimsImport_VersionMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_VersionMismatch_msg, 470112);
-        _LimsImportFailed_Msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImportFailed_Msg, 470097);
-        _ModifyWorklist_EmptyTube_Paste_Error = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_EmptyTube_Paste_Error, 470133);
-        _ModifyWorklist_InvalidSelectedCells_Error = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_InvalidSelectedCells_Error, 470055);
-        _ModifyWorklist_PerforatedTargetArea_Error = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_PerforatedTargetArea_Error, 470056);
-        _ModifyWorklist_Samples_NotEnoughRegion = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_Samples_NotEnoughRegion, 470058);
-        _ModifyWorklist_Samples_Paste_Error = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_Samples_Paste_Error, 470054);
-        _ModifyWorklist_TargetAreaNotSelected_Error = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_TargetAreaNotSelected_Error, 470057);
-        _TalriTroAutoImport_DatabaseErrorMessage_FileInfo = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroAutoImport_DatabaseErrorMessage_FileInfo, 470118);
-        _TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo, 470117);
-        _TalriTroImport_AssayCompatibilityFailure_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayCompatibilityFailure_msg, 470074);
-        _TalriTroImport_AssayKitInvalid_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayKitInvalid_msg, 470075);
-        _TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, 470076);
-        _TalriTroImport_ExceptionOccurred_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ExceptionOccurred_msg, 470077);
-        _TalriTroImport_ICKitRefMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ICKitRefMismatch_msg, 470140);
-        _TalriTroImport_InvalidChecksum_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidChecksum_msg, 470078);
-        _TalriTroImport_InvalidContent_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidContent_msg, 470079);
-        _TalriTroImport_InvalidFileVersion_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidFileVersion_msg, 470134);
-        _TalriTroImport_InvalidNumberOfAssayPoints_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidNumberOfAssayPoints_msg, 470080);
-        _TalriTroImport_InvalidSampleState_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSampleState_msg, 470081);
-        _TalriTroImport_InvalidSampleType_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSampleType_msg, 470082);
-        _TalriTroImport_InvalidSlot_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSlot_msg, 470083);
-        _TalriTroImport_KitRefMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_KitRefMismatch_msg, 470138);
-        _TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, 470084);
-        _TalriTroImport_NoMatchingAssayProfiles_Original_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoMatchingAssayProfiles_Original_msg, 470085);
-        _TalriTroImport_NoSampleMatchingAssayProfiles = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoSampleMatchingAssayProfiles, 470141);
-        _TalriTroImport_NoValidSamples_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoValidSamples_msg, 470124);
-        _TalriTroImport_PositionsInvalid_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_PositionsInvalid_msg, 470086);
-        _TalriTroImport_ReactionVolumeNotFound_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotFound_msg, 470087);
-        _TalriTroImport_ReactionVolumeNotUnique_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotUnique_msg, 470088);
-        _TalriTroImport_ReactionVolumeNotUniqueSeparator_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotUniqueSeparator_msg, 470147);
-        _TalriTroImport_ReplicatesDetected_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReplicatesDetected_msg, 470089);
-        _TalriTroImport_RotorTubesExceeded_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_RotorTubesExceeded_msg, 470090);
-        _TalriTroImport_SampleArrangementMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_SampleArrangementMismatch_msg, 470091);
-        _TalriTroImport_SPBatchIdMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_SPBatchIdMismatch_msg, 470139);
-        _TalriTroImport_TubeSpecifiesWrongVolume_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_TubeSpecifiesWrongVolume_msg, 470092);
-        _TalriTroImport_WorkflowMismatch_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_WorkflowMismatch_msg, 470093);
-        _TalriTroImport_WorklistAlreadyInDatabase_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_WorklistAlreadyInDatabase_msg, 470094);
-        _TalriTroSPImport_ExceptionOccurred_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_ExceptionOccurred_msg, 470121);
-        _TalriTroSPImport_InvalidChecksum_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_InvalidChecksum_msg, 470120);
-        _TalriTroSPImport_InvalidContent_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_InvalidContent_msg, 470119);
-        _ReportNotGenerated = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ReportNotGenerated, 470136);
-        _ReportProfileService_FailedToGenerateReport = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ReportProfileService_FailedToGenerateReport, 470137);
-        _RunCheck_RunCannotBeStarted_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheck_RunCannotBeStarted_msg, 470060);
-        _RunCheck_Validation_ExperimentName_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheck_Validation_ExperimentName_msg, 470007);
-        _RunCheckExperimentNameIsEmpty_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckExperimentNameIsEmpty_msg, 470000);
-        _RunCheckExperimentNameIsNotValid_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckExperimentNameIsNotValid_msg, 470001);
-        _RunCheckInfoMessage_ConfirmCyclerSelection_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_ConfirmCyclerSelection_msg, 470066);
-        _RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg, 470047);
-        _RunCheckInfoMessage_CyclerNotAvailable_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNotAvailable_msg, 470002);
-        _RunCheckInfoMessage_CyclerNotReleased_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNotReleased_msg, 470003);
-        _RunCheckInfoMessage_EmptyCyclerPosition_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_EmptyCyclerPosition_msg, 470004);
-        _RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg, 470049);
-        _RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg, 470048);
-        _RunCheckInfoMessage_NoAvailableCyclers_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_NoAvailableCyclers_msg, 470005);
-        _RunCheckInfoMessage_NoCyclerSelected_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_NoCyclerSelected_msg, 470006);
-        _RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg, 470040);
-        _ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg, 470050);
-        _ScanKitBarcode_BarcodeDateExpired_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeDateExpired_msg, 470028);
-        _ScanKitBarcode_BarcodeHasInvalidChars_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidChars_msg, 470029);
-        _ScanKitBarcode_BarcodeHasInvalidDate_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidDate_msg, 470030);
-        _ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg, 470146);
-        _ScanKitBarcode_BarcodeIsInvalid = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeIsInvalid, 470031);
-        _ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg, 470041);
-        _ScanKitBarcode_MaterialNumberHasInvalidChars_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberHasInvalidChars_msg, 470042);
-        _ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg, 470044);
-        _ScanKitBarcode_MaterialNumberNotProvided_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberNotProvided_msg, 470043);
-        _SelectSampleIDs_MoreSampleIdSelected_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SelectSampleIDs_MoreSampleIdSelected_msg, 470122);
-        _SelectSampleIDs_Samples_Overwrite_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SelectSampleIDs_Samples_Overwrite_msg, 470131);
-        _SetupEnvViewModel_AutoImport_InvalidFiles = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupEnvViewModel_AutoImport_InvalidFiles, 470113);
-        _SetupRunController_Exception_ExperimentNotValidAnymore_lbl = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_ExperimentNotValidAnymore_lbl, 470008);
-        _SetupRunController_Exception_NoInstrument_lbl = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoInstrument_lbl, 470009);
-        _SetupRunController_Exception_NoWorklist_lbl = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoWorklist_lbl, 470011);
-        _SetupRunController_Exception_NoWorklistAssays_lbl = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoWorklistAssays_lbl, 470010);
-        _WorklistEditorController_Duplicate_Samples_NotAllowed = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_Duplicate_Samples_NotAllowed, 470046);
-        _WorklistEditorController_ExpiryDateRequired_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_ExpiryDateRequired_val, 470034);
-        _WorklistEditorController_KitLotNumberRequired_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_KitLotNumberRequired_val, 470035);
-        _WorklistEditorController_NoTestSamplesDefined_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_NoTestSamplesDefined_val, 470015);
-        _WorklistEditorController_RotorCapacityExceeded_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_RotorCapacityExceeded_val, 470016);
-        _WorklistEditorController_WorklistContainsDeactivatedAssay_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsDeactivatedAssay_val, 470027);
-        _WorklistEditorController_WorklistContainsExpiredAssayKit_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsExpiredAssayKit_val, 470032);
-        _WorklistEditorController_WorklistContainsNoAssay_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsNoAssay_val, 470014);
-        _WorklistImport_AlreadyExists_Text_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistImport_AlreadyExists_Text_msg, 470045);
-        _WorklistPropertiesErrorMessage_ExternalOrderId = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistPropertiesErrorMessage_ExternalOrderId, 470012);
-        _WorklistSample_Validation_CommentLength = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_CommentLength, 470063);
-        _WorklistSample_Validation_SampleId = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_SampleId, 470064);
-        _WorklistSample_Validation_SampleId_Regex = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_SampleId_Regex, 470065);
-        _WorklistView_ExecuteWorklist_DatabaseFull = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_ExecuteWorklist_DatabaseFull, 470059);
-        _WorklistView_OutdatedAssayProfile_Msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_OutdatedAssayProfile_Msg, 470145);
-        _WorklistView_WorklistListWithAssayRackID_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistListWithAssayRackID_msg, 470135);
-        _WorklistView_WorklistWithNoAssayRackID_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistWithNoAssayRackID_msg, 470130);
-        _WorklistView_WorklistWithWrongAssayRackID_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistWithWrongAssayRackID_msg, 470132);
+        _AssayCompatibility_AssayAlreadyPresent_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_AssayAlreadyPresent_msg, 470024);
+        _AssayCompatibility_CycleType_NotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CycleType_NotCompatible_msg, 470061);
+        _AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg, 470018);
+        _AssayCompatibility_CyclingGroup_Exclusive_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_Exclusive_msg, 470019);
+        _AssayCompatibility_CyclingGroup_NotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_CyclingGroup_NotCompatible_msg, 470020);
+        _AssayCompatibility_DistributionChannelsNotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_DistributionChannelsNotCompatible_msg, 470062);
+        _AssayCompatibility_OpticalConfigurationNotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_OpticalConfigurationNotCompatible_msg, 470021);
+        _AssayCompatibility_ReactionVolumesNotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_ReactionVolumesNotCompatible_msg, 470022);
+        _AssayCompatibility_RotorTypesNotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_RotorTypesNotCompatible_msg, 470017);
+        _AssayCompatibility_ThermoProfilesNotMergable_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssayCompatibility_ThermoProfilesNotMergable_msg, 470023);
+        _AssaysCompatibility_AssayProfileIsDeactivated_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysCompatibility_AssayProfileIsDeactivated_val, 470026);
+        _AssaysView_AssayMaterialNumbersAreEmpty_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_AssayMaterialNumbersAreEmpty_msg, 470051);
+        _AssaysView_EnterValidSampleNumber_ToolTip = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_EnterValidSampleNumber_ToolTip, 470013);
+        _AssaysView_InvalidLotNumber = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_InvalidLotNumber, 470033);
+        _AssaysView_LotNumberMustBeMax40AlphaChars_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_LotNumberMustBeMax40AlphaChars_msg, 470038);
+        _AssaysView_MaterialNumberMustBeMax40AlphaChars_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberMustBeMax40AlphaChars_msg, 470039);
+        _AssaysView_MaterialNumberMustContain7Digits_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberMustContain7Digits_msg, 470037);
+        _AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg, 470036);
+        _AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val, 470025);
+        _AutoImportTalriTroWorklistService_DirectoryNotAccessible = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_DirectoryNotAccessible, 470114);
+        _AutoImportTalriTroWorklistService_Error_InvalidPath = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_Error_InvalidPath, 470123);
+        _AutoImportTalriTroWorklistService_FailedFileAndSlotInfo = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_FailedFileAndSlotInfo, 470116);
+        _AutoImportTalriTroWorklistService_PathNotFound = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.AutoImportTalriTroWorklistService_PathNotFound, 470115);
+        _CopyOperationFailed_NonContguous_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.CopyOperationFailed_NonContguous_msg, 470053);
+        _ErrorMessageCustomised = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ErrorMessageCustomised, 470129);
+        _FailedToGenerateReport = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.FailedToGenerateReport, 470052);
+        _IdentWorklistImportExportService_ExportFailed_ExceptionOccured = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ExportFailed_ExceptionOccured, 470067);
+        _IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch, 470068);
+        _IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg, 470069);
+        _IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated, 470070);
+        _IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase, 470071);
+        _IdentWorklistImportExportService_ImportFailed_ExceptionOccured = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_ExceptionOccured, 470072);
+        _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName, 470126);
+        _IdentWorklistImportExportService_ImportFailed_InvalidSampleId = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidSampleId, 470125);
+        _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown, 470073);
+        _LimsImport_AssayCheckCompatibilityFailed_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayCheckCompatibilityFailed_msg, 470098);
+        _LimsImport_AssayIncompatbleForReactionVolume_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForReactionVolume_msg, 470143);
+        _LimsImport_AssayIncompatbleForRotor_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForRotor_msg, 470099);
+        _LimsImport_AssayIncompatbleForRotorType_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForRotorType_msg, 470142);
+        _LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg, 470144);
+        _LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg, 470100);
+        _LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg, 470101);
+        _LimsImport_AssayLoginModeNotCompatible_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayLoginModeNotCompatible_msg, 470102);
+        _LimsImport_AssayProfileMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayProfileMismatch_msg, 470103);
+        _LimsImport_InvalidAssay_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidAssay_msg, 470104);
+        _LimsImport_InvalidAssayProfileName_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidAssayProfileName_msg, 470127);
+        _LimsImport_InvalidChecksum_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidChecksum_msg, 470105);
+        _LimsImport_InvalidContent_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidContent_msg, 470096);
+        _LimsImport_InvalidModeContent_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidModeContent_msg, 470106);
+        _LimsImport_InvalidRotorType_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidRotorType_msg, 470107);
+        _LimsImport_InvalidSampleId_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidSampleId_msg, 470128);
+        _LimsImport_InvalidSampleType_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidSampleType_msg, 470108);
+        _LimsImport_InvalidUpstreamstatus_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_InvalidUpstreamstatus_msg, 470109);
+        _LimsImport_LimsFileConncetionLost_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_LimsFileConncetionLost_msg, 470110);
+        _LimsImport_malformedXml_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_malformedXml_msg, 470111);
+        _LimsImport_ReplicatesInAssay_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_ReplicatesInAssay_msg, 470095);
+        _LimsImport_VersionMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_VersionMismatch_msg, 470112);
+        _LimsImportFailed_Msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImportFailed_Msg, 470097);
+        _ModifyWorklist_EmptyTube_Paste_Error = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_EmptyTube_Paste_Error, 470133);
+        _ModifyWorklist_InvalidSelectedCells_Error = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_InvalidSelectedCells_Error, 470055);
+        _ModifyWorklist_PerforatedTargetArea_Error = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_PerforatedTargetArea_Error, 470056);
+        _ModifyWorklist_Samples_NotEnoughRegion = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_Samples_NotEnoughRegion, 470058);
+        _ModifyWorklist_Samples_Paste_Error = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_Samples_Paste_Error, 470054);
+        _ModifyWorklist_TargetAreaNotSelected_Error = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ModifyWorklist_TargetAreaNotSelected_Error, 470057);
+        _TalriTroAutoImport_DatabaseErrorMessage_FileInfo = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroAutoImport_DatabaseErrorMessage_FileInfo, 470118);
+        _TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo, 470117);
+        _TalriTroImport_AssayCompatibilityFailure_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayCompatibilityFailure_msg, 470074);
+        _TalriTroImport_AssayKitInvalid_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayKitInvalid_msg, 470075);
+        _TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, 470076);
+        _TalriTroImport_ExceptionOccurred_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ExceptionOccurred_msg, 470077);
+        _TalriTroImport_ICKitRefMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ICKitRefMismatch_msg, 470140);
+        _TalriTroImport_InvalidChecksum_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidChecksum_msg, 470078);
+        _TalriTroImport_InvalidContent_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidContent_msg, 470079);
+        _TalriTroImport_InvalidFileVersion_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidFileVersion_msg, 470134);
+        _TalriTroImport_InvalidNumberOfAssayPoints_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidNumberOfAssayPoints_msg, 470080);
+        _TalriTroImport_InvalidSampleState_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSampleState_msg, 470081);
+        _TalriTroImport_InvalidSampleType_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSampleType_msg, 470082);
+        _TalriTroImport_InvalidSlot_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_InvalidSlot_msg, 470083);
+        _TalriTroImport_KitRefMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_KitRefMismatch_msg, 470138);
+        _TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, 470084);
+        _TalriTroImport_NoMatchingAssayProfiles_Original_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoMatchingAssayProfiles_Original_msg, 470085);
+        _TalriTroImport_NoSampleMatchingAssayProfiles = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoSampleMatchingAssayProfiles, 470141);
+        _TalriTroImport_NoValidSamples_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_NoValidSamples_msg, 470124);
+        _TalriTroImport_PositionsInvalid_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_PositionsInvalid_msg, 470086);
+        _TalriTroImport_ReactionVolumeNotFound_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotFound_msg, 470087);
+        _TalriTroImport_ReactionVolumeNotUnique_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotUnique_msg, 470088);
+        _TalriTroImport_ReactionVolumeNotUniqueSeparator_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReactionVolumeNotUniqueSeparator_msg, 470147);
+        _TalriTroImport_ReplicatesDetected_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_ReplicatesDetected_msg, 470089);
+        _TalriTroImport_RotorTubesExceeded_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_RotorTubesExceeded_msg, 470090);
+        _TalriTroImport_SampleArrangementMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_SampleArrangementMismatch_msg, 470091);
+        _TalriTroImport_SPBatchIdMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_SPBatchIdMismatch_msg, 470139);
+        _TalriTroImport_TubeSpecifiesWrongVolume_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_TubeSpecifiesWrongVolume_msg, 470092);
+        _TalriTroImport_WorkflowMismatch_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_WorkflowMismatch_msg, 470093);
+        _TalriTroImport_WorklistAlreadyInDatabase_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroImport_WorklistAlreadyInDatabase_msg, 470094);
+        _TalriTroSPImport_ExceptionOccurred_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_ExceptionOccurred_msg, 470121);
+        _TalriTroSPImport_InvalidChecksum_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_InvalidChecksum_msg, 470120);
+        _TalriTroSPImport_InvalidContent_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.TalriTroSPImport_InvalidContent_msg, 470119);
+        _ReportNotGenerated = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ReportNotGenerated, 470136);
+        _ReportProfileService_FailedToGenerateReport = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ReportProfileService_FailedToGenerateReport, 470137);
+        _RunCheck_RunCannotBeStarted_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheck_RunCannotBeStarted_msg, 470060);
+        _RunCheck_Validation_ExperimentName_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheck_Validation_ExperimentName_msg, 470007);
+        _RunCheckExperimentNameIsEmpty_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckExperimentNameIsEmpty_msg, 470000);
+        _RunCheckExperimentNameIsNotValid_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckExperimentNameIsNotValid_msg, 470001);
+        _RunCheckInfoMessage_ConfirmCyclerSelection_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_ConfirmCyclerSelection_msg, 470066);
+        _RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg, 470047);
+        _RunCheckInfoMessage_CyclerNotAvailable_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNotAvailable_msg, 470002);
+        _RunCheckInfoMessage_CyclerNotReleased_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_CyclerNotReleased_msg, 470003);
+        _RunCheckInfoMessage_EmptyCyclerPosition_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_EmptyCyclerPosition_msg, 470004);
+        _RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg, 470049);
+        _RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg, 470048);
+        _RunCheckInfoMessage_NoAvailableCyclers_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_NoAvailableCyclers_msg, 470005);
+        _RunCheckInfoMessage_NoCyclerSelected_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_NoCyclerSelected_msg, 470006);
+        _RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg, 470040);
+        _ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg, 470050);
+        _ScanKitBarcode_BarcodeDateExpired_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeDateExpired_msg, 470028);
+        _ScanKitBarcode_BarcodeHasInvalidChars_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidChars_msg, 470029);
+        _ScanKitBarcode_BarcodeHasInvalidDate_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidDate_msg, 470030);
+        _ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg, 470146);
+        _ScanKitBarcode_BarcodeIsInvalid = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeIsInvalid, 470031);
+        _ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg, 470041);
+        _ScanKitBarcode_MaterialNumberHasInvalidChars_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberHasInvalidChars_msg, 470042);
+        _ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg, 470044);
+        _ScanKitBarcode_MaterialNumberNotProvided_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.ScanKitBarcode_MaterialNumberNotProvided_msg, 470043);
+        _SelectSampleIDs_MoreSampleIdSelected_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SelectSampleIDs_MoreSampleIdSelected_msg, 470122);
+        _SelectSampleIDs_Samples_Overwrite_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SelectSampleIDs_Samples_Overwrite_msg, 470131);
+        _SetupEnvViewModel_AutoImport_InvalidFiles = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupEnvViewModel_AutoImport_InvalidFiles, 470113);
+        _SetupRunController_Exception_ExperimentNotValidAnymore_lbl = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_ExperimentNotValidAnymore_lbl, 470008);
+        _SetupRunController_Exception_NoInstrument_lbl = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoInstrument_lbl, 470009);
+        _SetupRunController_Exception_NoWorklist_lbl = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoWorklist_lbl, 470011);
+        _SetupRunController_Exception_NoWorklistAssays_lbl = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.SetupRunController_Exception_NoWorklistAssays_lbl, 470010);
+        _WorklistEditorController_Duplicate_Samples_NotAllowed = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_Duplicate_Samples_NotAllowed, 470046);
+        _WorklistEditorController_ExpiryDateRequired_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_ExpiryDateRequired_val, 470034);
+        _WorklistEditorController_KitLotNumberRequired_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_KitLotNumberRequired_val, 470035);
+        _WorklistEditorController_NoTestSamplesDefined_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_NoTestSamplesDefined_val, 470015);
+        _WorklistEditorController_RotorCapacityExceeded_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_RotorCapacityExceeded_val, 470016);
+        _WorklistEditorController_WorklistContainsDeactivatedAssay_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsDeactivatedAssay_val, 470027);
+        _WorklistEditorController_WorklistContainsExpiredAssayKit_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsExpiredAssayKit_val, 470032);
+        _WorklistEditorController_WorklistContainsNoAssay_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistEditorController_WorklistContainsNoAssay_val, 470014);
+        _WorklistImport_AlreadyExists_Text_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistImport_AlreadyExists_Text_msg, 470045);
+        _WorklistPropertiesErrorMessage_ExternalOrderId = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistPropertiesErrorMessage_ExternalOrderId, 470012);
+        _WorklistSample_Validation_CommentLength = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_CommentLength, 470063);
+        _WorklistSample_Validation_SampleId = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_SampleId, 470064);
+        _WorklistSample_Validation_SampleId_Regex = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistSample_Validation_SampleId_Regex, 470065);
+        _WorklistView_ExecuteWorklist_DatabaseFull = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_ExecuteWorklist_DatabaseFull, 470059);
+        _WorklistView_OutdatedAssayProfile_Msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_OutdatedAssayProfile_Msg, 470145);
+        _WorklistView_WorklistListWithAssayRackID_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistListWithAssayRackID_msg, 470135);
+        _WorklistView_WorklistWithNoAssayRackID_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistWithNoAssayRackID_msg, 470130);
+        _WorklistView_WorklistWithWrongAssayRackID_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.WorklistView_WorklistWithWrongAssayRackID_msg, 470132);
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_AssayAlreadyPresent_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_AssayAlreadyPresent_msg
       {
         get
         {
@@ -1874,7 +1874,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CycleType_NotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CycleType_NotCompatible_msg
       {
         get
         {
@@ -1882,7 +1882,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_CyclingGroupRequired_msg
       {
         get
         {
@@ -1890,7 +1890,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_Exclusive_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_Exclusive_msg
       {
         get
         {
@@ -1898,7 +1898,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_NotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_CyclingGroup_NotCompatible_msg
       {
         get
         {
@@ -1906,7 +1906,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_DistributionChannelsNotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_DistributionChannelsNotCompatible_msg
       {
         get
         {
@@ -1914,7 +1914,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_OpticalConfigurationNotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_OpticalConfigurationNotCompatible_msg
       {
         get
         {
@@ -1922,7 +1922,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_ReactionVolumesNotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_ReactionVolumesNotCompatible_msg
       {
         get
         {
@@ -1930,7 +1930,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_RotorTypesNotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_RotorTypesNotCompatible_msg
       {
         get
         {
@@ -1938,7 +1938,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_ThermoProfilesNotMergable_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssayCompatibility_ThermoProfilesNotMergable_msg
       {
         get
         {
@@ -1946,7 +1946,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysCompatibility_AssayProfileIsDeactivated_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysCompatibility_AssayProfileIsDeactivated_val
       {
         get
         {
@@ -1954,7 +1954,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_AssayMaterialNumbersAreEmpty_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_AssayMaterialNumbersAreEmpty_msg
       {
         get
         {
@@ -1962,7 +1962,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_EnterValidSampleNumber_ToolTip
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_EnterValidSampleNumber_ToolTip
       {
         get
         {
@@ -1970,7 +1970,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_InvalidLotNumber
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_InvalidLotNumber
       {
         get
         {
@@ -1978,7 +1978,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_LotNumberMustBeMax40AlphaChars_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_LotNumberMustBeMax40AlphaChars_msg
       {
         get
         {
@@ -1986,7 +1986,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberMustBeMax40AlphaChars_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberMustBeMax40AlphaChars_msg
       {
         get
         {
@@ -1994,7 +1994,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberMustContain7Digits_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberMustContain7Digits_msg
       {
         get
         {
@@ -2002,7 +2002,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg
       {
         get
         {
@@ -2010,7 +2010,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AssaysView_NotEnoughTubesFreeOnRotorForSelectedAssayProfile_val
       {
         get
         {
@@ -2018,7 +2018,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_DirectoryNotAccessible
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_DirectoryNotAccessible
       {
         get
         {
@@ -2026,7 +2026,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_Error_InvalidPath
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_Error_InvalidPath
       {
         get
         {
@@ -2034,7 +2034,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_FailedFileAndSlotInfo
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_FailedFileAndSlotInfo
       {
         get
         {
@@ -2042,7 +2042,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_PathNotFound
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalriTroWorklistService_PathNotFound
       {
         get
         {
@@ -2050,7 +2050,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CopyOperationFailed_NonContguous_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CopyOperationFailed_NonContguous_msg
       {
         get
         {
@@ -2058,7 +2058,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ErrorMessageCustomised
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ErrorMessageCustomised
       {
         get
         {
@@ -2066,7 +2066,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FailedToGenerateReport
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FailedToGenerateReport
       {
         get
         {
@@ -2074,7 +2074,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ExportFailed_ExceptionOccured
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ExportFailed_ExceptionOccured
       {
         get
         {
@@ -2082,7 +2082,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch
       {
         get
         {
@@ -2090,7 +2090,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg
       {
         get
         {
@@ -2098,7 +2098,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayProfileNotActivated
       {
         get
         {
@@ -2106,7 +2106,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_AssayProfileNotInDatabase
       {
         get
         {
@@ -2114,7 +2114,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_ExceptionOccured
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_ExceptionOccured
       {
         get
         {
@@ -2122,7 +2122,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName
       {
         get
         {
@@ -2130,7 +2130,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_InvalidSampleId
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_InvalidSampleId
       {
         get
         {
@@ -2138,7 +2138,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown
       {
         get
         {
@@ -2146,7 +2146,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayCheckCompatibilityFailed_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayCheckCompatibilityFailed_msg
       {
         get
         {
@@ -2154,7 +2154,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForReactionVolume_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForReactionVolume_msg
       {
         get
         {
@@ -2162,7 +2162,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForRotor_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForRotor_msg
       {
         get
         {
@@ -2170,7 +2170,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForRotorType_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatbleForRotorType_msg
       {
         get
         {
@@ -2178,7 +2178,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_MultipleRotorTypeAndReactionVolume_msg
       {
         get
         {
@@ -2186,7 +2186,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_NoUniqueReactionVolume_msg
       {
         get
         {
@@ -2194,7 +2194,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayIncompatible_ReactionVolumeNotFound_msg
       {
         get
         {
@@ -2202,7 +2202,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayLoginModeNotCompatible_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayLoginModeNotCompatible_msg
       {
         get
         {
@@ -2210,7 +2210,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayProfileMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_AssayProfileMismatch_msg
       {
         get
         {
@@ -2218,7 +2218,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidAssay_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidAssay_msg
       {
         get
         {
@@ -2226,7 +2226,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidAssayProfileName_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidAssayProfileName_msg
       {
         get
         {
@@ -2234,7 +2234,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidChecksum_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidChecksum_msg
       {
         get
         {
@@ -2242,7 +2242,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidContent_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidContent_msg
       {
         get
         {
@@ -2250,7 +2250,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidModeContent_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidModeContent_msg
       {
         get
         {
@@ -2258,7 +2258,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidRotorType_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidRotorType_msg
       {
         get
         {
@@ -2266,7 +2266,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidSampleId_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidSampleId_msg
       {
         get
         {
@@ -2274,7 +2274,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidSampleType_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidSampleType_msg
       {
         get
         {
@@ -2282,7 +2282,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidUpstreamstatus_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_InvalidUpstreamstatus_msg
       {
         get
         {
@@ -2290,7 +2290,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_LimsFileConncetionLost_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_LimsFileConncetionLost_msg
       {
         get
         {
@@ -2298,7 +2298,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_malformedXml_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_malformedXml_msg
       {
         get
         {
@@ -2306,7 +2306,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_ReplicatesInAssay_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_ReplicatesInAssay_msg
       {
         get
         {
@@ -2314,7 +2314,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImport_VersionMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImport_VersionMismatch_msg
       {
         get
         {
@@ -2322,7 +2322,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey LimsImportFailed_Msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LimsImportFailed_Msg
       {
         get
         {
@@ -2330,7 +2330,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_EmptyTube_Paste_Error
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_EmptyTube_Paste_Error
       {
         get
         {
@@ -2338,7 +2338,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_InvalidSelectedCells_Error
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_InvalidSelectedCells_Error
       {
         get
         {
@@ -2346,7 +2346,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_PerforatedTargetArea_Error
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_PerforatedTargetArea_Error
       {
         get
         {
@@ -2354,7 +2354,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_Samples_NotEnoughRegion
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_Samples_NotEnoughRegion
       {
         get
         {
@@ -2362,7 +2362,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_Samples_Paste_Error
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_Samples_Paste_Error
       {
         get
         {
@@ -2370,7 +2370,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_TargetAreaNotSelected_Error
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_TargetAreaNotSelected_Error
       {
         get
         {
@@ -2378,7 +2378,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroAutoImport_DatabaseErrorMessage_FileInfo
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroAutoImport_DatabaseErrorMessage_FileInfo
       {
         get
         {
@@ -2386,7 +2386,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroAutoImport_DatabaseErrorMessage_FileSlotInfo
       {
         get
         {
@@ -2394,7 +2394,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayCompatibilityFailure_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayCompatibilityFailure_msg
       {
         get
         {
@@ -2402,7 +2402,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayKitInvalid_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayKitInvalid_msg
       {
         get
         {
@@ -2410,7 +2410,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg
       {
         get
         {
@@ -2418,7 +2418,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ExceptionOccurred_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ExceptionOccurred_msg
       {
         get
         {
@@ -2426,7 +2426,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ICKitRefMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ICKitRefMismatch_msg
       {
         get
         {
@@ -2434,7 +2434,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidChecksum_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidChecksum_msg
       {
         get
         {
@@ -2442,7 +2442,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidContent_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidContent_msg
       {
         get
         {
@@ -2450,7 +2450,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidFileVersion_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidFileVersion_msg
       {
         get
         {
@@ -2458,7 +2458,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidNumberOfAssayPoints_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidNumberOfAssayPoints_msg
       {
         get
         {
@@ -2466,7 +2466,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSampleState_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSampleState_msg
       {
         get
         {
@@ -2474,7 +2474,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSampleType_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSampleType_msg
       {
         get
         {
@@ -2482,7 +2482,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSlot_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_InvalidSlot_msg
       {
         get
         {
@@ -2490,7 +2490,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_KitRefMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_KitRefMismatch_msg
       {
         get
         {
@@ -2498,7 +2498,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg
       {
         get
         {
@@ -2506,7 +2506,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoMatchingAssayProfiles_Original_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoMatchingAssayProfiles_Original_msg
       {
         get
         {
@@ -2514,7 +2514,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoSampleMatchingAssayProfiles
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoSampleMatchingAssayProfiles
       {
         get
         {
@@ -2522,7 +2522,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoValidSamples_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_NoValidSamples_msg
       {
         get
         {
@@ -2530,7 +2530,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_PositionsInvalid_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_PositionsInvalid_msg
       {
         get
         {
@@ -2538,7 +2538,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotFound_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotFound_msg
       {
         get
         {
@@ -2546,7 +2546,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotUnique_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotUnique_msg
       {
         get
         {
@@ -2554,7 +2554,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotUniqueSeparator_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReactionVolumeNotUniqueSeparator_msg
       {
         get
         {
@@ -2562,7 +2562,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReplicatesDetected_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_ReplicatesDetected_msg
       {
         get
         {
@@ -2570,7 +2570,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_RotorTubesExceeded_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_RotorTubesExceeded_msg
       {
         get
         {
@@ -2578,7 +2578,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_SampleArrangementMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_SampleArrangementMismatch_msg
       {
         get
         {
@@ -2586,7 +2586,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_SPBatchIdMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_SPBatchIdMismatch_msg
       {
         get
         {
@@ -2594,7 +2594,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_TubeSpecifiesWrongVolume_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_TubeSpecifiesWrongVolume_msg
       {
         get
         {
@@ -2602,7 +2602,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_WorkflowMismatch_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_WorkflowMismatch_msg
       {
         get
         {
@@ -2610,7 +2610,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroImport_WorklistAlreadyInDatabase_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroImport_WorklistAlreadyInDatabase_msg
       {
         get
         {
@@ -2618,7 +2618,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_ExceptionOccurred_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_ExceptionOccurred_msg
       {
         get
         {
@@ -2626,7 +2626,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_InvalidChecksum_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_InvalidChecksum_msg
       {
         get
         {
@@ -2634,7 +2634,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_InvalidContent_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey TalriTroSPImport_InvalidContent_msg
       {
         get
         {
@@ -2642,7 +2642,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ReportNotGenerated
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ReportNotGenerated
       {
         get
         {
@@ -2650,7 +2650,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ReportProfileService_FailedToGenerateReport
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ReportProfileService_FailedToGenerateReport
       {
         get
         {
@@ -2658,7 +2658,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheck_RunCannotBeStarted_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheck_RunCannotBeStarted_msg
       {
         get
         {
@@ -2666,7 +2666,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheck_Validation_ExperimentName_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheck_Validation_ExperimentName_msg
       {
         get
         {
@@ -2674,7 +2674,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckExperimentNameIsEmpty_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckExperimentNameIsEmpty_msg
       {
         get
         {
@@ -2682,7 +2682,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckExperimentNameIsNotValid_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckExperimentNameIsNotValid_msg
       {
         get
         {
@@ -2690,7 +2690,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_ConfirmCyclerSelection_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_ConfirmCyclerSelection_msg
       {
         get
         {
@@ -2698,7 +2698,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNextVerificationOverdue_Error_msg
       {
         get
         {
@@ -2706,7 +2706,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNotAvailable_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNotAvailable_msg
       {
         get
         {
@@ -2714,7 +2714,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNotReleased_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_CyclerNotReleased_msg
       {
         get
         {
@@ -2722,7 +2722,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_EmptyCyclerPosition_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_EmptyCyclerPosition_msg
       {
         get
         {
@@ -2730,7 +2730,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_IncompatibleCyclerTypeCyclerSelection_msg
       {
         get
         {
@@ -2738,7 +2738,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_IncompatibleDistChannelCyclerSelection_msg
       {
         get
         {
@@ -2746,7 +2746,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_NoAvailableCyclers_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_NoAvailableCyclers_msg
       {
         get
         {
@@ -2754,7 +2754,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_NoCyclerSelected_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_NoCyclerSelected_msg
       {
         get
         {
@@ -2762,7 +2762,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckInfoMessage_OpticalConfigurationIncompatibility_msg
       {
         get
         {
@@ -2770,7 +2770,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_AssayMaterialNumbersAreEmpty_msg
       {
         get
         {
@@ -2778,7 +2778,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeDateExpired_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeDateExpired_msg
       {
         get
         {
@@ -2786,7 +2786,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidChars_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidChars_msg
       {
         get
         {
@@ -2794,7 +2794,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidDate_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidDate_msg
       {
         get
         {
@@ -2802,7 +2802,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeHasInvalidExpiryDate_msg
       {
         get
         {
@@ -2810,7 +2810,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeIsInvalid
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeIsInvalid
       {
         get
         {
@@ -2818,7 +2818,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_BarcodeLotNumberHasInvalidChars_msg
       {
         get
         {
@@ -2826,7 +2826,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberHasInvalidChars_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberHasInvalidChars_msg
       {
         get
         {
@@ -2834,7 +2834,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberNotInAssayMaterialNumbers_msg
       {
         get
         {
@@ -2842,7 +2842,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberNotProvided_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ScanKitBarcode_MaterialNumberNotProvided_msg
       {
         get
         {
@@ -2850,7 +2850,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SelectSampleIDs_MoreSampleIdSelected_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SelectSampleIDs_MoreSampleIdSelected_msg
       {
         get
         {
@@ -2858,7 +2858,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SelectSampleIDs_Samples_Overwrite_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SelectSampleIDs_Samples_Overwrite_msg
       {
         get
         {
@@ -2866,7 +2866,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupEnvViewModel_AutoImport_InvalidFiles
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupEnvViewModel_AutoImport_InvalidFiles
       {
         get
         {
@@ -2874,7 +2874,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_ExperimentNotValidAnymore_lbl
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_ExperimentNotValidAnymore_lbl
       {
         get
         {
@@ -2882,7 +2882,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoInstrument_lbl
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoInstrument_lbl
       {
         get
         {
@@ -2890,7 +2890,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoWorklist_lbl
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoWorklist_lbl
       {
         get
         {
@@ -2898,7 +2898,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoWorklistAssays_lbl
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_Exception_NoWorklistAssays_lbl
       {
         get
         {
@@ -2906,7 +2906,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_Duplicate_Samples_NotAllowed
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_Duplicate_Samples_NotAllowed
       {
         get
         {
@@ -2914,7 +2914,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_ExpiryDateRequired_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_ExpiryDateRequired_val
       {
         get
         {
@@ -2922,7 +2922,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_KitLotNumberRequired_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_KitLotNumberRequired_val
       {
         get
         {
@@ -2930,7 +2930,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_NoTestSamplesDefined_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_NoTestSamplesDefined_val
       {
         get
         {
@@ -2938,7 +2938,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_RotorCapacityExceeded_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_RotorCapacityExceeded_val
       {
         get
         {
@@ -2946,7 +2946,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsDeactivatedAssay_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsDeactivatedAssay_val
       {
         get
         {
@@ -2954,7 +2954,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsExpiredAssayKit_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsExpiredAssayKit_val
       {
         get
         {
@@ -2962,7 +2962,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsNoAssay_val
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistContainsNoAssay_val
       {
         get
         {
@@ -2970,7 +2970,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistImport_AlreadyExists_Text_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistImport_AlreadyExists_Text_msg
       {
         get
         {
@@ -2978,7 +2978,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistPropertiesErrorMessage_ExternalOrderId
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistPropertiesErrorMessage_ExternalOrderId
       {
         get
         {
@@ -2986,7 +2986,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_CommentLength
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_CommentLength
       {
         get
         {
@@ -2994,7 +2994,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_SampleId
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_SampleId
       {
         get
         {
@@ -3002,7 +3002,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_SampleId_Regex
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSample_Validation_SampleId_Regex
       {
         get
         {
@@ -3010,7 +3010,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistView_ExecuteWorklist_DatabaseFull
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistView_ExecuteWorklist_DatabaseFull
       {
         get
         {
@@ -3018,7 +3018,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistView_OutdatedAssayProfile_Msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistView_OutdatedAssayProfile_Msg
       {
         get
         {
@@ -3026,7 +3026,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistListWithAssayRackID_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistListWithAssayRackID_msg
       {
         get
         {
@@ -3034,7 +3034,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistWithNoAssayRackID_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistWithNoAssayRackID_msg
       {
         get
         {
@@ -3042,7 +3042,7 @@ namespace Ident.Setup.Resources
         }
       }
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistWithWrongAssayRackID_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistView_WorklistWithWrongAssayRackID_msg
       {
         get
         {

@@ -10,7 +10,7 @@ using Ident.ObjectModel.Experiments.Order;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;
-using Ident.Setup.Resources.ErrorMessages;
+using static Ident.Setup.Resources.ErrorMessages;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.FirstLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;

@@ -14,7 +14,7 @@ using Ident.Infrastructure;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using Ident.ObjectModel.Profiles.Assay;
-using Ident.Setup.Resources.ErrorMessages;
+using static Ident.Setup.Resources.ErrorMessages;
 using Microsoft.Practices.Composite.Events;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;

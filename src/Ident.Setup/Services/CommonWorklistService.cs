@@ -5,7 +5,7 @@ using Ident.ObjectModel.AuditTrail;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
-using Ident.Setup.Resources.LogMessages;
+using static Ident.Setup.Resources.LogMessages;
 using Ident.Setup.TransferObjects;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Unity;

@@ -391,296 +391,296 @@ namespace Ident.Setup.Resources {
         }
 
         public class MessageKeys {
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _autoImportErrorInfoViewModel_SelectedError;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _autoImportErrorInfoViewModel_SelectedError_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _autoImportTalritroService_ServiceCheckingFolders_log;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _autoImportTalritroService_TimeSaved;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _licensefile_Expired_Invalid_NotExist;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _runCheckView_CyclerLoadingConfirmed;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _runCheckView_CyclerLoadingRevoked;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _runCheckView_StateChangeNotActivatedCycler;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _runCheckView_StateChangeOfConfirmedCycler;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _runCheckViewModel_RunCouldNotBeStarted_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _setupRunController_WorklistDeleteAuditTrailMessage;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _setupRunController_WorklistModifyAuditTrailMessage;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _wokrlistEditorController_WorklistRenamed_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistAssays_NoReactionVolumeSelected_val;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistAssays_NoRotorSelected_val;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistCreated_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistDuplicated_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistUpdated_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistValidationViolation;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistImported_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistOverwritten_adt;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_AlreadyExistsInDatabase;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_Empty;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_OnlySpaceCharacters;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_TooLong;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Duplicate;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Execute;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Export;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Import;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_NewWorklist;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Remove;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Cancel;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Execute;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Export;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Print;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Reset;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Save;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_SaveClose;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page3_Cancel;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page3_Execute;
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _worklistViewModel_WorklistDeleted_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _autoImportErrorInfoViewModel_SelectedError;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _autoImportErrorInfoViewModel_SelectedError_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _autoImportTalritroService_ServiceCheckingFolders_log;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _autoImportTalritroService_TimeSaved;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _licensefile_Expired_Invalid_NotExist;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _runCheckView_CyclerLoadingConfirmed;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _runCheckView_CyclerLoadingRevoked;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _runCheckView_StateChangeNotActivatedCycler;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _runCheckView_StateChangeOfConfirmedCycler;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _runCheckViewModel_RunCouldNotBeStarted_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _setupRunController_WorklistDeleteAuditTrailMessage;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _setupRunController_WorklistModifyAuditTrailMessage;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _wokrlistEditorController_WorklistRenamed_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistAssays_NoReactionVolumeSelected_val;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistAssays_NoRotorSelected_val;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistCreated_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistDuplicated_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistUpdated_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistEditorController_WorklistValidationViolation;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistImported_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistOverwritten_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_AlreadyExistsInDatabase;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_Empty;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_OnlySpaceCharacters;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistProperties_WorklistNameValidation_TooLong;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Duplicate;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Execute;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Export;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Import;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_NewWorklist;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page1_Remove;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Cancel;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Execute;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Export;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Print;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Reset;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_Save;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page2_SaveClose;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page3_Cancel;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistSetup_Page3_Execute;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _worklistViewModel_WorklistDeleted_adt;
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportErrorInfoViewModel_SelectedError {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportErrorInfoViewModel_SelectedError {
                 get {
                     return _autoImportErrorInfoViewModel_SelectedError;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportErrorInfoViewModel_SelectedError_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportErrorInfoViewModel_SelectedError_adt {
                 get {
                     return _autoImportErrorInfoViewModel_SelectedError_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalritroService_ServiceCheckingFolders_log {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalritroService_ServiceCheckingFolders_log {
                 get {
                     return _autoImportTalritroService_ServiceCheckingFolders_log;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey AutoImportTalritroService_TimeSaved {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey AutoImportTalritroService_TimeSaved {
                 get {
                     return _autoImportTalritroService_TimeSaved;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey Licensefile_Expired_Invalid_NotExist {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey Licensefile_Expired_Invalid_NotExist {
                 get {
                     return _licensefile_Expired_Invalid_NotExist;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckView_CyclerLoadingConfirmed {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckView_CyclerLoadingConfirmed {
                 get {
                     return _runCheckView_CyclerLoadingConfirmed;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckView_CyclerLoadingRevoked {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckView_CyclerLoadingRevoked {
                 get {
                     return _runCheckView_CyclerLoadingRevoked;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckView_StateChangeNotActivatedCycler {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckView_StateChangeNotActivatedCycler {
                 get {
                     return _runCheckView_StateChangeNotActivatedCycler;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckView_StateChangeOfConfirmedCycler {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckView_StateChangeOfConfirmedCycler {
                 get {
                     return _runCheckView_StateChangeOfConfirmedCycler;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunCheckViewModel_RunCouldNotBeStarted_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunCheckViewModel_RunCouldNotBeStarted_adt {
                 get {
                     return _runCheckViewModel_RunCouldNotBeStarted_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_WorklistDeleteAuditTrailMessage {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_WorklistDeleteAuditTrailMessage {
                 get {
                     return _setupRunController_WorklistDeleteAuditTrailMessage;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey SetupRunController_WorklistModifyAuditTrailMessage {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey SetupRunController_WorklistModifyAuditTrailMessage {
                 get {
                     return _setupRunController_WorklistModifyAuditTrailMessage;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WokrlistEditorController_WorklistRenamed_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WokrlistEditorController_WorklistRenamed_adt {
                 get {
                     return _wokrlistEditorController_WorklistRenamed_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistAssays_NoReactionVolumeSelected_val {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistAssays_NoReactionVolumeSelected_val {
                 get {
                     return _worklistAssays_NoReactionVolumeSelected_val;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistAssays_NoRotorSelected_val {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistAssays_NoRotorSelected_val {
                 get {
                     return _worklistAssays_NoRotorSelected_val;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistCreated_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistCreated_adt {
                 get {
                     return _worklistEditorController_WorklistCreated_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistDuplicated_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistDuplicated_adt {
                 get {
                     return _worklistEditorController_WorklistDuplicated_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistUpdated_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistUpdated_adt {
                 get {
                     return _worklistEditorController_WorklistUpdated_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistValidationViolation {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistEditorController_WorklistValidationViolation {
                 get {
                     return _worklistEditorController_WorklistValidationViolation;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistImported_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistImported_adt {
                 get {
                     return _worklistImported_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistOverwritten_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistOverwritten_adt {
                 get {
                     return _worklistOverwritten_adt;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted {
                 get {
                     return _worklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_AlreadyExistsInDatabase {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_AlreadyExistsInDatabase {
                 get {
                     return _worklistProperties_WorklistNameValidation_AlreadyExistsInDatabase;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_Empty {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_Empty {
                 get {
                     return _worklistProperties_WorklistNameValidation_Empty;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_OnlySpaceCharacters {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_OnlySpaceCharacters {
                 get {
                     return _worklistProperties_WorklistNameValidation_OnlySpaceCharacters;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_TooLong {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistProperties_WorklistNameValidation_TooLong {
                 get {
                     return _worklistProperties_WorklistNameValidation_TooLong;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Duplicate {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Duplicate {
                 get {
                     return _worklistSetup_Page1_Duplicate;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Execute {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Execute {
                 get {
                     return _worklistSetup_Page1_Execute;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Export {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Export {
                 get {
                     return _worklistSetup_Page1_Export;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Import {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Import {
                 get {
                     return _worklistSetup_Page1_Import;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_NewWorklist {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_NewWorklist {
                 get {
                     return _worklistSetup_Page1_NewWorklist;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Remove {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page1_Remove {
                 get {
                     return _worklistSetup_Page1_Remove;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Cancel {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Cancel {
                 get {
                     return _worklistSetup_Page2_Cancel;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Execute {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Execute {
                 get {
                     return _worklistSetup_Page2_Execute;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Export {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Export {
                 get {
                     return _worklistSetup_Page2_Export;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Print {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Print {
                 get {
                     return _worklistSetup_Page2_Print;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Reset {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Reset {
                 get {
                     return _worklistSetup_Page2_Reset;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Save {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_Save {
                 get {
                     return _worklistSetup_Page2_Save;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_SaveClose {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page2_SaveClose {
                 get {
                     return _worklistSetup_Page2_SaveClose;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page3_Cancel {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page3_Cancel {
                 get {
                     return _worklistSetup_Page3_Cancel;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page3_Execute {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistSetup_Page3_Execute {
                 get {
                     return _worklistSetup_Page3_Execute;
                 }
             }
 
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistViewModel_WorklistDeleted_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistViewModel_WorklistDeleted_adt {
                 get {
                     return _worklistViewModel_WorklistDeleted_adt;
                 }
@@ -690,48 +690,48 @@ namespace Ident.Setup.Resources {
             }
 
             static MessageKeys() {
-                _autoImportErrorInfoViewModel_SelectedError = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportErrorInfoViewModel_SelectedError", 460014);
-                _autoImportErrorInfoViewModel_SelectedError_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportErrorInfoViewModel_SelectedError_adt", 460015);
-                _autoImportTalritroService_ServiceCheckingFolders_log = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportTalritroService_ServiceCheckingFolders_log", 460039);
-                _autoImportTalritroService_TimeSaved = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportTalritroService_TimeSaved", 460040);
-                _licensefile_Expired_Invalid_NotExist = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "Licensefile_Expired_Invalid_NotExist", 460041);
-                _runCheckView_CyclerLoadingConfirmed = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_CyclerLoadingConfirmed", 460000);
-                _runCheckView_CyclerLoadingRevoked = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_CyclerLoadingRevoked", 460001);
-                _runCheckView_StateChangeNotActivatedCycler = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_StateChangeNotActivatedCycler", 460002);
-                _runCheckView_StateChangeOfConfirmedCycler = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_StateChangeOfConfirmedCycler", 460003);
-                _runCheckViewModel_RunCouldNotBeStarted_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckViewModel_RunCouldNotBeStarted_adt", 460021);
-                _setupRunController_WorklistDeleteAuditTrailMessage = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "SetupRunController_WorklistDeleteAuditTrailMessage", 460004);
-                _setupRunController_WorklistModifyAuditTrailMessage = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "SetupRunController_WorklistModifyAuditTrailMessage", 460005);
-                _wokrlistEditorController_WorklistRenamed_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WokrlistEditorController_WorklistRenamed_adt", 460017);
-                _worklistAssays_NoReactionVolumeSelected_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistAssays_NoReactionVolumeSelected_val", 460013);
-                _worklistAssays_NoRotorSelected_val = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistAssays_NoRotorSelected_val", 460006);
-                _worklistEditorController_WorklistCreated_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistCreated_adt", 460018);
-                _worklistEditorController_WorklistDuplicated_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistDuplicated_adt", 460020);
-                _worklistEditorController_WorklistUpdated_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistUpdated_adt", 460019);
-                _worklistEditorController_WorklistValidationViolation = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistValidationViolation", 460007);
-                _worklistImported_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistImported_adt", 460037);
-                _worklistOverwritten_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistOverwritten_adt", 460038);
-                _worklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted", 460008);
-                _worklistProperties_WorklistNameValidation_AlreadyExistsInDatabase = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_AlreadyExistsInDatabase", 460009);
-                _worklistProperties_WorklistNameValidation_Empty = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_Empty", 460010);
-                _worklistProperties_WorklistNameValidation_OnlySpaceCharacters = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_OnlySpaceCharacters", 460012);
-                _worklistProperties_WorklistNameValidation_TooLong = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_TooLong", 460011);
-                _worklistSetup_Page1_Duplicate = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Duplicate", 460022);
-                _worklistSetup_Page1_Execute = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Execute", 460023);
-                _worklistSetup_Page1_Export = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Export", 460024);
-                _worklistSetup_Page1_Import = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Import", 460025);
-                _worklistSetup_Page1_NewWorklist = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_NewWorklist", 460026);
-                _worklistSetup_Page1_Remove = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Remove", 460027);
-                _worklistSetup_Page2_Cancel = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Cancel", 460028);
-                _worklistSetup_Page2_Execute = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Execute", 460029);
-                _worklistSetup_Page2_Export = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Export", 460030);
-                _worklistSetup_Page2_Print = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Print", 460031);
-                _worklistSetup_Page2_Reset = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Reset", 460032);
-                _worklistSetup_Page2_Save = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Save", 460033);
-                _worklistSetup_Page2_SaveClose = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_SaveClose", 460034);
-                _worklistSetup_Page3_Cancel = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page3_Cancel", 460035);
-                _worklistSetup_Page3_Execute = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page3_Execute", 460036);
-                _worklistViewModel_WorklistDeleted_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistViewModel_WorklistDeleted_adt", 460016);
+                _autoImportErrorInfoViewModel_SelectedError = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportErrorInfoViewModel_SelectedError", 460014);
+                _autoImportErrorInfoViewModel_SelectedError_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportErrorInfoViewModel_SelectedError_adt", 460015);
+                _autoImportTalritroService_ServiceCheckingFolders_log = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportTalritroService_ServiceCheckingFolders_log", 460039);
+                _autoImportTalritroService_TimeSaved = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "AutoImportTalritroService_TimeSaved", 460040);
+                _licensefile_Expired_Invalid_NotExist = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "Licensefile_Expired_Invalid_NotExist", 460041);
+                _runCheckView_CyclerLoadingConfirmed = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_CyclerLoadingConfirmed", 460000);
+                _runCheckView_CyclerLoadingRevoked = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_CyclerLoadingRevoked", 460001);
+                _runCheckView_StateChangeNotActivatedCycler = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_StateChangeNotActivatedCycler", 460002);
+                _runCheckView_StateChangeOfConfirmedCycler = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckView_StateChangeOfConfirmedCycler", 460003);
+                _runCheckViewModel_RunCouldNotBeStarted_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "RunCheckViewModel_RunCouldNotBeStarted_adt", 460021);
+                _setupRunController_WorklistDeleteAuditTrailMessage = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "SetupRunController_WorklistDeleteAuditTrailMessage", 460004);
+                _setupRunController_WorklistModifyAuditTrailMessage = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "SetupRunController_WorklistModifyAuditTrailMessage", 460005);
+                _wokrlistEditorController_WorklistRenamed_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WokrlistEditorController_WorklistRenamed_adt", 460017);
+                _worklistAssays_NoReactionVolumeSelected_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistAssays_NoReactionVolumeSelected_val", 460013);
+                _worklistAssays_NoRotorSelected_val = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistAssays_NoRotorSelected_val", 460006);
+                _worklistEditorController_WorklistCreated_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistCreated_adt", 460018);
+                _worklistEditorController_WorklistDuplicated_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistDuplicated_adt", 460020);
+                _worklistEditorController_WorklistUpdated_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistUpdated_adt", 460019);
+                _worklistEditorController_WorklistValidationViolation = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistEditorController_WorklistValidationViolation", 460007);
+                _worklistImported_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistImported_adt", 460037);
+                _worklistOverwritten_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistOverwritten_adt", 460038);
+                _worklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistIsEditableValidation_NotReadyToBeExecuted", 460008);
+                _worklistProperties_WorklistNameValidation_AlreadyExistsInDatabase = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_AlreadyExistsInDatabase", 460009);
+                _worklistProperties_WorklistNameValidation_Empty = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_Empty", 460010);
+                _worklistProperties_WorklistNameValidation_OnlySpaceCharacters = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_OnlySpaceCharacters", 460012);
+                _worklistProperties_WorklistNameValidation_TooLong = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistProperties_WorklistNameValidation_TooLong", 460011);
+                _worklistSetup_Page1_Duplicate = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Duplicate", 460022);
+                _worklistSetup_Page1_Execute = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Execute", 460023);
+                _worklistSetup_Page1_Export = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Export", 460024);
+                _worklistSetup_Page1_Import = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Import", 460025);
+                _worklistSetup_Page1_NewWorklist = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_NewWorklist", 460026);
+                _worklistSetup_Page1_Remove = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page1_Remove", 460027);
+                _worklistSetup_Page2_Cancel = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Cancel", 460028);
+                _worklistSetup_Page2_Execute = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Execute", 460029);
+                _worklistSetup_Page2_Export = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Export", 460030);
+                _worklistSetup_Page2_Print = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Print", 460031);
+                _worklistSetup_Page2_Reset = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Reset", 460032);
+                _worklistSetup_Page2_Save = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_Save", 460033);
+                _worklistSetup_Page2_SaveClose = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page2_SaveClose", 460034);
+                _worklistSetup_Page3_Cancel = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page3_Cancel", 460035);
+                _worklistSetup_Page3_Execute = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistSetup_Page3_Execute", 460036);
+                _worklistViewModel_WorklistDeleted_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, "WorklistViewModel_WorklistDeleted_adt", 460016);
             }
         }
     }

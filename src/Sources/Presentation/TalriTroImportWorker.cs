@@ -15,13 +15,13 @@ using Ident.Setup.Resources;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Data;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Foundation.Security;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Foundation.Utility.Serialization;
-using Qiagen.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Data;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Serialization;
+using Ralsatra.ApplicationFramework.Internationalization;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,7 +33,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 {
 	public partial class TalriTroImportWorker : WorkerThreadBase<TalriTroImportCompletedEvent, TalriTroImportCompletedArgs, AsyncServiceProgressEvent<AsyncServiceProgressArgs>, AsyncServiceProgressArgs>
 	{
-		private global::Ident.ObjectModel.Worklists.Worklist InitializeWorklist(SecondLevel.OutputPlateTrackNode plate, QiagenObservableList<FourthLevel.MessageNode> messageList, string rotorType, double reactionVolume, string name)
+		private global::Ident.ObjectModel.Worklists.Worklist InitializeWorklist(SecondLevel.OutputPlateTrackNode plate, RalsatraObservableList<FourthLevel.MessageNode> messageList, string rotorType, double reactionVolume, string name)
 		{
 			var obj = new global::Ident.ObjectModel.Worklists.Worklist
 			{
@@ -64,7 +64,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 			return obj;
 		}
 
-		private void FillMessage(IQiagenObservableList<FourthLevel.MessageNode> messageList, IQiagenObservableList<global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage> messages)
+		private void FillMessage(IRalsatraObservableList<FourthLevel.MessageNode> messageList, IRalsatraObservableList<global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage> messages)
 		{
 			foreach (FourthLevel.MessageNode item in messageList)
 			{
@@ -176,10 +176,10 @@ namespace Ident.Setup.Services.WorklistImportExport
 						{
 							break;
 						}
-						BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+						BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
 						return false;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
 					return false;
 				}
 			}
@@ -219,12 +219,12 @@ namespace Ident.Setup.Services.WorklistImportExport
 						}
 						if (!flag)
 						{
-							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
 							return false;
 						}
 						continue;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
 					return false;
 				}
 				assayPointTrackICKitRef.AddRange((from x in plate.AssayPointTrack
@@ -253,12 +253,12 @@ namespace Ident.Setup.Services.WorklistImportExport
 						}
 						if (!flag)
 						{
-							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
 							return false;
 						}
 						continue;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
 					return false;
 				}
 			}
@@ -277,7 +277,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 				}
 				IPluginWorklistImportService pluginWorklistImportService = ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IPluginManager>().Resolve<IPluginWorklistImportService>(assayProfile.PluginKey);
 				pluginWorklistImportService.SetPluginSpecificWorklistData(worklistAssay);
-				List<QiagenMessage> message = new List<QiagenMessage>();
+				List<RalsatraMessage> message = new List<RalsatraMessage>();
 				if (!pluginWorklistImportService.CanAnalysisValid(assayProfile, worklistAssay, out message))
 				{
 					flag = true;
@@ -293,14 +293,14 @@ namespace Ident.Setup.Services.WorklistImportExport
 			{
 				if (plate.AssayPointTrack[i - 1].RotorPosition != plate.AssayPointTrack[i].RotorPosition - 1)
 				{
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg, new string[0]));
+					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg, new string[0]));
 					return false;
 				}
 			}
 			return true;
 		}
 
-		private void CheckSamples(IQiagenObservableList<WorklistAssay> worklistAssays)
+		private void CheckSamples(IRalsatraObservableList<WorklistAssay> worklistAssays)
 		{
 			bool flag = false;
 			foreach (WorklistAssay item in worklistAssays)
@@ -313,7 +313,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 			}
 			if (flag)
 			{
-				OHNKPMCAMAOAHBGPNJODCJHLNPACCKGEKBON[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new QiagenMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
+				OHNKPMCAMAOAHBGPNJODCJHLNPACCKGEKBON[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
 			}
 		}
 	}

@@ -5,7 +5,7 @@ using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using WColors = System.Windows.Media.Colors;
 namespace Ident.Setup.Dialogs.Page1WorklistManager
 {
-    public partial class ManualWorklistView : QiaViewBase, IManualWorklistView
+    public partial class ManualWorklistView : MitavikViewBase, IManualWorklistView
     {
         public ManualWorklistView()
         {

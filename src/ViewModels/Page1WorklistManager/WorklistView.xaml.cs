@@ -32,7 +32,7 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
     /// <summary>
     /// Interaction logic for WorklistView.xaml
     /// </summary>
-    public partial class WorklistView : QiaViewBase, IWorklistView
+    public partial class WorklistView : MitavikViewBase, IWorklistView
     {
         #region Constructor
 

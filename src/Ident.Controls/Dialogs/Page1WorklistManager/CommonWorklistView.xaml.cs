@@ -21,7 +21,7 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
     //// (MyView.g.cs) and our code-behind logic (MyView.xaml.cs) to be combined
     //// into one compiled unit.
 
-    public partial class CommonWorklistView : QiaViewBase, ICommonWorklistView
+    public partial class CommonWorklistView : MitavikViewBase, ICommonWorklistView
     {
         #region Private Fields
 

@@ -1,13 +1,13 @@
 using Ident.ObjectModel.TalriTroSPImport;
 using Ident.ObjectModel.TalriTroSPImport.ThirdLevel;
 using Ident.Setup.Services.TalriTroSPImport.Events;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Foundation.Services;
-using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-using Qiagen.ApplicationFramework.Internationalization;
-using Ident.Setup.Resources.ErrorMessages;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Services;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Internationalization;
+using static Ident.Setup.Resources.ErrorMessages;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -29,7 +29,7 @@ namespace Ident.Setup.Services.TalriTroSPImport
         private string _talritroSPFile;
         private ResultFile _nextSampleFile;
 
-        public TalriTroSPImportWorker(string name, ServiceHandle handle, IEventAggregator eventAggregator, IDispatcher dispatcher, IQiagenLoggerFacade logger, IUnityContainer container)
+        public TalriTroSPImportWorker(string name, ServiceHandle handle, IEventAggregator eventAggregator, IDispatcher dispatcher, IRalsatraLoggerFacade logger, IUnityContainer container)
             : base(name, handle, eventAggregator, dispatcher, logger)
         {
             this._container = container;
@@ -62,9 +62,9 @@ namespace Ident.Setup.Services.TalriTroSPImport
                     if (!serializer.CanDeserialize(reader))
                     {
                         var message =
-                            new QiagenMessage(MessageKeys.TalriTroSPImport_InvalidContent_msg, _talritroSPFile);
+                            new RalsatraMessage(MessageKeys.TalriTroSPImport_InvalidContent_msg, _talritroSPFile);
                         this.SendCompletedEvent(new TalriTroSPImportCompletedArgs(
-                                                    new QiagenException(message),
+                                                    new RalsatraException(message),
                                                     this.ShouldStop(),
                                                     this.Handle,
                                                     _resultFilePath,
@@ -78,9 +78,9 @@ namespace Ident.Setup.Services.TalriTroSPImport
                 if (!this.CheckTalriTroFileChecksum())
                 {
                     var message =
-                        new QiagenMessage(MessageKeys.TalriTroSPImport_InvalidChecksum_msg, _talritroSPFile);
+                        new RalsatraMessage(MessageKeys.TalriTroSPImport_InvalidChecksum_msg, _talritroSPFile);
                     this.SendCompletedEvent(new TalriTroSPImportCompletedArgs(
-                                                new QiagenException(message),
+                                                new RalsatraException(message),
                                                 this.ShouldStop(),
                                                 this.Handle,
                                                 _resultFilePath,
@@ -91,9 +91,9 @@ namespace Ident.Setup.Services.TalriTroSPImport
                 if (!this.CheckTalriTroFileContent())
                 {
                     var message =
-                        new QiagenMessage(MessageKeys.TalriTroSPImport_InvalidContent_msg, _talritroSPFile);
+                        new RalsatraMessage(MessageKeys.TalriTroSPImport_InvalidContent_msg, _talritroSPFile);
                     this.SendCompletedEvent(new TalriTroSPImportCompletedArgs(
-                                                new QiagenException(message),
+                                                new RalsatraException(message),
                                                 this.ShouldStop(),
                                                 this.Handle,
                                                 _resultFilePath,
@@ -123,21 +123,21 @@ namespace Ident.Setup.Services.TalriTroSPImport
 
         protected override TalriTroSPImportCompletedArgs CreateExceptionArguments(Exception ex)
         {
-            var exception = ex as QiagenException;
+            var exception = ex as RalsatraException;
             if (exception == null)
             {
                 // Caused file not found, read ect. -> Exception occurred
-                var msg = new QiagenMessage(MessageKeys.TalriTroSPImport_ExceptionOccurred_msg, _talritroSPFile, ex.Message);
-                this.Log(QiagenLogLevel.Error, QiagenLogCategory.Service, msg);
+                var msg = new RalsatraMessage(MessageKeys.TalriTroSPImport_ExceptionOccurred_msg, _talritroSPFile, ex.Message);
+                this.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Service, msg);
 
-                return new TalriTroSPImportCompletedArgs(new QiagenException(msg, ex),
+                return new TalriTroSPImportCompletedArgs(new RalsatraException(msg, ex),
                     this.ShouldStop(),
                     this.Handle,
                     _resultFilePath,
                     null);
             }
 
-            this.Log(QiagenLogLevel.Error, QiagenLogCategory.Service, exception.MessageWrapper);
+            this.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Service, exception.MessageWrapper);
 
             return new TalriTroSPImportCompletedArgs(
                 exception,

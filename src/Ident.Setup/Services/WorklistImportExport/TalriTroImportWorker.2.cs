@@ -14,13 +14,13 @@ using Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.SecondLevel;
 using Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel;
 using Ident.Setup.Resources;
 using Ident.Setup.Services.WorklistImportExport.Events;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Utility;
-using Qiagen.ApplicationFramework.Internationalization;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Foundation.Logging.Extensions;
-using Qiagen.ApplicationFramework.Presentation.EventLogging.Interfaces;
-using Qiagen.QiaAuth.Interfaces.Providers;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Logging.Extensions;
+using Ralsatra.ApplicationFramework.Presentation.EventLogging.Interfaces;
+using Ralsatra.MitavikAuth.Interfaces.Providers;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
 using Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.FourthLevel;
@@ -42,7 +42,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 //Only show the parsed error message, remove the command part.
                 var reason = stateHistoryItem.Reason;
 
-                var qiaSep = new QiagenMessage(Messages.MessageKeys.TalriTroErrorMessageSeparatorCommand, stateHistoryItem.Command);
+                var qiaSep = new RalsatraMessage(Messages.MessageKeys.TalriTroErrorMessageSeparatorCommand, stateHistoryItem.Command);
                 var qiaSplits = new[] { qiaSep.ToStringUI() };
                 //check if the string contains the separator.
                 if (reason.Contains(qiaSplits[0]))
@@ -153,7 +153,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             {
                 if (validationResults.Where(r => r.Tag == Messages.MessageKeys.ExpiredKitLot_msg || r.Tag == Messages.MessageKeys.InvalidLotAndKit_msg).Count() > 0)
                 {
-                    subSectionSetupErrorMessages[assayPlateId].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg,
+                    subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg,
                         assayInfoTrack.AssayParameterSetName));
                     subSectionSetupErrorMessages[assayPlateId].AddRange(validationResults.Select(res => res.LazyResolvedMessage));
                 }
@@ -222,7 +222,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
             if (replicateSampleIdCount > 0)
             {
-                subSectionSetupErrorMessages[assayPlateId].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ReplicatesDetected_msg, worklistAssay.AssayProfileName));
+                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReplicatesDetected_msg, worklistAssay.AssayProfileName));
             }
         }
 
@@ -240,7 +240,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 AssayParameterSetName apsNames = new AssayParameterSetName()
                 {
                     Name = apsInfoTrack.AssayParameterSetName,
-                    IsQiagenOriginal = apsInfoTrack.AssayParameterSetAuthentic,
+                    IsRalsatraOriginal = apsInfoTrack.AssayParameterSetAuthentic,
                     MajorVersion = apsInfoTrack.MajorVersion
                 };
                 var theAssayProfile = FindTheReferencedAssayByMatchingVolumes(profiles, thePlate, apsNames);
@@ -260,13 +260,13 @@ namespace Ident.Setup.Services.WorklistImportExport
                     continue;
                 }
 
-                subSectionSetupErrorMessages[assayPlateId].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotFound_msg, aps, theAssayProfile.Name));
+                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotFound_msg, aps, theAssayProfile.Name));
                 return 0;
             }
 
             if (volumesFromReactionAssayProfile.Distinct().Count() != 1)
             {
-                subSectionSetupErrorMessages[assayPlateId].Add(new QiagenMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotUnique_msg,
+                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotUnique_msg,
                     string.Join(ErrorMessages.TalriTroImport_ReactionVolumeNotUniqueSeparator_msg.ToString(), parameterSetsOnThisPlate)));
                 return 0;
             }
@@ -284,11 +284,11 @@ namespace Ident.Setup.Services.WorklistImportExport
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Cyclomatic complexity is above threshold because of added error tracking.")]
         private List<AssayProfile> GetAssayProfilesForAssayParameterSetName(IEnumerable<AssayProfile> profiles, AssayParameterSetName assayParameterSetName)
         {
-            return GetMatchingAssayProfiles(profiles, assayParameterSetName.Name, assayParameterSetName.IsQiagenOriginal, assayParameterSetName.MajorVersion);
+            return GetMatchingAssayProfiles(profiles, assayParameterSetName.Name, assayParameterSetName.IsRalsatraOriginal, assayParameterSetName.MajorVersion);
         }
 
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Cyclomatic complexity is above threshold because of added error tracking.")]
-        private List<AssayProfile> GetMatchingAssayProfiles(IEnumerable<AssayProfile> profiles, string assayParameterSetName, bool verifyQiagenOriginal, int? version)
+        private List<AssayProfile> GetMatchingAssayProfiles(IEnumerable<AssayProfile> profiles, string assayParameterSetName, bool verifyRalsatraOriginal, int? version)
         {
             var results = new List<AssayProfile>();
 
@@ -297,7 +297,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 foreach (var parameterSetName in assay.AssayParameterSetNames)
                 {
                     if (parameterSetName.Name != assayParameterSetName ||
-                        parameterSetName.IsQiagenOriginal != verifyQiagenOriginal)
+                        parameterSetName.IsRalsatraOriginal != verifyRalsatraOriginal)
                     {
                         continue;
                     }

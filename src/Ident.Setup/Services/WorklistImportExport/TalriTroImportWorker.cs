@@ -10,7 +10,7 @@ using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Instrument;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
-using Ident.Setup.Resources.Messages;
+using static Ident.Setup.Resources.Messages;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLevel;

@@ -15,7 +15,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
     /// <summary>
     /// Interaction logic for SampleDetailsView.xaml
     /// </summary>
-    public partial class SampleDetailsView : QiaViewBase, ISampleDetailsView
+    public partial class SampleDetailsView : MitavikViewBase, ISampleDetailsView
     {
         private const char Tab = '\t';
         private const string Separator = ",";

@@ -16,7 +16,7 @@ using Ident.Setup.Services.TalriTroSPImport;
 using Ident.Setup.Services.WorklistImportExport;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Presentation.Utility;
+using Ralsatra.ApplicationFramework.Presentation.Utility;
 
 namespace Ident.Setup
 {
@@ -28,7 +28,7 @@ namespace Ident.Setup
     using Ident.Infrastructure.Interfaces;
     using Ident.Infrastructure.Interfaces.ReportGenerator;
     using Ident.Infrastructure.Services;
-    using Qiagen.ApplicationFramework.Presentation.Dialogs;
+    using Ralsatra.ApplicationFramework.Presentation.Dialogs;
 
     #endregion
 

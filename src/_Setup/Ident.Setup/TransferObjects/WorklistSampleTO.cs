@@ -6,8 +6,8 @@ using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using Qiagen.ApplicationFramework.Foundation.Model;
-using Qiagen.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Foundation.Model;
+using Ralsatra.ApplicationFramework.Internationalization;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -503,9 +503,9 @@ namespace Ident.Setup.TransferObjects
 
             if (this.SampleIdentifier == null)
             {
-                QiagenMessage message = new QiagenMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
+                RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
                 results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
-                message = new QiagenMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
+                message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
                 results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
             }
 
@@ -514,14 +514,14 @@ namespace Ident.Setup.TransferObjects
                 if (this.SampleIdentifier.Count() < 1 ||
                     this.SampleIdentifier.Count() > 40)
                 {
-                    QiagenMessage message = new QiagenMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
+                    RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
                     results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
                 }
 
                 var regex = new System.Text.RegularExpressions.Regex("^[^\\/:\\*\\?\"<>|\\\\"+"]{1,40}$");
                 if (!regex.IsMatch(this.SampleIdentifier))
                 {
-                    QiagenMessage message = new QiagenMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
+                    RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
                     results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
                 }
             }

@@ -1,6 +1,6 @@
 namespace Ident.Setup.Converter
 {
-    using Qiagen.ApplicationFramework.Internationalization;
+    using Ralsatra.ApplicationFramework.Internationalization;
     using System;
     using System.Windows;
     using System.Windows.Data;

@@ -23,7 +23,7 @@ using Ident.ObjectModel.OverallApplicationVariables;
 using Ident.Infrastructure.Services;
 using System.Text;
 using Ident.Setup.InternalEvents;
-using Ident.Setup.Resources.ErrorMessages;
+using static Ident.Setup.Resources.ErrorMessages;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Ident.Infrastructure;
 using Ident.Infrastructure.Interfaces;

@@ -19,27 +19,27 @@ using Ident.Setup.Utility;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Security;
-using Qiagen.ApplicationFramework.Foundation.Utility;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Internationalization;
-using Qiagen.ApplicationFramework.Presentation.Commands;
-using Qiagen.ApplicationFramework.Presentation.Dialogs;
-using Qiagen.ApplicationFramework.Presentation.Dialogs.Files;
-using Qiagen.ApplicationFramework.Presentation.Dialogs.Progress;
-using Qiagen.ApplicationFramework.Presentation.Dialogs.Wizard;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Files;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 {
     public class SamplesViewModel : WizardPageViewModelBase, ISamplesViewModel
     {
         private readonly List<WorklistSampleTO> selectedCells;
-        private readonly IQiagenObservableList<Color> avaliableColors;
+        private readonly IRalsatraObservableList<Color> avaliableColors;
         private readonly IList<CurveStyle> availableCurveStyleKeys;
-        private readonly IQiagenObservableList<ImageSource> availableCurveStyleImages;
+        private readonly IRalsatraObservableList<ImageSource> availableCurveStyleImages;
         private readonly IMostRecentlyUsedService mostRecentlyUsedService;
         private readonly IEventAggregator eventAggregator;
         private readonly ISessionController sessionController;
@@ -71,10 +71,10 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             CreateLocalCommands();
 
             DisplayName = Labels.WorklistSamples_Headline_New;
-            avaliableColors = new QiagenObservableList<Color>();
+            avaliableColors = new RalsatraObservableList<Color>();
             selectedCells = new List<WorklistSampleTO>();
             availableCurveStyleKeys = new List<CurveStyle>();
-            availableCurveStyleImages = new QiagenObservableList<ImageSource>();
+            availableCurveStyleImages = new RalsatraObservableList<ImageSource>();
         }
 
         protected override void OnPrepare()
@@ -140,12 +140,12 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         }
 
         /// <inheritdoc />
-        public IQiagenObservableList<WorklistSampleTO> WorklistSampleList
+        public IRalsatraObservableList<WorklistSampleTO> WorklistSampleList
         {
             get { return currentWorklistEditorController.WorklistSampleList; }
         }
 
-        public IQiagenObservableList<Color> AvailableColors
+        public IRalsatraObservableList<Color> AvailableColors
         {
             get { return avaliableColors; }
         }
@@ -163,7 +163,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             }
         }
 
-        public IQiagenObservableList<ImageSource> AvailableCurveStyleImages
+        public IRalsatraObservableList<ImageSource> AvailableCurveStyleImages
         {
             get { return availableCurveStyleImages; }
         }
@@ -296,9 +296,9 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         /// </summary>
         private void CreateLocalCommands()
         {
-            ContextMenuReplicateCommand = new QiagenCommand(this, OnContextMenuReplicateCommand, OnContextMenuReplicateCommandCanExecute);
-            ContextMenuUniqueCommand = new QiagenCommand(this, OnContextMenuUniqueCommand, OnContextMenuUniqueCommandCanExecute);
-            ImportSampleIdCommand = new QiagenCommand(this, OnImportSampleIdCommand, OnImportSampleIdCommandCanExecute);
+            ContextMenuReplicateCommand = new RalsatraCommand(this, OnContextMenuReplicateCommand, OnContextMenuReplicateCommandCanExecute);
+            ContextMenuUniqueCommand = new RalsatraCommand(this, OnContextMenuUniqueCommand, OnContextMenuUniqueCommandCanExecute);
+            ImportSampleIdCommand = new RalsatraCommand(this, OnImportSampleIdCommand, OnImportSampleIdCommandCanExecute);
         }
 
         protected override void ReevaluateCommandsCanExecute()
@@ -312,7 +312,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         /// <summary>
         /// Command bound to replicate content of individual cell in context menu. The current content will be copied to all other cells in the row.
         /// </summary>
-        public QiagenCommand ContextMenuReplicateCommand { get; private set; }
+        public RalsatraCommand ContextMenuReplicateCommand { get; private set; }
         private void OnContextMenuReplicateCommand(EmptyCommandArgument obj)
         {
             string newValue = selectedCells.First().SampleIdentifier;
@@ -331,7 +331,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         /// <summary>
         /// Commnad bound to add a unique number to the SampleId in the individual cell in context menu.  The number will be added x times to all these cells, where x is the number of selected cells in the row.
         /// </summary>
-        public QiagenCommand ContextMenuUniqueCommand { get; private set; }
+        public RalsatraCommand ContextMenuUniqueCommand { get; private set; }
         private void OnContextMenuUniqueCommand(EmptyCommandArgument obj)
         {
             string newValue = selectedCells.First().SampleIdentifier;
@@ -356,7 +356,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         /// <summary>
         /// Commnad bound to Import SampleID Button
         /// </summary>
-        public QiagenCommand ImportSampleIdCommand { get; private set; }
+        public RalsatraCommand ImportSampleIdCommand { get; private set; }
         private void OnImportSampleIdCommand(EmptyCommandArgument obj)
         {
             ImportTalriTroSP();
@@ -408,7 +408,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                 var assayTooltip = WorklistSampleList[selRowIndex].AssayTooltip;
 
                 var sampleIndexInAssay = 0;
-                var targetSamplesPosition = new QiagenObservableList<int>();
+                var targetSamplesPosition = new RalsatraObservableList<int>();
 
                 for (int index = selRowIndex; index < sampleCount; index++)
                 {
@@ -445,7 +445,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
                     if (targetHasSampleIds)
                     {
-                        QiagenMessage questionMessage = new QiagenMessage(Messages.MessageKeys.ModifyWorklist_Samples_Overwrite_Confirmation);
+                        RalsatraMessage questionMessage = new RalsatraMessage(Messages.MessageKeys.ModifyWorklist_Samples_Overwrite_Confirmation);
                         var dialogResult = this.Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(questionMessage, Messages.Confirmation);
                         if (dialogResult != MessageBoxResult.OK)
                         {
@@ -540,7 +540,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             {
                 if (arguments.Error.IsOrContainsExceptionOfType<PersistenceException>())
                 {
-                    throw new PersistenceException(new FixedValueQiagenMessage(TechnicalMessages.Persistence_Error), arguments.Error);
+                    throw new PersistenceException(new FixedValueRalsatraMessage(TechnicalMessages.Persistence_Error), arguments.Error);
                 }
 
                 this.Container.Resolve<IErrorDialogViewModel>().ShowError(arguments.Error.MessageWrapper, Messages.WorklistError_Headline);

@@ -1,6 +1,6 @@
 using Ident.ObjectModel.TalriTroSPImport;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 
 namespace Ident.Setup.Services.TalriTroSPImport.Events
 {
@@ -9,7 +9,7 @@ namespace Ident.Setup.Services.TalriTroSPImport.Events
         private readonly string _resultFilePath;
         private ResultFile _talritroSPFile;
 
-        public TalriTroSPImportCompletedArgs(QiagenException error, bool canceled, ServiceHandle handle, string resultFilePath, ResultFile symphonySPFile)
+        public TalriTroSPImportCompletedArgs(RalsatraException error, bool canceled, ServiceHandle handle, string resultFilePath, ResultFile symphonySPFile)
             : base(error, canceled, handle)
         {
             _resultFilePath = resultFilePath;

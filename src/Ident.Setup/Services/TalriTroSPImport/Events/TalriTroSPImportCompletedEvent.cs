@@ -1,4 +1,4 @@
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 
 namespace Ident.Setup.Services.TalriTroSPImport.Events
 {

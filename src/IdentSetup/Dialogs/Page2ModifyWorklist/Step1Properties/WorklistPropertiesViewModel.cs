@@ -1,5 +1,5 @@
 using Ident.Setup.Resources;
-using Ident.Setup.Resources.Messages;
+using static Ident.Setup.Resources.Messages;
 using Ident.Setup.Services;
 using Ident.Setup.Utility;
 using Microsoft.Practices.EnterpriseLibrary.Validation;

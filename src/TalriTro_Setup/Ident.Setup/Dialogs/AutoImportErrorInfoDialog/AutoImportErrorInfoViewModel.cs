@@ -13,20 +13,20 @@ using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Data;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Security;
-using Qiagen.ApplicationFramework.Foundation.Events;
-using Qiagen.ApplicationFramework.Foundation.Utility;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-using Qiagen.ApplicationFramework.Internationalization;
-using Qiagen.ApplicationFramework.Presentation.Commands;
-using Qiagen.ApplicationFramework.Presentation.Dialogs;
-using Qiagen.ApplicationFramework.Presentation.Dialogs.Files;
-using Qiagen.ApplicationFramework.Presentation.Dialogs.Progress;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Data;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Events;
+using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Files;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using Ident.Setup.InternalEvents;
 using Ident.Setup.TransferObjects;
 using TalriTroAutoImportError = Ident.ObjectModel.ApplicationErrorMessages.TalriTroAutoImportError;
@@ -43,14 +43,14 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
         private readonly ISessionController sessionController;
         private TalriTroAutoImportErrorTO selectedErrorRow;
         private IIdentAuditTrailLogger auditTrailLogger;
-        private List<QiagenMessageBase> errorMessageList = new List<QiagenMessageBase>();
-        private QiagenMessageBase selectedErrorMessageToLog;
+        private List<RalsatraMessageBase> errorMessageList = new List<RalsatraMessageBase>();
+        private RalsatraMessageBase selectedErrorMessageToLog;
         private string fileName;
-        private QiagenCommand removeCommand;
-        private QiagenCommand importCommand;
+        private RalsatraCommand removeCommand;
+        private RalsatraCommand importCommand;
         private IBusyDialogViewModel busyDialogViewModel;
         private IEnumerable<TalriTroAutoImportError> talriTroAutoImportErrorCollection;
-        private QiagenObservableCollection<TalriTroAutoImportErrorTO> talriTroAutoImportErrorListTO;
+        private RalsatraObservableCollection<TalriTroAutoImportErrorTO> talriTroAutoImportErrorListTO;
         private ITalriTroAutoImportErrorRepository talriTroAutoImportErrorInformationRepository;
 
         public AutoImportErrorInfoViewModel(IUnityContainer container, IDispatcher dispatcher,
@@ -63,7 +63,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             this.sessionController = sessionController;
             this.mostRecentlyUsedService = mostRecentlyUsedService;
             this.settingsManager = settingsManager;
-            talriTroAutoImportErrorListTO = new QiagenObservableCollection<TalriTroAutoImportErrorTO>();
+            talriTroAutoImportErrorListTO = new RalsatraObservableCollection<TalriTroAutoImportErrorTO>();
             talriTroAutoImportErrorInformationRepository = Container.Resolve<ITalriTroAutoImportErrorRepository>();
             CreateLocalCommands();
             DisplayName = @"Auto Import Error Info";
@@ -112,7 +112,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             }
         }
 
-        public QiagenCommand ImportCommand
+        public RalsatraCommand ImportCommand
         {
             get { return importCommand; }
             set
@@ -138,7 +138,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             }
         }
 
-        public QiagenCommand RemoveCommand
+        public RalsatraCommand RemoveCommand
         {
             get { return removeCommand; }
             set
@@ -151,7 +151,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             }
         }
 
-        public QiagenObservableCollection<TalriTroAutoImportErrorTO> TalriTroAutoImportErrorListTO
+        public RalsatraObservableCollection<TalriTroAutoImportErrorTO> TalriTroAutoImportErrorListTO
         {
             get { return talriTroAutoImportErrorListTO; }
         }
@@ -192,7 +192,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
                         var matches = regex.Matches(directoryNotFoundException.Message);
                         var failedfolderPath = matches[1].Value;
 
-                        selectedErrorMessageToLog = new QiagenMessage(Resources.ErrorMessages.MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, failedfolderPath);
+                        selectedErrorMessageToLog = new RalsatraMessage(Resources.ErrorMessages.MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, failedfolderPath);
 
                         if (errorMessageList.Where(gemsg => gemsg.MessageId == selectedErrorMessageToLog.MessageId).Count() > 0)
                         {
@@ -204,7 +204,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
                 {
                     var errorDialogViewModel = Container.Resolve<IErrorDialogViewModel>();
 
-                    var qiagenMsg = new QiagenMessage(
+                    var qiagenMsg = new RalsatraMessage(
                       Resources.ErrorMessages.MessageKeys.AutoImportTalriTroWorklistService_Error_InvalidPath, SelectedErrorRow.FailedFilePath);
 
                     errorDialogViewModel.ShowError(qiagenMsg, Labels.Error_Caption);
@@ -268,7 +268,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             {
                 if (arguments.Error.IsOrContainsExceptionOfType<PersistenceException>())
                 {
-                    throw new PersistenceException(new FixedValueQiagenMessage(TechnicalMessages.Persistence_Error), arguments.Error);
+                    throw new PersistenceException(new FixedValueRalsatraMessage(TechnicalMessages.Persistence_Error), arguments.Error);
                 }
 
                 unSuccessfulFileWatcherElements.Add(arguments.ResultFilePath);
@@ -281,7 +281,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
             return errorMessageOccured;
         }
 
-        private void UpdateErrorRepositoryMessage(QiagenMessageBase errorMessageOccured)
+        private void UpdateErrorRepositoryMessage(RalsatraMessageBase errorMessageOccured)
         {
             foreach (string failedFileInfo in unSuccessfulFileWatcherElements)
             {
@@ -322,7 +322,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
                     {
                         var basePlateErrorDetails = new StringBuilder();
                         //NOTE: write base plate message
-                        var baseplateMessage = new QiagenMessage(Messages.MessageKeys.TalriTroWorklistImport_BasePlateErrorMessage_msg, plate.Key, Path.GetFileName(arguments.ResultFilePath));
+                        var baseplateMessage = new RalsatraMessage(Messages.MessageKeys.TalriTroWorklistImport_BasePlateErrorMessage_msg, plate.Key, Path.GetFileName(arguments.ResultFilePath));
                         basePlateErrorDetails.AppendLine(baseplateMessage.ToString());
 
                         foreach (var plateError in plate.Value)
@@ -330,7 +330,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
                             basePlateErrorDetails.AppendLine(plateError.ToString());
                         }
 
-                        var errorMessageSpecificToBasePlateandFile = new QiagenMessage(Resources.ErrorMessages.MessageKeys.ErrorMessageCustomised, basePlateErrorDetails.ToString());
+                        var errorMessageSpecificToBasePlateandFile = new RalsatraMessage(Resources.ErrorMessages.MessageKeys.ErrorMessageCustomised, basePlateErrorDetails.ToString());
 
                         var errorDialog = Container.Resolve<IErrorDialogViewModel>();
                         errorDialog.ShowError(errorMessageSpecificToBasePlateandFile, Messages.WorklistError_Headline);
@@ -348,16 +348,16 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
         }
 
         //NOTE: success message
-        private static CompositeQiagenMessage GetImportInfoMessage(TalriTroImportCompletedArgs arguments)
+        private static CompositeRalsatraMessage GetImportInfoMessage(TalriTroImportCompletedArgs arguments)
         {
-            var compositeMessage = new CompositeQiagenMessage();
+            var compositeMessage = new CompositeRalsatraMessage();
 
             for (var iBasePlate = 0; iBasePlate < arguments.PlateImportSuccessful.Count(); iBasePlate++)
             {
                 if (arguments.PlateImportSuccessful.ElementAt(iBasePlate))
                 {
                     compositeMessage.AppendMessage(
-                        new QiagenMessage(
+                        new RalsatraMessage(
                             Messages.MessageKeys.TalriTroWorklistImport_Success_msg,
                             arguments.WorklistNames.ElementAt(iBasePlate),
                             Path.GetFileName(arguments.ResultFilePath),
@@ -397,7 +397,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
         {
             if (SelectedErrorRow != null)
             {
-                if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new QiagenMessage(Labels.MessageKeys.ErrorSelectionStep_RemoveConfirmation_Text_lbl, SelectedErrorRow.FileName), Labels.ErrorSelectionStep_RemoveConfirmation_Header_lbl)
+                if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new RalsatraMessage(Labels.MessageKeys.ErrorSelectionStep_RemoveConfirmation_Text_lbl, SelectedErrorRow.FileName), Labels.ErrorSelectionStep_RemoveConfirmation_Header_lbl)
                     == MessageBoxResult.OK)
                 {
                     DeleteSelectedRow();
@@ -420,7 +420,7 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
                         errorMessageListInDatabase.Delete(selectedTalritroAutoImportError);
                         eventAggregator.GetEvent<DeleteErrorMessageFromAutoImportQWServiceEvent>().Publish(new DeleteErrorMessageFromAutoImportQWServiceEventArguments(selectedTalritroAutoImportError));
 
-                        var removedErrorMessageToLog = new QiagenMessage(Resources.LogMessages.MessageKeys.AutoImportErrorInfoViewModel_SelectedError_adt, Path.GetFileName(selectedTalritroAutoImportError.FailedFilePath));
+                        var removedErrorMessageToLog = new RalsatraMessage(Resources.LogMessages.MessageKeys.AutoImportErrorInfoViewModel_SelectedError_adt, Path.GetFileName(selectedTalritroAutoImportError.FailedFilePath));
                         AuditTrailLogger.Log(AuditTrailContext.ObjectManagement, removedErrorMessageToLog);
                         transaction.Commit();
                     }
@@ -446,8 +446,8 @@ namespace Ident.Setup.Dialogs.AutoImportErrorInfoDialog
 
         private void CreateLocalCommands()
         {
-            ImportCommand = new QiagenCommand(this, OnImportCommand, OnImportCommandCanExecute);
-            RemoveCommand = new QiagenCommand(this, OnRemoveCommand, OnRemoveCommandCanExecute);
+            ImportCommand = new RalsatraCommand(this, OnImportCommand, OnImportCommandCanExecute);
+            RemoveCommand = new RalsatraCommand(this, OnRemoveCommand, OnRemoveCommandCanExecute);
         }
     }
 }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Ident.ObjectModel.Worklists;
-using Qiagen.ApplicationFramework.Foundation.AsyncServices;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Internationalization;
 
 namespace Ident.Infrastructure.Services.WorklistImportExport.Events
 {
@@ -24,12 +24,12 @@ namespace Ident.Infrastructure.Services.WorklistImportExport.Events
         /// <summary>
         /// Holds the genereated warning messages
         /// </summary>
-        private List<QiagenMessageBase> messages;
+        private List<RalsatraMessageBase> messages;
 
         /// <summary>
         /// Holds the genereated info messages
         /// </summary>
-        private List<QiagenMessageBase> infoMessages;
+        private List<RalsatraMessageBase> infoMessages;
 
         /// <summary>
         /// Marks whether at least one worklist (the imported one) already exists in the database
@@ -47,7 +47,7 @@ namespace Ident.Infrastructure.Services.WorklistImportExport.Events
         /// <param name="messages">Any warning messages that were raised during execution of the service</param>
         /// <param name="infoMessages">Any information messages that were raised during execution of the service</param>
         /// <param name="duplicateWorklistPresent"><c>true</c> if at least one existing worklist is a duplication of the imported worklist; otherwise <c>false</c></param>
-        public LimsImportCompletedArgs(QiagenException error, bool canceled, ServiceHandle handle, bool result, Worklist worklist, List<QiagenMessageBase> messages, List<QiagenMessageBase> infoMessages, bool duplicateWorklistPresent) :
+        public LimsImportCompletedArgs(RalsatraException error, bool canceled, ServiceHandle handle, bool result, Worklist worklist, List<RalsatraMessageBase> messages, List<RalsatraMessageBase> infoMessages, bool duplicateWorklistPresent) :
             base(error, canceled, handle)
         {
             this.result = result;
@@ -84,7 +84,7 @@ namespace Ident.Infrastructure.Services.WorklistImportExport.Events
         /// <summary>
         /// Holds the genereated warning messages
         /// </summary>
-        public List<QiagenMessageBase> Messages
+        public List<RalsatraMessageBase> Messages
         {
             get
             {
@@ -99,7 +99,7 @@ namespace Ident.Infrastructure.Services.WorklistImportExport.Events
         /// <summary>
         /// Holds the genereated info messages
         /// </summary>
-        public List<QiagenMessageBase> InfoMessages
+        public List<RalsatraMessageBase> InfoMessages
         {
             get
             {

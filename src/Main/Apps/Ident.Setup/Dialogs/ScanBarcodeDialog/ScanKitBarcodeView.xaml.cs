@@ -1,13 +1,13 @@
 using System.Windows;
 using System.Windows.Controls;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
 {
     /// <summary>
     /// Interaction logic for ScanKitBarcodeView.xaml
     /// </summary>
-    public partial class ScanKitBarcodeView : QiaViewBase, IScanKitBarcodeView
+    public partial class ScanKitBarcodeView : MitavikViewBase, IScanKitBarcodeView
     {
         #region Ctor
 

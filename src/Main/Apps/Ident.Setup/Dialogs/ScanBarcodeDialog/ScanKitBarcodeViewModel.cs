@@ -7,11 +7,11 @@ using Ident.Setup.Usecases.Interfaces;
 using Ident.Setup.Usecases.Presenters;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-using Qiagen.ApplicationFramework.Presentation.Commands;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Qiagen.Theme.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.Theme.Utility;
 using System;
 
 namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
@@ -25,7 +25,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         {
             this.CreateLocalCommands();
 
-            this.validationErrorMessages = new QiagenObservableCollection<MessageItem>();
+            this.validationErrorMessages = new RalsatraObservableCollection<MessageItem>();
 
             this.DisplayName = "GlobalResources:Birth_plus_date_last_name_and_optional_middle_name";
         }
@@ -219,7 +219,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         /// Gets the validation error messages.
         /// </summary>
         /// <value>The validation error messages.</value>
-        public QiagenObservableCollection<MessageItem> ValidationErrorMessages
+        public RalsatraObservableCollection<MessageItem> ValidationErrorMessages
         {
             get
             {
@@ -246,7 +246,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
             {
                 if (!string.IsNullOrEmpty(this.MaterialNumber))
                 {
-                    results = this.barcodeValidationService.CheckQiagenMaterialNumber(this.MaterialNumber, this.assayProfileId);
+                    results = this.barcodeValidationService.CheckRalsatraMaterialNumber(this.MaterialNumber, this.assayProfileId);
                     validationResults.AddAllResults(results);
                 }
 
@@ -258,7 +258,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
 
                 if (!string.IsNullOrEmpty(this.kitLotNumber))
                 {
-                    results = this.barcodeValidationService.CheckQiagenLotNumber(this.kitLotNumber);
+                    results = this.barcodeValidationService.CheckRalsatraLotNumber(this.kitLotNumber);
                     validationResults.AddAllResults(results);
                 }
             }
@@ -296,7 +296,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         /// </summary>
         private void CreateLocalCommands()
         {
-            this.ApplyCommand = new QiagenCommand(this, this.OnApplyCommand, this.OnApplyCommandCanExecute);
+            this.ApplyCommand = new RalsatraCommand(this, this.OnApplyCommand, this.OnApplyCommandCanExecute);
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         /// Gets the command <see cref="ApplyCommand"/>.
         /// </summary>
         /// <value>The command.</value>
-        public QiagenCommand ApplyCommand { get; private set; }
+        public RalsatraCommand ApplyCommand { get; private set; }
 
         /// <summary>
         /// Executes the apply command.
@@ -349,7 +349,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         private bool isBarcodeValid;
         private bool isOnlyMaterialNumberVisible;
         private IBarcodeValidationService barcodeValidationService;
-        private QiagenObservableCollection<MessageItem> validationErrorMessages;
+        private RalsatraObservableCollection<MessageItem> validationErrorMessages;
         #endregion
 
         /// <summary>

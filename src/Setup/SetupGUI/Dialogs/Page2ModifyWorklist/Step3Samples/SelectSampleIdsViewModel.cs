@@ -1,15 +1,15 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using Ident.Setup.Resources.Messages;
+using static Ident.Setup.Resources.Messages;
 using Ident.Setup.TransferObjects;
-using Qiagen.ApplicationFramework.Foundation.Utility;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-using Qiagen.ApplicationFramework.Internationalization;
-using Qiagen.ApplicationFramework.Presentation.Commands;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Qiagen.Theme.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.Theme.Utility;
 using Microsoft.Practices.Unity;
 using ErrorMessageKeys = Ident.Setup.Resources.ErrorMessages.MessageKeys;
 
@@ -20,7 +20,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         #region Private Members
         private TalriTroSPResultFileTO _talriTroSPResultFileTO;
         private int _samples;
-        private QiagenObservableList<int> sampleIdIndexList;
+        private RalsatraObservableList<int> sampleIdIndexList;
         private bool _isSelectAllSamplesCheckBoxDirty = false;
         #endregion
 
@@ -76,7 +76,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
         #region Commands
 
-        public QiagenParameterCommand<MessageBoxResult> OkayCommand { get; private set; }
+        public RalsatraParameterCommand<MessageBoxResult> OkayCommand { get; private set; }
 
         #endregion
 
@@ -163,7 +163,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             return ShowModal();
         }
 
-        public void Initialize(TalriTroSPResultFileTO symphonySPResultFileTO, int samples, QiagenObservableList<int> relativeSampleIdsPositions)
+        public void Initialize(TalriTroSPResultFileTO symphonySPResultFileTO, int samples, RalsatraObservableList<int> relativeSampleIdsPositions)
         {
             _talriTroSPResultFileTO = symphonySPResultFileTO;
             _samples = samples;
@@ -204,22 +204,22 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         private void AddInformationMessages()
         {
             TalriTroSPResultFileTO.ErrorWarningMessages.Clear();
-            QiagenObservableList<TalriTroSPSampleTrackTO> talriTroSPSampleTrackLists = TalriTroSPResultFileTO.TalriTroSPSampleTrackList;
+            RalsatraObservableList<TalriTroSPSampleTrackTO> talriTroSPSampleTrackLists = TalriTroSPResultFileTO.TalriTroSPSampleTrackList;
             if (talriTroSPSampleTrackLists.Any(s => !s.IsSampleValid))
             {
-                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new InfoMessageItem(new QiagenMessage(MessageKeys.SelectSampleIDs_Unclear_Invalid_Samples_msg)));
+                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new InfoMessageItem(new RalsatraMessage(MessageKeys.SelectSampleIDs_Unclear_Invalid_Samples_msg)));
             }
 
             int count = TalriTroSPResultFileTO.TalriTroSPSampleTrackList.Where(s => s.IsSampleSelected).Count();
             if (count > _samples)
             {
                 var message = count - _samples;
-                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new ValidationErrorMessageItem(new QiagenMessage(ErrorMessageKeys.SelectSampleIDs_MoreSampleIdSelected_msg, message)));
+                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new ValidationErrorMessageItem(new RalsatraMessage(ErrorMessageKeys.SelectSampleIDs_MoreSampleIdSelected_msg, message)));
             }
             if (sampleIdIndexList.Contains(count))
             {
                 int sampleNum = sampleIdIndexList.IndexOf(count) + 1;
-                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new WarningMessageItem(new QiagenMessage(ErrorMessageKeys.SelectSampleIDs_Samples_Overwrite_msg, sampleNum)));
+                TalriTroSPResultFileTO.ErrorWarningMessages.Add(new WarningMessageItem(new RalsatraMessage(ErrorMessageKeys.SelectSampleIDs_Samples_Overwrite_msg, sampleNum)));
             }
 
             OnPropertyChanged("TalriTroSPResultFileTO");
@@ -235,7 +235,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         private void CreateLocalCommands()
         {
             // create commands
-            OkayCommand = new QiagenParameterCommand<MessageBoxResult>(this, OnOkayCommand, OnOkayCommandCanExecute);
+            OkayCommand = new RalsatraParameterCommand<MessageBoxResult>(this, OnOkayCommand, OnOkayCommandCanExecute);
         }
         /// <summary>
         /// Reevaluate the base commands and the Okay command.

@@ -13,7 +13,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
     /// <summary>
     /// Interaction logic for SelectSampleIdsView.xaml
     /// </summary>
-    public partial class SelectSampleIdsView : QiaViewBase, ISelectSampleIdsView
+    public partial class SelectSampleIdsView : MitavikViewBase, ISelectSampleIdsView
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SelectSampleIdsView"/> class.

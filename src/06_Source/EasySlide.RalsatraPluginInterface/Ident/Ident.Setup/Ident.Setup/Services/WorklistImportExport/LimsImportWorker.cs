@@ -21,7 +21,7 @@ using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.FifthLevel;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.FourthLevel;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.ThirdLevel;
-using Ident.Setup.Resources.ErrorMessages;
+using static Ident.Setup.Resources.ErrorMessages;
 using ErrorMessages = Ident.Setup.Resources.ErrorMessages;
 using LogMessages = Ident.Setup.Resources.LogMessages;
 using Ident.ObjectModel.AuditTrail;
