@@ -1,0 +1,116 @@
+// Stand-in for the host framework's foundation: events, exceptions, model bases, security, logging, dispatcher and utilities.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Microsoft.Practices.Composite.Presentation.Events;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Ralsatra.ApplicationFramework.Internationalization;
+
+namespace Ralsatra.ApplicationFramework.Foundation.Events
+{
+    public class EventAggregatorEventBase<TPayload> : CompositePresentationEvent<TPayload>
+    {
+    }
+
+    public class EmptyEventArgument
+    {
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
+{
+    /// <summary>An exception that carries a translatable message.</summary>
+    [Serializable]
+    public class RalsatraException : Exception
+    {
+        public RalsatraException(RalsatraMessageBase messageWrapper)
+            : this(messageWrapper, null)
+        {
+        }
+
+        public RalsatraException(RalsatraMessageBase messageWrapper, Exception innerException)
+            : base(messageWrapper == null ? null : messageWrapper.ToString(), innerException)
+        {
+            this.MessageWrapper = messageWrapper;
+        }
+
+        public RalsatraMessageBase MessageWrapper { get; private set; }
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Model
+{
+    /// <summary>Base of bindable objects: property change notification and validation of their attributes.</summary>
+    [Serializable]
+    public abstract class ObjectModelBase : INotifyPropertyChanged
+    {
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            var handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public virtual ValidationResults Validate()
+        {
+            return Validation.Validate(this);
+        }
+    }
+
+    [Serializable]
+    public abstract class TransferObjectBase : ObjectModelBase
+    {
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Logging
+{
+    public enum RalsatraLogLevel
+    {
+        Debug,
+        Info,
+        Information = Info,
+        Warning,
+        Error
+    }
+
+    public enum RalsatraLogCategory
+    {
+        Application,
+        Bootstrapper,
+        Communication,
+        Device,
+        Error,
+        ManualCorrection,
+        Presentation,
+        Service,
+        Setup,
+        UI,
+        Validation,
+        Workflow,
+        WORKFLOW = Workflow
+    }
+
+    public interface IRalsatraLoggerFacade
+    {
+        void Log(RalsatraLogLevel level, RalsatraLogCategory category, RalsatraMessageBase message);
+
+        void Log(RalsatraLogCategory category, Exception exception);
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Utility
+{
+    public interface IDispatcher
+    {
+        void BeginInvoke(Delegate method, params object[] args);
+
+        void Invoke(Delegate method, params object[] args);
+    }
+}

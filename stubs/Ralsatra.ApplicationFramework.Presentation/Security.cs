@@ -1,0 +1,47 @@
+// Stand-in for the host framework's security layer: application modes and sessions.
+using System;
+
+namespace Ralsatra.ApplicationFramework.Foundation.Security
+{
+    /// <summary>The mode the application runs in (e.g. IVD or research); worklists and profiles belong to one mode.</summary>
+    [Serializable]
+    public sealed class ApplicationMode : IEquatable<ApplicationMode>
+    {
+        public ApplicationMode(string name)
+        {
+            this.Name = name;
+        }
+
+        public string Name { get; private set; }
+
+        public bool Equals(ApplicationMode other)
+        {
+            return other != null && string.Equals(this.Name, other.Name, StringComparison.Ordinal);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return this.Equals(obj as ApplicationMode);
+        }
+
+        public override int GetHashCode()
+        {
+            return this.Name == null ? 0 : this.Name.GetHashCode();
+        }
+
+        public static bool operator ==(ApplicationMode left, ApplicationMode right)
+        {
+            return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+        }
+
+        public static bool operator !=(ApplicationMode left, ApplicationMode right)
+        {
+            return !(left == right);
+        }
+
+        public override string ToString()
+        {
+            return this.Name;
+        }
+    }
+}
