@@ -1,4 +1,3 @@
-using Ralsatra.Theme.Dialogs.Boxes;
 using Ident.ObjectModel.Experiments;
 using System.Collections.Generic;
 using Ident.ObjectModel.AuditTrail;

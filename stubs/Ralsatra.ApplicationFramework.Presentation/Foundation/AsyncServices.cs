@@ -37,6 +37,20 @@ namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
         public bool Canceled { get; private set; }
 
         public ServiceHandle Handle { get; private set; }
+
+        /// <summary>Throws the error the service reported, or an exception if it was canceled.</summary>
+        protected void RaiseExceptionIfNecessary()
+        {
+            if (this.Error != null)
+            {
+                throw new InvalidOperationException(this.Error.Message, this.Error);
+            }
+
+            if (this.Canceled)
+            {
+                throw new InvalidOperationException("The operation was canceled.");
+            }
+        }
     }
 
     public class AsyncServiceProgressArgs : EventArgs

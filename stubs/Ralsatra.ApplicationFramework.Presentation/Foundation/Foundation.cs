@@ -57,6 +57,11 @@ namespace Ralsatra.ApplicationFramework.Foundation.Model
             }
         }
 
+        public object Clone()
+        {
+            return this.MemberwiseClone();
+        }
+
         public virtual ValidationResults Validate()
         {
             return Validation.Validate(this);

@@ -55,7 +55,7 @@ namespace Ident.Setup.TransferObjects
 
             // Set number of samples
             worklistAssayTO.NumberOfSamples = worklistAssay.NumberOfSamplesHasBeenEdited ?
-                worklistAssayTO.WorklistSamples.Where(worklistSample => worklistSample.SampleType == SampleType.Test).Count() :
+                worklistAssayTO.WorklistSamples.Where(worklistSample => worklistSample.SampleType == SampleType.NormalSample).Count() :
                 (int?)null;
 
             if(worklistAssay.AssayKit != null)
@@ -74,7 +74,7 @@ namespace Ident.Setup.TransferObjects
             worklistAssayTO.ShortName = assayProfile.ShortName;
             worklistAssayTO.ActivationState = assayProfile.ActivationState;
             worklistAssayTO.InitialNumberOfTubes = assayProfile.SampleProfiles.Where(sp => sp.SampleType == SampleType.Control).Sum(sp => sp.NumberOfTubes.Value);
-            worklistAssayTO.NumberOfTubesPerTestSample = assayProfile.SampleProfiles.FirstOrDefault(sp => sp.SampleType == SampleType.Test).NumberOfTubes.Value;
+            worklistAssayTO.NumberOfTubesPerTestSample = assayProfile.SampleProfiles.FirstOrDefault(sp => sp.SampleType == SampleType.NormalSample).NumberOfTubes.Value;
             return worklistAssayTO;
         }
 
@@ -85,12 +85,12 @@ namespace Ident.Setup.TransferObjects
             worklistAssayTO.KitExpiryDate = null;
             worklistAssayTO.LotNumber = string.Empty;
             worklistAssayTO.MaterialNumber = string.Empty;
-            worklistAssayTO.NumberOfTubesPerTestSample = assayProfile.SampleProfiles.FirstOrDefault(sp => sp.SampleType == SampleType.Test).NumberOfTubes.Value;
+            worklistAssayTO.NumberOfTubesPerTestSample = assayProfile.SampleProfiles.FirstOrDefault(sp => sp.SampleType == SampleType.NormalSample).NumberOfTubes.Value;
             worklistAssayTO.InitialNumberOfTubes = assayProfile.SampleProfiles.Where(sp => sp.SampleType == SampleType.Control).Sum(sp => sp.NumberOfTubes.Value);
 
 
             // Only add samples that are not test samples
-            foreach(var sample in assayProfile.SampleProfiles.Where(item => item.SampleType != SampleType.Test))
+            foreach(var sample in assayProfile.SampleProfiles.Where(item => item.SampleType != SampleType.NormalSample))
             {
                 worklistAssayTO.WorklistSamples.Add(WorklistSampleTO.Create(sample));
             }

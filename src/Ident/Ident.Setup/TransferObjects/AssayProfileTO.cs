@@ -301,11 +301,11 @@ namespace Ident.Setup.TransferObjects
                 AssayProfileKey = assayProfile.AssayProfileKey,
                 Samples = assayProfile.SampleProfiles.Where(
                     sampleProfile =>
-                        sampleProfile.SampleType == SampleType.SampleTube)
+                        sampleProfile.SampleType == SampleType.NormalSample)
                     .Sum(sp => sp.NumberOfTubes.Value),
                 InitialNumberOfTubes =
                     assayProfile.SampleProfiles.Where(
-                        sp => sp.SampleType == SampleType.InitialTube)
+                        sp => sp.SampleType == SampleType.Control)
                         .Sum(sp => sp.NumberOfTubes.Value)
             };
 

@@ -52,7 +52,7 @@ namespace Ident.Setup.TransferObjects
 			WorklistSampleTO worklistSampleTO = new WorklistSampleTO
 			{
                 SampleTypeEnumRepresentation = new Ident.ObjectModel.Experiments.Sample { ControlType = sample.ControlType, SampleType = sample.SampleType }.MapSampleOrControlTypeToString(),
-                SampleTypeEnumRepresentationToolTip = sampleProfile.SampleType == SampleType.ControlSample ? new EnumTranslator<ControlType>().Translate(sampleProfile.ControlType).Translation.ToStringUI() : new EnumTranslator<SampleType>().Translate(sampleProfile.SampleType).Translation.ToStringUI(),
+                SampleTypeEnumRepresentationToolTip = sampleProfile.SampleType == SampleType.Control ? new EnumTranslator<ControlType>().Translate(sampleProfile.ControlType).Translation.ToStringUI() : new EnumTranslator<SampleType>().Translate(sampleProfile.SampleType).Translation.ToStringUI(),
                 SampleType = sample.SampleType,
 				ControlType = sample.ControlType,
 				SampleProfileName = sample.SampleProfileName,
@@ -92,7 +92,7 @@ namespace Ident.Setup.TransferObjects
             WorklistSampleTO worklistSampleTO = new WorklistSampleTO
             {
                 SampleTypeEnumRepresentation = new Ident.ObjectModel.Experiments.Sample { ControlType = sampleProfile.ControlType, SampleType = sampleProfile.SampleType }.MapSampleOrControlTypeToString(),
-                SampleTypeEnumRepresentationToolTip = sampleProfile.SampleType == SampleType.ControlSample ? new EnumTranslator<ControlType>().Translate(sampleProfile.ControlType).Translation.ToStringUI() : new EnumTranslator<SampleType>().Translate(sampleProfile.SampleType).Translation.ToStringUI(),
+                SampleTypeEnumRepresentationToolTip = sampleProfile.SampleType == SampleType.Control ? new EnumTranslator<ControlType>().Translate(sampleProfile.ControlType).Translation.ToStringUI() : new EnumTranslator<SampleType>().Translate(sampleProfile.SampleType).Translation.ToStringUI(),
                 SampleType = sampleProfile.SampleType,
                 ControlType = sampleProfile.ControlType,
                 SampleProfileName = sampleProfile.Name,
@@ -111,7 +111,7 @@ namespace Ident.Setup.TransferObjects
 
                 IsNotEmptyTubeBetweenAssay = true
             };
-            if (sampleProfile.SampleType == SampleType.TestSample)
+            if (sampleProfile.SampleType == SampleType.NormalSample)
             {
                 worklistSampleTO.SampleIdentifier = string.Empty;
             }
@@ -158,7 +158,7 @@ namespace Ident.Setup.TransferObjects
                 Comment = string.Empty,
                 ControlType = ControlType.EmptyTube,
                 IsWorklistSampleSelected = false,
-                LineStyle = CurveStyle.DottedStyle,
+                LineStyle = CurveStyle.DrawThinDotted,
                 SampleIdentifier = string.Empty,
                 SampleProfileName = string.Empty,
                 SampleType = SampleType.EmptyTube,
@@ -168,7 +168,7 @@ namespace Ident.Setup.TransferObjects
                 Targets = { Ident.ObjectModel.Resources.Labels.EmptyTubeProfileName },
                 targetsTooltip = new List<string>(),
                 TargetsTooltip = { Setup.Resources.Labels.EmptyTube_Tooltip_lbl },
-                UpstreamStatus = UpstreamStatus.Failure
+                UpstreamStatus = UpstreamStatus.Error
             };
         }
 
@@ -224,7 +224,7 @@ namespace Ident.Setup.TransferObjects
         {
             get
             {
-               return this.SampleType != SampleType.TestSample;
+               return this.SampleType != SampleType.NormalSample;
             }
         }
 

@@ -1,0 +1,184 @@
+// Stand-in for the host's object model: data types and enumerations (Ident.ObjectModel.DataTypes).
+using System;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+
+namespace Ident.ObjectModel.DataTypes
+{
+    /// <summary>Identifies an assay profile by name, version and application mode.</summary>
+    [Serializable]
+    public class AssayProfileKey : IEquatable<AssayProfileKey>
+    {
+        public AssayProfileKey(string assayProfileName, RalsatraVersion assayProfileVersion, ApplicationMode applicationMode)
+        {
+            this.AssayProfileName = assayProfileName;
+            this.AssayProfileVersion = assayProfileVersion;
+            this.ApplicationMode = applicationMode;
+        }
+
+        public string AssayProfileName { get; private set; }
+
+        public RalsatraVersion AssayProfileVersion { get; private set; }
+
+        public ApplicationMode ApplicationMode { get; private set; }
+
+        public bool Equals(AssayProfileKey other)
+        {
+            return other != null && this.AssayProfileName == other.AssayProfileName
+                && Equals(this.AssayProfileVersion, other.AssayProfileVersion) && Equals(this.ApplicationMode, other.ApplicationMode);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return this.Equals(obj as AssayProfileKey);
+        }
+
+        public override int GetHashCode()
+        {
+            return (this.AssayProfileName ?? string.Empty).GetHashCode() ^ (this.AssayProfileVersion == null ? 0 : this.AssayProfileVersion.GetHashCode());
+        }
+    }
+
+    /// <summary>A version number major.minor.build.revision.</summary>
+    [Serializable]
+    public class RalsatraVersion : IEquatable<RalsatraVersion>, IComparable<RalsatraVersion>
+    {
+        private readonly Version version;
+
+        public RalsatraVersion(string version)
+        {
+            this.version = Version.Parse(version);
+        }
+
+        public RalsatraVersion(int major, int minor, int build, int revision)
+        {
+            this.version = new Version(major, minor, build, revision);
+        }
+
+        public int Major { get { return this.version.Major; } }
+
+        public int Minor { get { return this.version.Minor; } }
+
+        public bool Equals(RalsatraVersion other)
+        {
+            return other != null && this.version.Equals(other.version);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return this.Equals(obj as RalsatraVersion);
+        }
+
+        public override int GetHashCode()
+        {
+            return this.version.GetHashCode();
+        }
+
+        public int CompareTo(RalsatraVersion other)
+        {
+            return other == null ? 1 : this.version.CompareTo(other.version);
+        }
+
+        public override string ToString()
+        {
+            return this.version.ToString();
+        }
+    }
+
+    public enum ActivationState
+    {
+        Activated,
+        Deactivated,
+        OutDated
+    }
+
+    /// <summary>Where a worklist comes from.</summary>
+    public enum WorklistSource
+    {
+        Manual,
+        User,
+        Imported,
+        QS,
+        Autosave,
+        DefaultWorklist
+    }
+
+    public enum WorklistRunStatus
+    {
+        NotStarted,
+        Pending,
+        Waiting,
+        ReadyForRun,
+        PreRun,
+        Active,
+        Ongoing,
+        Enabled,
+        Completed,
+        Aborted
+    }
+
+    /// <summary>The result of a sample's preparation before the run (sample preparation instrument, LIMS).</summary>
+    public enum UpstreamStatus
+    {
+        None,
+        Ok,
+        Warning,
+        Error,
+        Aborted,
+        Haemolytic,
+        Icteric,
+        Lipemic,
+        RejectedCustomer,
+        RejectedOperator,
+        NoUpstreamResult,
+        SelectedAssayProfileValid,
+        SelectedAssayProfileUnclear,
+        SelectedAssayProfileInvalid
+    }
+
+    public enum SampleType
+    {
+        Unknown,
+        NormalSample,
+        Control,
+        EmptyTube
+    }
+
+    public enum ControlType
+    {
+        None,
+        Positive,
+        Negative,
+        NonTemplateControl,
+        NegativeInhibition,
+        NucleicAcidExtraction,
+        ReverseTranscription,
+        CopyNumber,
+        CrossOver,
+        CountingControl,
+        Standard,
+        High,
+        Low,
+        EmptyTube
+    }
+
+    public enum CurveStyle
+    {
+        DrawThinSolidLine,
+        DrawThinDashed,
+        DrawThinDotted,
+        DrawThickSolidLine,
+        DrawThickDashed,
+        DrawThickDotted
+    }
+
+    public enum CyclerType
+    {
+        None
+    }
+
+    /// <summary>A lock that an owner holds on a persistent object.</summary>
+    [Serializable]
+    public class ObjectLock
+    {
+    }
+}

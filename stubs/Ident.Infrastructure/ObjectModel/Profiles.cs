@@ -1,0 +1,105 @@
+// Stand-in for the host's object model: assay profiles and their sample profiles (Ident.ObjectModel.Profiles.Assay).
+using System;
+using System.Collections.Generic;
+using Ident.ObjectModel.DataTypes;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+
+namespace Ident.ObjectModel.Profiles.Assay
+{
+    /// <summary>An assay profile: the samples, controls and targets of an assay.</summary>
+    [Serializable]
+    public class AssayProfile
+    {
+        public AssayProfile()
+        {
+            this.SampleProfiles = new List<SampleProfile>();
+            this.RotorTypeNames = new List<string>();
+            this.ReactionVolumes = new List<double>();
+        }
+
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string ShortName { get; set; }
+
+        public RalsatraVersion Version { get; set; }
+
+        public ApplicationMode ApplicationMode { get; set; }
+
+        public ActivationState ActivationState { get; set; }
+
+        public AssayProfileKey AssayProfileKey
+        {
+            get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
+        }
+
+        public List<SampleProfile> SampleProfiles { get; private set; }
+
+        public List<string> RotorTypeNames { get; private set; }
+
+        public List<double> ReactionVolumes { get; private set; }
+    }
+
+    /// <summary>A kind of sample or control that an assay profile holds, with the tubes and targets it needs.</summary>
+    [Serializable]
+    public class SampleProfile
+    {
+        public SampleProfile()
+        {
+            this.TargetProfileKeys = new List<TargetProfileKey>();
+            this.CurveVisualization = new CurveVisualization();
+        }
+
+        public string Name { get; set; }
+
+        public SampleType SampleType { get; set; }
+
+        public ControlType ControlType { get; set; }
+
+        public bool AllowReplicates { get; set; }
+
+        public int? NumberOfTubes { get; set; }
+
+        public CurveVisualization CurveVisualization { get; set; }
+
+        public List<TargetProfileKey> TargetProfileKeys { get; private set; }
+    }
+
+    [Serializable]
+    public class TargetProfileKey
+    {
+        public string TargetProfileName { get; set; }
+
+        public int RelativeTubePosition { get; set; }
+    }
+}
+
+namespace Ident.ObjectModel.DataTypes
+{
+    /// <summary>How a sample's curve is drawn.</summary>
+    [Serializable]
+    public class CurveVisualization
+    {
+        public CurveVisualization()
+        {
+            this.Color = new CurveColor();
+        }
+
+        public CurveColor Color { get; set; }
+
+        public CurveStyle Style { get; set; }
+    }
+
+    [Serializable]
+    public class CurveColor
+    {
+        public byte Alpha { get; set; }
+
+        public byte Red { get; set; }
+
+        public byte Green { get; set; }
+
+        public byte Blue { get; set; }
+    }
+}
