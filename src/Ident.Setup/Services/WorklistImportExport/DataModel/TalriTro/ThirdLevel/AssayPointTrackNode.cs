@@ -50,7 +50,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.outputPosition != value)
                 {
                     this.outputPosition = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50580));
+                    OnPropertyChanged("OutputPosition");
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.sampleIdentifier != value)
                 {
                     this.sampleIdentifier = value;
-                    OnPropertyChanged(ProtectedStrings.Get(2336));
+                    OnPropertyChanged("SampleIdentifier");
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.sampleType != value)
                 {
                     this.sampleType = value;
-                    OnPropertyChanged(ProtectedStrings.Get(2000));
+                    OnPropertyChanged("SampleType");
                 }
             }
         }
@@ -108,7 +108,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.assayParameterSetName != value)
                 {
                     this.assayParameterSetName = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50612));
+                    OnPropertyChanged("AssayParameterSetName");
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.assayPointState != value)
                 {
                     this.assayPointState = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50658));
+                    OnPropertyChanged("AssayPointState");
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.concentration != value)
                 {
                     this.concentration = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50692));
+                    OnPropertyChanged("Concentration");
                 }
             }
         }
@@ -165,7 +165,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.concentrationUnit != value)
                 {
                     this.concentrationUnit = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50722));
+                    OnPropertyChanged("ConcentrationUnit");
                 }
             }
         }
@@ -190,7 +190,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.templateVolume != value)
                 {
                     this.templateVolume = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50760));
+                    OnPropertyChanged("TemplateVolume");
                 }
             }
         }
@@ -207,7 +207,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.diluentVolume != value)
                 {
                     this.diluentVolume = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50792));
+                    OnPropertyChanged("DiluentVolume");
                 }
             }
         }
@@ -224,7 +224,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.sampleInputVolume != value)
                 {
                     this.sampleInputVolume = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50822));
+                    OnPropertyChanged("SampleInputVolume");
                 }
             }
         }
@@ -241,7 +241,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.eluateVolume != value)
                 {
                     this.eluateVolume = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50860));
+                    OnPropertyChanged("EluateVolume");
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.rotorPosition != value)
                 {
                     this.rotorPosition = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50888));
+                    OnPropertyChanged("RotorPosition");
                 }
             }
         }
@@ -275,7 +275,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.spBatchId != value)
                 {
                     this.spBatchId = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50918));
+                    OnPropertyChanged("SPBatchId");
                 }
             }
         }
@@ -291,7 +291,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.kitRef != value)
                 {
                     this.kitRef = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50940));
+                    OnPropertyChanged("KitRef");
                 }
             }
         }
@@ -307,7 +307,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.icKitRef != value)
                 {
                     this.icKitRef = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50956));
+                    OnPropertyChanged("ICKitRef");
                 }
             }
         }
@@ -323,7 +323,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.icConcentration != value)
                 {
                     this.icConcentration = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50976));
+                    OnPropertyChanged("ICConcentration");
                 }
             }
         }
@@ -339,7 +339,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.icConcentrationFormatted != value)
                 {
                     this.icConcentrationFormatted = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51010));
+                    OnPropertyChanged("ICConcentrationFormatted");
                 }
             }
         }
@@ -355,7 +355,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.icConcentrationUnit != value)
                 {
                     this.icConcentrationUnit = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51062));
+                    OnPropertyChanged("ICConcentrationUnit");
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.additionalExternalControl != value)
                 {
                     this.additionalExternalControl = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51104));
+                    OnPropertyChanged("AdditionalExternalControl");
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.batchId != value)
                 {
                     this.batchId = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51158));
+                    OnPropertyChanged("BatchId");
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.endBatchTime != value)
                 {
                     this.endBatchTime = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51176));
+                    OnPropertyChanged("EndBatchTime");
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.spRunMode != value)
                 {
                     this.spRunMode = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51204));
+                    OnPropertyChanged("SamplePrepRunMode");
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.startBatchTime != value)
                 {
                     this.startBatchTime = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51242));
+                    OnPropertyChanged("StartBatchTime");
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.userNameOrdered != value)
                 {
                     this.userNameOrdered = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51274));
+                    OnPropertyChanged("UserNameOrdered");
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (this.userNameStarted != value)
                 {
                     this.userNameStarted = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51308));
+                    OnPropertyChanged("UserNameStarted");
                 }
             }
         }

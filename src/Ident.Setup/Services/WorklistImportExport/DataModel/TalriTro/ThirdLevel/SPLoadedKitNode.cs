@@ -25,7 +25,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (ExpiryDate != value)
                 {
                     expiryDate = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51342));
+                    OnPropertyChanged("ExpiryDate");
                 }
             }
         }
@@ -42,7 +42,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (materialNumber != value)
                 {
                     materialNumber = value;
-                    OnPropertyChanged(ProtectedStrings.Get(1874));
+                    OnPropertyChanged("MaterialNumber");
                 }
             }
         }
@@ -58,7 +58,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (lotNumber != value)
                 {
                     lotNumber = value;
-                    OnPropertyChanged(ProtectedStrings.Get(1852));
+                    OnPropertyChanged("LotNumber");
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (productName != value)
                 {
                     productName = value;
-                    OnPropertyChanged(ProtectedStrings.Get(51366));
+                    OnPropertyChanged("ProductName");
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (kitRef != value)
                 {
                     kitRef = value;
-                    OnPropertyChanged(ProtectedStrings.Get(50940));
+                    OnPropertyChanged("KitRef");
                 }
             }
         }
@@ -106,7 +106,7 @@ namespace Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLeve
                 if (kitBarcode != value)
                 {
                     kitBarcode = value;
-                    OnPropertyChanged(ProtectedStrings.Get(48550));
+                    OnPropertyChanged("KitBarcode");
                 }
             }
         }
