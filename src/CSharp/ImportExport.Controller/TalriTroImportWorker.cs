@@ -12,7 +12,6 @@ using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;
 using static Ident.Setup.Resources.ErrorMessages;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
-using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.FirstLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLevel;
 using Ident.Setup.Services.WorklistImportExport.Events;
@@ -41,7 +40,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             foreach (AssayProfile profile in assayProfilesOnThisPlate)
             {
                 List<AssayInfoTrackNode> selectedAssays = new List<AssayInfoTrackNode>();
-                foreach (AssayInfoTrackNode track in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.AssayInfoTrack)
+                foreach (AssayInfoTrackNode track in _resultFile.AssayInfoTrack)
                 {
                     foreach (AssayParameterSetName assayParameterSetName in profile.AssayParameterSetNames)
                     {
@@ -57,7 +56,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
                 var worklistAssayToAppend = new WorklistAssay
                 {
-                    ApplicationMode = ACGJOECGNOCNONFDMIHNEIJLCINHLEGAFLAJ,
+                    ApplicationMode = _applicationMode,
                     AssayProfileKey = profile.AssayProfileKey,
                     AssayProfileName = profile.Name,
                     AssayProfileShortName = profile.ShortName,
@@ -71,7 +70,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 var plateWithAdditonalExternalControls = CheckForAdditonalExternalControl(tubeIndex, worklistAssayToAppend, plate);
                 tubeIndex = CheckArrangementAndCreateSamples(tubeIndex, worklistAssayToAppend, plateWithAdditonalExternalControls);
 
-                if (!profile.SampleProfiles.First(sp => sp.SampleType == SampleType.Unknown).AllowReplicates)
+                if (!profile.SampleProfiles.First(sp => sp.SampleType == SampleType.NormalSample).AllowReplicates)
                 {
                     CheckForReplicates(worklistAssayToAppend);
                 }
@@ -81,7 +80,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
             if (plate.AssayPointTrack.Count > tubeIndex - 1)
             {
-                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(MessageKeys.TalriTroImport_NoSampleMatchingAssayProfiles));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(MessageKeys.TalriTroImport_NoSampleMatchingAssayProfiles));
             }
         }
 
@@ -95,28 +94,28 @@ namespace Ident.Setup.Services.WorklistImportExport
         private OutputPlateTrackNode CheckForAdditonalExternalControl(int startIndex, WorklistAssay assay, OutputPlateTrackNode plate)
         {
             //// Get assay profile to find additonal external controls 
-            var ralsatraAssayProfile = LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(assay.AssayProfileKey);
+            var ralsatraAssayProfile = _assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
 
-            var areQuantificationStandardsNecessary = ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IPluginManager>().Resolve<IPluginBehaviorService>(ralsatraAssayProfile.PluginKey).AreQuantificationStandardsNecessary;
+            var areQuantificationStandardsNecessary = _unityContainer.Resolve<IPluginManager>().Resolve<IPluginBehaviorService>(ralsatraAssayProfile.PluginKey).AreQuantificationStandardsNecessary;
             var startIndexOfSampleBlock = GetStartIndexOfSampleBlock(startIndex, ralsatraAssayProfile, plate, areQuantificationStandardsNecessary);
             var endIndexOfSampleBlock = GetEndIndexOfSampleBlock(ralsatraAssayProfile, plate, areQuantificationStandardsNecessary);
 
             ControlType sampleType;
 
             // Additional external controls are only moved while no positive control was removed from the assay
-            if (DJJGDNOHNECHGJMOOFKEFHKDPJPIBMMNOEFE)
+            if (_areAdditionalExternalControlsMoved)
             {
                 int i = startIndexOfSampleBlock - 1;
                 while (i <= endIndexOfSampleBlock - 1)
                 {
-                    sampleType = this.MapSampleType(plate.AssayPointTrack[i].SampleType).Item1;
+                    sampleType = MapSampleType(plate.AssayPointTrack[i].SampleType).Item1;
 
                     // if any external contorl is found between Controls /Sample Block
-                    if ((sampleType == ControlType.PosControl) || (sampleType == ControlType.NegControl))
+                    if ((sampleType == ControlType.Positive) || (sampleType == ControlType.Negative))
                     {
                         // if duplicate control is additional control move sample type and id to additional control
                         plate.AssayPointTrack[i].AdditionalExternalControl = plate.AssayPointTrack[i].SampleType;
-                        plate.AssayPointTrack[i].SampleType = SampleType.Unknown.ToString();
+                        plate.AssayPointTrack[i].SampleType = Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.SampleSampleType;
                     }
 
                     ++i;
@@ -144,13 +143,13 @@ namespace Ident.Setup.Services.WorklistImportExport
                 {
                     tubeIndex = this.UpdateStartIndexForControl(plate, tubeIndex, sampleProfile, areQuantificationStandardsNecessary);
                 }
-                else if (sampleProfile.SampleType == SampleType.Unknown)
+                else if (sampleProfile.SampleType == SampleType.NormalSample)
                 {
                     startIndexOfSampleBlock = tubeIndex;
                     break;
                 }
 
-                if (!DJJGDNOHNECHGJMOOFKEFHKDPJPIBMMNOEFE)
+                if (!_areAdditionalExternalControlsMoved)
                 {
                     // If we find any additional control's after no of sample block break
                     break;
@@ -182,7 +181,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                     if (sampleProfile.ControlType == ControlType.Positive && areQuantificationStandardsNecessary)
                     {
                         // disable additonal controls if the positive control was removed from assay
-                        DJJGDNOHNECHGJMOOFKEFHKDPJPIBMMNOEFE = false;
+                        _areAdditionalExternalControlsMoved = false;
                     }
 
                     break;
@@ -210,7 +209,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             var tubeIndex = plate.AssayPointTrack.FindLastIndex(
                 trackNode => trackNode.AssayParameterSetName != null &&
                              assayParameterSetNameForThisAssayProfile.Contains(trackNode.AssayParameterSetName) &&
-                             trackNode.SampleType != SampleType.Unknown.ToString()) + 1;
+                             trackNode.SampleType != Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.SampleSampleType) + 1;
             var endIndexOfSampleBlock = 0;
 
             // If the actual Positive and negitive controls does not match the creation of assay 
@@ -220,13 +219,13 @@ namespace Ident.Setup.Services.WorklistImportExport
                 {
                     tubeIndex = this.UpdateEndIndexForControl(plate, tubeIndex, sampleProfile, areQuantificationStandardsNecessary);
                 }
-                else if (sampleProfile.SampleType == SampleType.Unknown)
+                else if (sampleProfile.SampleType == SampleType.NormalSample)
                 {
                     endIndexOfSampleBlock = tubeIndex;
                     break;
                 }
 
-                if (!DJJGDNOHNECHGJMOOFKEFHKDPJPIBMMNOEFE)
+                if (!_areAdditionalExternalControlsMoved)
                 {
                     // If we find any additional control's after no of sample block break
                     break;
@@ -258,7 +257,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                     if (sampleProfile.ControlType == ControlType.Positive && areQuantificationStandardsNecessary)
                     {
                         // disable additonal controls if the positive control was removed from assay
-                        DJJGDNOHNECHGJMOOFKEFHKDPJPIBMMNOEFE = false;
+                        _areAdditionalExternalControlsMoved = false;
                     }
 
                     break;
@@ -286,7 +285,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             {
                 exists = false;
             }
-            else if (this.MapSampleType(assayPoint.SampleType).Item1 != sampleProfile.ControlType)
+            else if (MapSampleType(assayPoint.SampleType).Item1 != sampleProfile.ControlType)
             {
                 exists = false;
             }
@@ -306,9 +305,9 @@ namespace Ident.Setup.Services.WorklistImportExport
             var tubeIndex = startIndex;
             var sampleCount = plate.AssayPointTrack.Count;
 
-            var assayProfile = LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(assay.AssayProfileKey);
+            var assayProfile = _assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
 
-            var areQuantificationStandardsNecessary = ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IPluginManager>().Resolve<IPluginBehaviorService>(assayProfile.PluginKey).AreQuantificationStandardsNecessary;
+            var areQuantificationStandardsNecessary = _unityContainer.Resolve<IPluginManager>().Resolve<IPluginBehaviorService>(assayProfile.PluginKey).AreQuantificationStandardsNecessary;
 
             foreach (var sampleProfile in assayProfile.SampleProfiles)
             {
@@ -324,7 +323,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
                 switch (sampleProfile.SampleType)
                 {
-                    case SampleType.Unknown:
+                    case SampleType.NormalSample:
                         tubeIndex = this.CheckTestSample(assay, plate, tubeIndex, sampleCount, sampleProfile);
                         break;
 
@@ -332,8 +331,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                         tubeIndex = this.CheckControl(assay, plate, tubeIndex, assayProfile, sampleProfile);
                         break;
 
-                    case SampleType.None:
-                    case SampleType.External:
+                    case SampleType.Unknown:
+                    case SampleType.EmptyTube:
                     default:
                         throw new InvalidOperationException();
                 }
@@ -361,7 +360,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 AssayPointTrackNode expectedAssayPointTrack = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == tubeIndex + counter);
                 if (expectedAssayPointTrack == null)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assayProfile.Name, tubeIndex + counter, sampleProfile.ControlType, Ident.Setup.Resources.Labels.TalriTroImport_SampleNotfound_msg));
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assayProfile.Name, tubeIndex + counter, sampleProfile.ControlType, Ident.Setup.Resources.Labels.TalriTroImport_SampleNotfound_msg));
                 }
                 else
                 {
@@ -371,7 +370,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
                     if (controlType != sampleProfile.ControlType)
                     {
-                        BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assayProfile.Name, expectedAssayPointTrack.RotorPosition, sampleProfile.ControlType, controlType));
+                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assayProfile.Name, expectedAssayPointTrack.RotorPosition, sampleProfile.ControlType, controlType));
                     }
                 }
 
@@ -410,7 +409,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                     }
                     else
                     {
-                        sampleNotFound = this.MapSampleType(expectedAssayPointTrack.SampleType).Item2 != SampleType.Unknown;
+                        sampleNotFound = MapSampleType(expectedAssayPointTrack.SampleType).Item2 != SampleType.NormalSample;
                     }
 
                     if (sampleNotFound)
@@ -419,11 +418,11 @@ namespace Ident.Setup.Services.WorklistImportExport
                         {
                             if (expectedAssayPointTrack == null)
                             {
-                                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assay.AssayProfileName, tubeIndex + i, sampleProfile.SampleType, SampleType.None));
+                                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assay.AssayProfileName, tubeIndex + i, sampleProfile.SampleType, SampleType.Unknown));
                             }
                             else
                             {
-                                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assay.AssayProfileName, expectedAssayPointTrack.RotorPosition, sampleProfile.SampleType, expectedAssayPointTrack.SampleType));
+                                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(MessageKeys.TalriTroImport_SampleArrangementMismatch_msg, assay.AssayProfileName, expectedAssayPointTrack.RotorPosition, sampleProfile.SampleType, expectedAssayPointTrack.SampleType));
                             }
                         }
 
@@ -455,7 +454,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         /// <param name="upstreamStatus">State of sample/assay at time of creation.</param>
         private void AddSample(WorklistAssay assay, string sampleProfileName, OutputPlateTrackNode plate, int firstTubeIndex, UpstreamStatus upstreamStatus)
         {
-            var assayProfile = LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(assay.AssayProfileKey);
+            var assayProfile = _assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
             var sampleProfile = assayProfile.SampleProfiles.First(sp => sp.Name == sampleProfileName);
             var runInfoNode = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == firstTubeIndex);
 

@@ -22,6 +22,7 @@ using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
 using Microsoft.Practices.Unity;
+using Microsoft.Practices.Composite.Events;
 using Ralsatra.ApplicationFramework.Internationalization;
 
 
@@ -213,6 +214,44 @@ namespace Ident.Setup.Services.WorklistImportExport
         /// IsSimulatedRun
         /// </summary>
         private bool _isSimulatedRun;
+
+        /// <summary>
+        /// Additional external controls are moved into the sample block while no positive control was removed
+        /// </summary>
+        private bool _areAdditionalExternalControlsMoved = true;
+
+        /// <summary>
+        /// Set when no assay point of an assay has a usable state, so that no volume pair could be compared
+        /// </summary>
+        private bool _areVolumesIdentical;
+
+        #endregion
+
+        #region Constructor
+
+        public TalriTroImportWorker(string name, ServiceHandle handle, IEventAggregator eventAggregator, IDispatcher dispatcher, IRalsatraLoggerFacade logger,
+            IUnityContainer unityContainer, IDateTime dateTime, IAssayProfileRepository assayProfileRepository, IWorklistRepository worklistRepository,
+            IUnitOfWorkFactory unitOfWorkFactory, IAssayProfileCompatibilityService assayProfileCompatibilityService, IMasterDataService masterDataService,
+            IIdentAuditTrailLogger auditTrailLogger)
+            : base(name, handle, eventAggregator, dispatcher, logger)
+        {
+            _logger = logger;
+            _unityContainer = unityContainer;
+            _dateTime = dateTime;
+            _assayProfileRepository = assayProfileRepository;
+            _worklistRepository = worklistRepository;
+            _unitOfWorkFactory = unitOfWorkFactory;
+            _assayProfileCompatibilityService = assayProfileCompatibilityService;
+            _masterDataService = masterDataService;
+            _auditTrailLogger = auditTrailLogger;
+            _violationList = new Dictionary<string, List<RalsatraMessageBase>>();
+            _plausibilityErrorList = new Dictionary<string, List<RalsatraMessageBase>>();
+            _assayInfoTracks = new Dictionary<AssayProfileKey, int>();
+            _assayParameterSetNames = new List<AssayParameterSetName>();
+            _availabeKits = new List<string>();
+            _hasDuplicateAssays = new List<bool>();
+            _errors = new List<string>();
+        }
 
         #endregion
 
@@ -453,7 +492,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 return false;
             }
 
-            if (Convert.ToInt32(version[2].FirstOrDefault(), culture) < _resultFilePatchVersion)
+            if (char.GetNumericValue(version[2].FirstOrDefault()) < _resultFilePatchVersion)
             {
                 return false;
             }

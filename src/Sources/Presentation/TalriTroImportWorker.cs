@@ -14,6 +14,9 @@ using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro;
 using Ident.Setup.Services.WorklistImportExport.Events;
+using SecondLevel = Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;
+using ThirdLevel = Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLevel;
+using FourthLevel = Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.FourthLevel;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Data;
@@ -39,11 +42,11 @@ namespace Ident.Setup.Services.WorklistImportExport
 			{
 				Source = WorklistSource.QS,
 				WorklistRunStatus = WorklistRunStatus.PreRun,
-				ApplicationMode = ACGJOECGNOCNONFDMIHNEIJLCINHLEGAFLAJ,
-				CreatorName = JIBIKNCFNBMGLEMIOKBKLFPMCDEMFDOGBDLC,
-				CreationDate = CLDCMBPENBMBAEBBLCNPOJMNNLPHBLLEFJMN.ToUniversalTime(),
-				LastModifierName = JIBIKNCFNBMGLEMIOKBKLFPMCDEMFDOGBDLC,
-				LastModifiedDate = CLDCMBPENBMBAEBBLCNPOJMNNLPHBLLEFJMN.ToUniversalTime(),
+				ApplicationMode = _applicationMode,
+				CreatorName = _fileName,
+				CreationDate = _creationTimestamp.ToUniversalTime(),
+				LastModifierName = _fileName,
+				LastModifiedDate = _creationTimestamp.ToUniversalTime(),
 				LastUsedDate = null,
 				LastUserName = string.Empty,
 				Name = name,
@@ -52,13 +55,13 @@ namespace Ident.Setup.Services.WorklistImportExport
 				ReactionVolume = reactionVolume,
 				RotorTypeName = rotorType,
 				AssayRackId = plate.PlateId,
-				TalriTroAsResultFile = PJECEMKIMDNDNDCCJEFMJIPOAJKFOECGDBHI,
-				SoftwareVersion = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SoftwareVersion,
-				QSOperatorName = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.Operator,
-				ProcessConfigurationProfile = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.ProcessConfigurationProfile,
-				StartOfAssaySetupRun = HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF,
-				EndOfAssaySetupRun = ParseDateTime(DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.EndOfRun),
-				QSASSerialNumber = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.QSASSerialNumber
+				TalriTroAsResultFile = _filenameForShow,
+				SoftwareVersion = _resultFile.SoftwareVersion,
+				QSOperatorName = _resultFile.Operator,
+				ProcessConfigurationProfile = _resultFile.ProcessConfigurationProfile,
+				StartOfAssaySetupRun = _fileTimestamp,
+				EndOfAssaySetupRun = ParseDateTime(_resultFile.EndOfRun),
+				QSASSerialNumber = _resultFile.QSASSerialNumber
 			};
 			FillMessage(messageList, obj.Messages);
 			return obj;
@@ -83,19 +86,19 @@ namespace Ident.Setup.Services.WorklistImportExport
 
 		private string CreateWorklistName(SecondLevel.OutputPlateTrackNode plate)
 		{
-			string text = HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Year + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Month.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Day.ToString("00", CultureInfo.CurrentCulture) + "-" + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Hour.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Minute.ToString("00", CultureInfo.CurrentCulture) + HLGJGBLKNMDEEOFDFBFEJIBJFAJKJPMGJICF.Second.ToString("00", CultureInfo.CurrentCulture);
-			return StringFormatter.Format(CultureInfo.CurrentUICulture, Labels.TalriTroImport_Worklist_Name, DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.BatchId, plate.SlotName, plate.PlateId, text);
+			string text = _fileTimestamp.Year + _fileTimestamp.Month.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Day.ToString("00", CultureInfo.CurrentCulture) + "-" + _fileTimestamp.Hour.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Minute.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Second.ToString("00", CultureInfo.CurrentCulture);
+			return StringFormatter.Format(CultureInfo.CurrentUICulture, Labels.TalriTroImport_Worklist_Name, _resultFile.BatchId, plate.SlotName, plate.PlateId, text);
 		}
 
 		private void AddSamplePrepInformation(global::Ident.ObjectModel.Worklists.Worklist worklist)
 		{
-			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack != null)
+			if (_resultFile.SamplePreparationTrack != null)
 			{
-				worklist.SPDeviceSerial = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPDeviceSerial;
-				worklist.SamplePrepTimeZone = DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.TimeZone;
+				worklist.SPDeviceSerial = _resultFile.SamplePreparationTrack.SPDeviceSerial;
+				worklist.SamplePrepTimeZone = _resultFile.SamplePreparationTrack.TimeZone;
 				worklist.SamplePrepBatches.Clear();
 				worklist.SamplePrepLoadedKits.Clear();
-				foreach (ThirdLevel.SPBatchNode sPBatch in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPBatchList)
+				foreach (ThirdLevel.SPBatchNode sPBatch in _resultFile.SamplePreparationTrack.SPBatchList)
 				{
 					var samplePrepBatch = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel.SamplePrepBatch();
 					samplePrepBatch.BatchId = sPBatch.BatchId;
@@ -120,9 +123,9 @@ namespace Ident.Setup.Services.WorklistImportExport
 					worklist.SamplePrepBatches.Add(samplePrepBatch);
 				}
 			}
-			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack != null)
+			if (_resultFile.SPLoadedReagentTrack != null)
 			{
-				foreach (ThirdLevel.SPLoadedKitNode sPLoadedKit in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList)
+				foreach (ThirdLevel.SPLoadedKitNode sPLoadedKit in _resultFile.SPLoadedReagentTrack.SPLoadedKitList)
 				{
 					var samplePrepLoadedKit = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel.SamplePrepLoadedKit();
 					samplePrepLoadedKit.ExpiryDate = ParseDateTime(sPLoadedKit.ExpiryDate);
@@ -156,11 +159,11 @@ namespace Ident.Setup.Services.WorklistImportExport
 		private bool CheckAssayPointTrackSPBatchIdReference(SecondLevel.OutputPlateTrackNode plate)
 		{
 			List<string> assayPointTrackBatchId = new List<string>();
-			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack != null)
+			if (_resultFile.SamplePreparationTrack != null)
 			{
 				assayPointTrackBatchId.AddRange((from x in plate.AssayPointTrack
 					select x.SPBatchId).Distinct());
-				IEnumerable<ThirdLevel.SPBatchNode> enumerable = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SamplePreparationTrack.SPBatchList
+				IEnumerable<ThirdLevel.SPBatchNode> enumerable = from x in _resultFile.SamplePreparationTrack.SPBatchList
 					where assayPointTrackBatchId.Contains(x.BatchId)
 					select x;
 				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
@@ -176,10 +179,10 @@ namespace Ident.Setup.Services.WorklistImportExport
 						{
 							break;
 						}
-						BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+						_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
 						return false;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
+					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
 					return false;
 				}
 			}
@@ -190,12 +193,12 @@ namespace Ident.Setup.Services.WorklistImportExport
 		{
 			List<string> assayPointTrackKitRef = new List<string>();
 			List<string> assayPointTrackICKitRef = new List<string>();
-			if (DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack != null)
+			if (_resultFile.SPLoadedReagentTrack != null)
 			{
 				assayPointTrackKitRef.AddRange((from x in plate.AssayPointTrack
 					select x.KitRef).Distinct());
 				bool flag;
-				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList
+				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
 					where assayPointTrackKitRef.Contains(x.KitRef)
 					select x;
 				foreach (ThirdLevel.AssayPointTrackNode current2 in plate.AssayPointTrack)
@@ -219,17 +222,17 @@ namespace Ident.Setup.Services.WorklistImportExport
 						}
 						if (!flag)
 						{
-							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+							_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
 							return false;
 						}
 						continue;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
 					return false;
 				}
 				assayPointTrackICKitRef.AddRange((from x in plate.AssayPointTrack
 					select x.ICKitRef).Distinct());
-				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable2 = from x in DLCJFCDDCLEKJLOIHCNJELCJEOEFMGMLINKD.SPLoadedReagentTrack.SPLoadedKitList
+				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable2 = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
 					where assayPointTrackICKitRef.Contains(x.KitRef)
 					select x;
 				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
@@ -253,12 +256,12 @@ namespace Ident.Setup.Services.WorklistImportExport
 						}
 						if (!flag)
 						{
-							BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+							_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
 							return false;
 						}
 						continue;
 					}
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
+					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
 					return false;
 				}
 			}
@@ -271,11 +274,11 @@ namespace Ident.Setup.Services.WorklistImportExport
 			foreach (WorklistAssay worklistAssay in worklist.WorklistAssays)
 			{
 				AssayProfile assayProfile = null;
-				using (ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IUnitOfWorkFactory>().Create())
+				using (_unityContainer.Resolve<IUnitOfWorkFactory>().Create())
 				{
-					assayProfile = LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(worklistAssay.AssayProfileKey);
+					assayProfile = _assayProfileRepository.GetByNameVersionAndMode(worklistAssay.AssayProfileKey);
 				}
-				IPluginWorklistImportService pluginWorklistImportService = ILFEHDOOBPMNDLGHPNFJFBCMMDOMCKFAFDID.Resolve<IPluginManager>().Resolve<IPluginWorklistImportService>(assayProfile.PluginKey);
+				IPluginWorklistImportService pluginWorklistImportService = _unityContainer.Resolve<IPluginManager>().Resolve<IPluginWorklistImportService>(assayProfile.PluginKey);
 				pluginWorklistImportService.SetPluginSpecificWorklistData(worklistAssay);
 				List<RalsatraMessage> message = new List<RalsatraMessage>();
 				if (!pluginWorklistImportService.CanAnalysisValid(assayProfile, worklistAssay, out message))
@@ -293,7 +296,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 			{
 				if (plate.AssayPointTrack[i - 1].RotorPosition != plate.AssayPointTrack[i].RotorPosition - 1)
 				{
-					BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg, new string[0]));
+					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg, new string[0]));
 					return false;
 				}
 			}
@@ -313,7 +316,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 			}
 			if (flag)
 			{
-				OHNKPMCAMAOAHBGPNJODCJHLNPACCKGEKBON[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
+				_violationList[_processSlotName].Add(new RalsatraMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
 			}
 		}
 	}

@@ -62,64 +62,64 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.SampleSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.Normal);
+                return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.NormalSample);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.NegativeControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.Negative, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.Negative, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.NegInhControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.Negative, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.Negative, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.ExtractionControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.NucleicAcidExtraction, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.NucleicAcidExtraction, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.CopyNumberControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.CopyNumber, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.CopyNumber, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.ReversetranscriptionSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.ReverseTranscription, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.ReverseTranscription, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.NegInhibitionControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.NegativeInhibition, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.NegativeInhibition, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.PositiveControlSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.Positive, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.Positive, SampleType.Control);
             }
 
             if (sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.CarryoverControlSampleType ||
                 sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.CrossoverControlSampleType ||
                 sampleType == Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro.CrossoverControlLongSampleType)
             {
-                return new Tuple<ControlType, SampleType>(ControlType.CrossOver, SampleType.SampleControl);
+                return new Tuple<ControlType, SampleType>(ControlType.CrossOver, SampleType.Control);
             }
 
-            return new Tuple<ControlType, SampleType>(ControlType.Undefined, SampleType.Undefined);
+            return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.Unknown);
         }
 
         private static UpstreamStatus MapAssayPointState(string state)
         {
             if (state == Messages.TalriTroValidAssayPoint_msg)
             {
-                return UpstreamStatus.Successful;
+                return UpstreamStatus.Ok;
             }
 
             if (state == Messages.TalriTroStateFailed_msg)
             {
-                return UpstreamStatus.Failed;
+                return UpstreamStatus.Error;
             }
 
             if (state == Messages.TalriTroStateAborted_msg)
@@ -132,7 +132,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 return UpstreamStatus.Aborted;
             }
 
-            return UpstreamStatus.Undefined;
+            return UpstreamStatus.None;
         }
 
         private void CheckAssayKitInformation(AssayInfoTrackNode assayInfoTrack, WorklistAssay assay, int assayProfileId)
@@ -145,22 +145,22 @@ namespace Ident.Setup.Services.WorklistImportExport
             assay.AssayKit.ExpiryDate = ParseDateTime(assayInfoTrack.ExpiryDate);
 
             // Check expiry date, lot number, kit name
-            validationResults.AddAllResults(barcodeValidationService.CheckKitExpiryDate(assay.AssayProfileName, assay.AssayKit.ExpiryDate));
-            validationResults.AddAllResults(barcodeValidationService.CheckLotNumber(assay.AssayProfileName, assayInfoTrack.LotNumber));
-            validationResults.AddAllResults(barcodeValidationService.CheckMaterialNumber(assay.AssayProfileName, assayInfoTrack.MaterialCode, assayProfileId));
+            validationResults.AddAllResults(_barcodeValidationService.CheckKitExpiryDate(assay.AssayProfileName, assay.AssayKit.ExpiryDate));
+            validationResults.AddAllResults(_barcodeValidationService.CheckLotNumber(assay.AssayProfileName, assayInfoTrack.LotNumber));
+            validationResults.AddAllResults(_barcodeValidationService.CheckMaterialNumber(assay.AssayProfileName, assayInfoTrack.MaterialCode, assayProfileId));
 
             if (validationResults.Count > 0)
             {
                 if (validationResults.Where(r => r.Tag == Messages.MessageKeys.ExpiredKitLot_msg || r.Tag == Messages.MessageKeys.InvalidLotAndKit_msg).Count() > 0)
                 {
-                    subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg,
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg,
                         assayInfoTrack.AssayParameterSetName));
-                    subSectionSetupErrorMessages[assayPlateId].AddRange(validationResults.Select(res => res.LazyResolvedMessage));
+                    _plausibilityErrorList[_processSlotName].AddRange(validationResults.Select(res => res.LazyResolvedMessage));
                 }
                 else
                 {
                     //All other validation failures should be marked System and not Setup errors.
-                    subSectionSystemErrorMessages[assayPlateId].AddRange(validationResults.Select(res => res.LazyResolvedMessage));
+                    _violationList[_processSlotName].AddRange(validationResults.Select(res => res.LazyResolvedMessage));
                 }
                 return;
             }
@@ -217,12 +217,12 @@ namespace Ident.Setup.Services.WorklistImportExport
 
         private void CheckForReplicates(WorklistAssay worklistAssay)
         {
-            var replicateSampleIdCount = worklistAssay.WorklistSamples.Where(sample => sample.SampleType == SampleType.Normal)
+            var replicateSampleIdCount = worklistAssay.WorklistSamples.Where(sample => sample.SampleType == SampleType.NormalSample)
                 .GroupBy(sample => sample.SampleId).Where(group => group.Count() > 1).Select(group => group.Key).Count();
 
             if (replicateSampleIdCount > 0)
             {
-                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReplicatesDetected_msg, worklistAssay.AssayProfileName));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReplicatesDetected_msg, worklistAssay.AssayProfileName));
             }
         }
 
@@ -234,9 +234,9 @@ namespace Ident.Setup.Services.WorklistImportExport
             foreach (var aps in parameterSetsOnThisPlate)
             {
                 double volumesFromReactionImport = 0;
-                var apsInfoTrack = talriTroHeterogenousXmlObject.AssayInfoTrack.First(nd => nd.AssayParameterSetName == aps);
+                var apsInfoTrack = _resultFile.AssayInfoTrack.First(nd => nd.AssayParameterSetName == aps);
                 var profiles = GetAssayProfilesForAssayInfoTrack(profilesOnThisPlate, apsInfoTrack);
-                var thePlate = talriTroHeterogenousXmlObject.OutputPlateTrack.Where(plate => plate.SlotName == assayPlateId).First();
+                var thePlate = _resultFile.OutputPlateTrack.Where(plate => plate.SlotName == _processSlotName).First();
                 AssayParameterSetName apsNames = new AssayParameterSetName()
                 {
                     Name = apsInfoTrack.AssayParameterSetName,
@@ -260,13 +260,13 @@ namespace Ident.Setup.Services.WorklistImportExport
                     continue;
                 }
 
-                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotFound_msg, aps, theAssayProfile.Name));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotFound_msg, aps, theAssayProfile.Name));
                 return 0;
             }
 
             if (volumesFromReactionAssayProfile.Distinct().Count() != 1)
             {
-                subSectionSetupErrorMessages[assayPlateId].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotUnique_msg,
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotUnique_msg,
                     string.Join(ErrorMessages.TalriTroImport_ReactionVolumeNotUniqueSeparator_msg.ToString(), parameterSetsOnThisPlate)));
                 return 0;
             }
@@ -320,7 +320,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Cyclomatic complexity is above threshold because of explicit checking for reaction volumes.")]
         private AssayProfile FindTheReferencedAssayByMatchingVolumes(IList<AssayProfile> candidates, OutputPlateTrackNode plate, AssayParameterSetName assayParameterSetDetails)
         {
-            mappedSampleTypes = new Tuple<string, string>(Messages.TalriTroNAReason_msg, Messages.TalriTroNAReason_msg);
+            _assayPointSample = new Tuple<string, string>(Messages.TalriTroNAReason_msg, Messages.TalriTroNAReason_msg);
 
             // Extract the input volumes and the reaction volume from the AssayPointTrackNodes for the assay.
             var assayPointTrackNodes = FindRelevantAssayPointTracks(plate, assayParameterSetDetails.Name).ToList();

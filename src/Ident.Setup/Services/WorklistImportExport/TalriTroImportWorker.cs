@@ -42,14 +42,14 @@ namespace Ident.Setup.Services.WorklistImportExport
         bool CheckReferencedRotors(IList<AssayProfile> allAssayProfiles)
         {
             if ((from ap in allAssayProfiles
-                 from used in this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Keys
+                 from used in this._assayInfoTracks.Keys
                  where ap.AssayProfileKey == used
                  select ap)
                 .SelectMany(ap => ap.RotorTypeNames)
                 .Distinct().Count() != 1)
             {
-                IEnumerable<string> assayParameterSetNames = EEDJLAHLDNJGMAJHMADLCCBFFCIKCLJOKDKA.Select(aps => aps.Name);
-                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, string.Join(ResourceMessages.StringSeparator, AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Keys.Select(key => key.AssayProfileName)), string.Join(ResourceMessages.StringSeparator, assayParameterSetNames)));
+                IEnumerable<string> assayParameterSetNames = _assayParameterSetNames.Select(aps => aps.Name);
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, string.Join(ResourceMessages.StringSeparator, _assayInfoTracks.Keys.Select(key => key.AssayProfileName)), string.Join(ResourceMessages.StringSeparator, assayParameterSetNames)));
                 return false;
             }
             return true;
@@ -58,15 +58,15 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             foreach (AssayPointTrackNode assayPointNode in plate.AssayPointTrack)
             {
-                if (MapSampleType(assayPointNode.SampleType).Item1 == IdentWorklistControlType.NoControl &&
-                    MapSampleType(assayPointNode.SampleType).Item2 == IdentWorklistSampleType.NoSample)
+                if (MapSampleType(assayPointNode.SampleType).Item1 == IdentWorklistControlType.None &&
+                    MapSampleType(assayPointNode.SampleType).Item2 == IdentWorklistSampleType.Unknown)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleType_msg, assayPointNode.SampleType, assayPointNode.SampleIdentifier, assayPointNode.OutputPosition));
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleType_msg, assayPointNode.SampleType, assayPointNode.SampleIdentifier, assayPointNode.OutputPosition));
                     return false;
                 }
-                if (MapAssayPointState(assayPointNode.AssayPointState) == IdentWorklistSampleState.NoData)
+                if (MapAssayPointState(assayPointNode.AssayPointState) == IdentWorklistSampleState.None)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleState_msg, assayPointNode.AssayPointState, assayPointNode.SampleIdentifier, assayPointNode.OutputPosition));
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleState_msg, assayPointNode.AssayPointState, assayPointNode.SampleIdentifier, assayPointNode.OutputPosition));
                     return false;
                 }
             }
@@ -74,56 +74,56 @@ namespace Ident.Setup.Services.WorklistImportExport
         }
         bool RetrieveMatchingAssayProfiles(IList<AssayProfile> allAssayProfiles, OutputPlateTrackNode plate)
         {
-            foreach (AssayParameterSetName assayParameterSetName in EEDJLAHLDNJGMAJHMADLCCBFFCIKCLJOKDKA)
+            foreach (AssayParameterSetName assayParameterSetName in _assayParameterSetNames)
             {
                 List<AssayProfile> assayProfiles = GetAssayProfilesForAssayParameterSetName(allAssayProfiles, assayParameterSetName);
                 AssayProfile referencedAssayProfile = FindTheReferencedAssayByMatchingVolumes(assayProfiles, plate, assayParameterSetName);
-                if (referencedAssayProfile == null && IIBEIJGMFEIHLFGNMGEOJGDMAFIEBKONLGBI)
+                if (referencedAssayProfile == null && _areVolumesIdentical)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoValidSamples_msg));
-                    IIBEIJGMFEIHLFGNMGEOJGDMAFIEBKONLGBI = false;
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoValidSamples_msg));
+                    _areVolumesIdentical = false;
                     return false;
                 }
                 if (referencedAssayProfile == null)
                 {
                     string majorVersion = assayParameterSetName.MajorVersion.HasValue ? assayParameterSetName.MajorVersion.ToString() : string.Empty;
-                    RalsatraMessage missingAssayProfileErrorMessage = new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item1, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item2);
-                    if (KMMGNIMJKBDAIIIBKLOLAIDOECMBBHEOGCLI && LODDKIGCFBAAKPGJPCEAOMBHJPMBDCCKLIOH.IgnoreErrorForMissingAssayProfile)
+                    RalsatraMessage missingAssayProfileErrorMessage = new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2);
+                    if (_isSimulatedRun && _settingsFile.IgnoreErrorForMissingAssayProfile)
                     {
-                        RalsatraMessage basePlateError = new RalsatraMessage(MessageKeys.TalriTroWorklistImport_BasePlateErrorMessage_msg, IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH, PJECEMKIMDNDNDCCJEFMJIPOAJKFOECGDBHI);
+                        RalsatraMessage basePlateError = new RalsatraMessage(MessageKeys.TalriTroWorklistImport_BasePlateErrorMessage_msg, _processSlotName, _filenameForShow);
                         StringBuilder customisedMsg = new StringBuilder();
                         customisedMsg.AppendLine(basePlateError.ToString());
                         customisedMsg.AppendLine(missingAssayProfileErrorMessage.ToString());
-                        ENJCICDNNIPANEIOCOOOCPAHJIKEFNAHJGGK.Log(RalsatraLogLevel.Warning, RalsatraLogCategory.ManualCorrection, new RalsatraMessage(ErrorMessages.MessageKeys.ErrorMessageCustomised, customisedMsg));
+                        _logger.Log(RalsatraLogLevel.Warning, RalsatraLogCategory.ManualCorrection, new RalsatraMessage(ErrorMessages.MessageKeys.ErrorMessageCustomised, customisedMsg));
                         return false;
                     }
                     if (assayParameterSetName.IsRalsatraOriginal)
                     {
                         //This Ralsatra original assay profile is not available in ident.So, error message is shown
-                        BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item1, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item2));
-                        ENJCICDNNIPANEIOCOOOCPAHJIKEFNAHJGGK.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
+                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2));
+                        _logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
                     }
                     else
                     {
                         //Import is not proceeding,since User's Custom Assay profile is not available.
-                        BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, assayParameterSetName.Name, majorVersion, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item1, IFAAPLOEINPGODGJCIFDNAPAPJFPGJCBPFIG.Item2));
-                        ENJCICDNNIPANEIOCOOOCPAHJIKEFNAHJGGK.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
+                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2));
+                        _logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
                     }
                     return false;
                 }
                 if (referencedAssayProfile.RotorTypeNames.Count != 1)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, referencedAssayProfile.Name, assayParameterSetName.Name));
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayProfileDoesNotReferenceOneRotor_msg, referencedAssayProfile.Name, assayParameterSetName.Name));
                     return false;
                 }
                 if (referencedAssayProfile.WorkflowType == WorkflowType.None)
                 {
-                    BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_WorkflowMismatch_msg, referencedAssayProfile.Name, assayParameterSetName.Name));
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_WorkflowMismatch_msg, referencedAssayProfile.Name, assayParameterSetName.Name));
                     return false;
                 }
-                if (!this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.ContainsKey(referencedAssayProfile.AssayProfileKey))
+                if (!this._assayInfoTracks.ContainsKey(referencedAssayProfile.AssayProfileKey))
                 {
-                    this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Add(referencedAssayProfile.AssayProfileKey, referencedAssayProfile.Id);
+                    this._assayInfoTracks.Add(referencedAssayProfile.AssayProfileKey, referencedAssayProfile.Id);
                 }
             }
             return true;
@@ -132,12 +132,12 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             bool isValidationFailed = false;
             message = new CompositeRalsatraMessage();
-            List<AssayProfileKey> assayProfileKeys = this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Select(ap => ap.Key).Take(1).ToList();
-            List<AssayProfileKey> assayProfileKeysWithoutFirst = this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Select(ap => ap.Key).Skip(1).ToList();
-            List<int> versionIds = this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Select(ap => ap.Value).Skip(1).ToList();
-            IEnumerable<ValidationResults> validationResults = this.HLHLOHLMOBLACADELFHKCKHGCMKJLHBHCLNC.CheckCompatibility(assayProfileKeys, assayProfileKeysWithoutFirst, versionIds);
+            List<AssayProfileKey> assayProfileKeys = this._assayInfoTracks.Select(ap => ap.Key).Take(1).ToList();
+            List<AssayProfileKey> assayProfileKeysWithoutFirst = this._assayInfoTracks.Select(ap => ap.Key).Skip(1).ToList();
+            List<int> versionIds = this._assayInfoTracks.Select(ap => ap.Value).Skip(1).ToList();
+            IEnumerable<ValidationResults> validationResults = this._assayProfileCompatibilityService.CheckCompatibility(assayProfileKeys, assayProfileKeysWithoutFirst, versionIds);
             message.AppendMessage(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayCompatibilityFailure_msg,
-                string.Join(ResourceMessages.StringSeparator, this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII.Keys.Select(key => key.AssayProfileName))));
+                string.Join(ResourceMessages.StringSeparator, this._assayInfoTracks.Keys.Select(key => key.AssayProfileName))));
             foreach (ValidationResults validationResult in validationResults)
             {
                 if (validationResult.Count > 0)
@@ -155,22 +155,22 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             List<AssayProfile> allAssayProfiles = GetAssayProfilesFromAllAssayParameterSets();
             string rotorTypeName = allAssayProfiles.First().RotorTypeNames.First();
-            double reactionVolume = CheckReactionVolume(KDDHABHDOAANNBFJGJLHGAEBILGIFGOBFDFL, allAssayProfiles);
+            double reactionVolume = CheckReactionVolume(_availabeKits, allAssayProfiles);
             string worklistName = CreateWorklistName(plate);
-            DEOANIMEIDBLOOLIAHKHNDIBFKOJGCCJOGKM[DEOANIMEIDBLOOLIAHKHNDIBFKOJGCCJOGKM.Count - 1] = worklistName;
+            _errors[_errors.Count - 1] = worklistName;
             Worklist worklist = InitializeWorklist(plate, messageList, rotorTypeName, reactionVolume, worklistName);
             AddSamplePrepInformation(worklist);
-            RotorType rotorType = this.MIKMLHPKKADFJMPCLAGAFKOOGOBHFOGKENNB.GetRotorTypeByName(rotorTypeName);
+            RotorType rotorType = this._masterDataService.GetRotorTypeByName(rotorTypeName);
             //Check rotor tube limit
             if (plate.AssayPointTrack.Count > rotorType.NumberOfTubes)
             {
-                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_RotorTubesExceeded_msg, plate.AssayPointTrack.Count, string.Join(ResourceMessages.StringSeparator, allAssayProfiles.Select(ap => ap.Name))));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_RotorTubesExceeded_msg, plate.AssayPointTrack.Count, string.Join(ResourceMessages.StringSeparator, allAssayProfiles.Select(ap => ap.Name))));
                 return;
             }
             SetRotorPositions(plate);
             if (plate.AssayPointTrack.First().RotorPosition != 1)
             {
-                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_PositionsInvalid_msg));
                 return;
             }
             if (!AreRotorPositionsOK(plate))
@@ -183,21 +183,21 @@ namespace Ident.Setup.Services.WorklistImportExport
             }
             const int preDilutionReagentPosition = 1;
             AppendAssaysToWorklist(allAssayProfiles, preDilutionReagentPosition, plate, worklist);
-            if (this.BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Count > 0)
+            if (this._plausibilityErrorList[_processSlotName].Count > 0)
             {
                 return;
             }
-            if (this.NHMAJEMJKMKDCHKKHHCHNPAMHDMJMBBFLGIG.GetByNameIgnoreCase(worklist.Name, this.ACGJOECGNOCNONFDMIHNEIJLCINHLEGAFLAJ) != null)
+            if (this._worklistRepository.GetByNameIgnoreCase(worklist.Name, this._applicationMode) != null)
             {
-                BDDOMOGGJNIHHNGJLOJHIHJCBEJGJCHCNGLP[IBEDHBPPPOJKDEMGGBAGDCHABCOKJBGJIKIH].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_WorklistAlreadyInDatabase_msg, worklist.Name, PJECEMKIMDNDNDCCJEFMJIPOAJKFOECGDBHI));
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_WorklistAlreadyInDatabase_msg, worklist.Name, _filenameForShow));
                 return;
             }
             SetAnalysisResultFromPlugin(worklist);
             using (IGenericTransaction transaction = unitOfWork.StartTransaction())
             {
-                this.NHMAJEMJKMKDCHKKHHCHNPAMHDMJMBBFLGIG.SaveOrUpdate(worklist);
+                this._worklistRepository.SaveOrUpdate(worklist);
                 RalsatraMessage message = null;
-                if (HOGNJFFGJPLAHIMHPHABDOMAFPLDFGKNNFMO)
+                if (_isSimulatedRun)
                 {
                     message = new RalsatraMessage(MessageKeys.TalritroImportWorker_AutoImportSuccessfull_msg, worklist.Name);
                 }
@@ -205,10 +205,10 @@ namespace Ident.Setup.Services.WorklistImportExport
                 {
                     message = new RalsatraMessage(LogMessages.MessageKeys.WorklistImported_adt, worklist.Name);
                 }
-                OLJEBLPEBOOFPHLCDFLNGKCJALLLIGBFOANG.Log(AuditTrailContext.Worklist, message);
+                _auditTrailLogger.Log(AuditTrailContext.Worklist, message);
                 transaction.Commit();
             }
-            PFCPPMDBEAMHIIEFBJHKLKGFJLCANDHMKAEM[PFCPPMDBEAMHIIEFBJHKLKGFJLCANDHMKAEM.Count - 1] = true;
+            _hasDuplicateAssays[_hasDuplicateAssays.Count - 1] = true;
             CheckSamples(worklist.WorklistAssays);
         }
         /// <summary>
@@ -217,10 +217,10 @@ namespace Ident.Setup.Services.WorklistImportExport
         /// <returns>List of <see cref="AssayProfile"/></returns>
         List<AssayProfile> GetAssayProfilesFromAllAssayParameterSets()
         {
-            List<AssayProfile> valuedPrepMasterAssayProfiles = this.AJLMMCCPBPMFCHPGHKNFHCBDFMOKIGKGBHII
-                    .Select(item => this.LPEFDEIGDAKAHJNPKDMEJCNKIEAJHOFOCPLO.GetByNameVersionAndMode(item.Key)).ToList();
+            List<AssayProfile> valuedPrepMasterAssayProfiles = this._assayInfoTracks
+                    .Select(item => this._assayProfileRepository.GetByNameVersionAndMode(item.Key)).ToList();
             List<AssayProfile> allSpecifiedAssayProfiles = new List<AssayProfile>();
-            foreach (AssayParameterSetName assayParameterSetName in this.EEDJLAHLDNJGMAJHMADLCCBFFCIKCLJOKDKA)
+            foreach (AssayParameterSetName assayParameterSetName in this._assayParameterSetNames)
             {
                 List<AssayProfile> assayProfiles = GetAssayProfilesForAssayParameterSetName(valuedPrepMasterAssayProfiles, assayParameterSetName);
                 allSpecifiedAssayProfiles.AddRange(assayProfiles);

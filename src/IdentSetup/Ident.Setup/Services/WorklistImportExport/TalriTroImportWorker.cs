@@ -8,7 +8,6 @@ using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Sample;
 using Ident.ObjectModel.Worklists;
-using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.FirstLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLevel;
 using Ident.Setup.Services.WorklistImportExport.Events;
@@ -111,7 +110,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
             if (okTube.SampleInputVolume != null && okTube.EluateVolume != null)
             {
-                _finalVolume = new Tuple<string, string>(okTube.SampleInputVolume, okTube.EluateVolume);
+                _assayPointSample = new Tuple<string, string>(okTube.SampleInputVolume, okTube.EluateVolume);
             }
         }
 
@@ -136,7 +135,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                                         a.a.assayProfile.EluateVolume))
                 .ToList())
             {
-                _errorGroups[_worklistUid].Add(new RalsatraMessage(Error.MessageKeys.TalriTroImport_TubeSpecifiesWrongVolume_msg, 
+                _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(Error.MessageKeys.TalriTroImport_TubeSpecifiesWrongVolume_msg, 
                                                                  item.Item1, item.Item2, 
                                                                  item.Item3, item.Item4, item.Item5, item.Item6, item.Item7));
             }
