@@ -1,0 +1,362 @@
+// Stand-in for the host framework's MVVM layer (Ralsatra.ApplicationFramework.Presentation.MVVM): the view-model life
+// cycle (prepare, activate, deactivate, release, dispose), modal dialogs, tab controllers and the WPF view base.
+// The view-model bases are plain classes; only MitavikViewBase is a WPF control.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Regions;
+using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+
+namespace Ralsatra.ApplicationFramework.Presentation.MVVM
+{
+    public enum ViewModelState
+    {
+        Created,
+        Prepared,
+        Active,
+        Inactive,
+        Next,
+        Previous,
+        Cancel,
+        Finish,
+        Released,
+        Disposed
+    }
+
+    public interface IViewModel : INotifyPropertyChanged, IDisposable
+    {
+        string DisplayName { get; }
+
+        ViewModelState State { get; }
+
+        bool IsActive { get; }
+
+        bool CanDeactivate { get; }
+
+        void Prepare(IRegionManager regionManager, string regionName);
+
+        void Prepare(IRegionManager regionManager, string regionName, bool createScopedRegionManager);
+
+        void Activate();
+
+        void Deactivate();
+
+        void Release();
+    }
+
+    /// <summary>Base of the view models: property change notification and the life cycle; the view is not created here.</summary>
+    public abstract class ViewModelBase : IViewModel
+    {
+        private string displayName;
+        private bool disposed;
+
+        protected ViewModelBase(IUnityContainer container)
+        {
+            this.Container = container;
+            this.State = ViewModelState.Created;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string DisplayName
+        {
+            get
+            {
+                return this.displayName;
+            }
+
+            set
+            {
+                if (this.displayName != value)
+                {
+                    this.displayName = value;
+                    this.OnPropertyChanged("DisplayName");
+                }
+            }
+        }
+
+        public ViewModelState State { get; protected set; }
+
+        public bool IsActive
+        {
+            get { return this.State == ViewModelState.Active; }
+        }
+
+        public virtual bool CanDeactivate
+        {
+            get { return true; }
+        }
+
+        public IUnityContainer Container { get; private set; }
+
+        public IEventAggregator EventAggregator
+        {
+            get { return this.Container.Resolve<IEventAggregator>(); }
+        }
+
+        /// <summary>The region manager of the region the view model was prepared in (or a scoped one).</summary>
+        public IRegionManager ScopedRegionManager { get; private set; }
+
+        public string RegionName { get; private set; }
+
+        public void Prepare(IRegionManager regionManager, string regionName)
+        {
+            this.Prepare(regionManager, regionName, false);
+        }
+
+        public void Prepare(IRegionManager regionManager, string regionName, bool createScopedRegionManager)
+        {
+            this.ScopedRegionManager = createScopedRegionManager && regionManager != null ? regionManager.CreateRegionManager() : regionManager;
+            this.RegionName = regionName;
+            this.OnPrepare();
+            this.State = ViewModelState.Prepared;
+        }
+
+        public void Activate()
+        {
+            this.State = ViewModelState.Active;
+            this.OnActivate();
+            this.ReevaluateCommandsCanExecute();
+        }
+
+        public void Deactivate()
+        {
+            if (this.State == ViewModelState.Active)
+            {
+                this.OnDeactivate();
+                this.State = ViewModelState.Inactive;
+            }
+        }
+
+        public void Release()
+        {
+            this.Deactivate();
+            this.OnRelease();
+            this.State = ViewModelState.Released;
+        }
+
+        public void Dispose()
+        {
+            if (!this.disposed)
+            {
+                this.disposed = true;
+                if (this.State != ViewModelState.Released && this.State != ViewModelState.Created)
+                {
+                    this.Release();
+                }
+
+                this.OnDispose();
+                this.State = ViewModelState.Disposed;
+            }
+        }
+
+        /// <summary>Called by the view once it has been loaded.</summary>
+        public void ViewLoaded()
+        {
+            this.OnViewLoaded();
+        }
+
+        protected virtual void OnPrepare()
+        {
+        }
+
+        protected virtual void OnActivate()
+        {
+        }
+
+        protected virtual void OnDeactivate()
+        {
+        }
+
+        protected virtual void OnRelease()
+        {
+        }
+
+        protected virtual void OnDispose()
+        {
+        }
+
+        protected virtual void OnViewLoaded()
+        {
+        }
+
+        /// <summary>Re-evaluates the commands' CanExecute; derived view models raise their commands' CanExecuteChanged.</summary>
+        protected virtual void ReevaluateCommandsCanExecute()
+        {
+        }
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            var handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        protected IRalsatraLoggerFacade GetLogger()
+        {
+            return this.Container.IsRegistered(typeof(IRalsatraLoggerFacade), null) ? this.Container.Resolve<IRalsatraLoggerFacade>() : null;
+        }
+    }
+
+    /// <summary>A view model shown as a modal dialog; here ShowModal activates it and returns the result it was closed with.</summary>
+    public abstract class ModalDialogViewModelBase : ViewModelBase
+    {
+        private MessageBoxResult result = MessageBoxResult.None;
+
+        protected ModalDialogViewModelBase(IUnityContainer container, IDispatcher dispatcher, IComponentDispatcher componentDispatcher)
+            : base(container)
+        {
+            this.Dispatcher = dispatcher;
+            this.ComponentDispatcher = componentDispatcher;
+            this.CloseCommand = new RalsatraParameterCommand<MessageBoxResult>(this, this.ExecuteClose, this.OnCloseCommandCanExecute);
+        }
+
+        public RalsatraParameterCommand<MessageBoxResult> CloseCommand { get; private set; }
+
+        protected IDispatcher Dispatcher { get; private set; }
+
+        protected IComponentDispatcher ComponentDispatcher { get; private set; }
+
+        public MessageBoxResult ShowModal()
+        {
+            this.result = MessageBoxResult.None;
+            if (this.State == ViewModelState.Created)
+            {
+                this.Prepare(null, null);
+            }
+
+            this.Activate();
+            return this.result;
+        }
+
+        public void Close()
+        {
+            this.Deactivate();
+        }
+
+        protected virtual void OnCloseCommandExecute(MessageBoxResult result)
+        {
+            this.Close();
+        }
+
+        protected virtual bool OnCloseCommandCanExecute(MessageBoxResult result)
+        {
+            return true;
+        }
+
+        private void ExecuteClose(MessageBoxResult closeResult)
+        {
+            this.result = closeResult;
+            this.OnCloseCommandExecute(closeResult);
+        }
+    }
+
+    /// <summary>A view model that shows child view models as tabs, grouped by tab region name.</summary>
+    public abstract class TabControllerViewModelBase : ViewModelBase
+    {
+        private readonly Dictionary<string, List<IViewModel>> children = new Dictionary<string, List<IViewModel>>();
+        private readonly Dictionary<string, IViewModel> active = new Dictionary<string, IViewModel>();
+
+        protected TabControllerViewModelBase(IUnityContainer container)
+            : base(container)
+        {
+        }
+
+        protected override void OnPrepare()
+        {
+            base.OnPrepare();
+            this.RegisterChildViewModels();
+        }
+
+        protected virtual void RegisterChildViewModels()
+        {
+        }
+
+        protected void AddChildViewModel(string tabName, IViewModel viewModel)
+        {
+            List<IViewModel> list;
+            if (!this.children.TryGetValue(tabName, out list))
+            {
+                list = new List<IViewModel>();
+                this.children.Add(tabName, list);
+            }
+
+            list.Add(viewModel);
+        }
+
+        protected IEnumerable<IViewModel> GetAllRegisteredViewModels(string tabName)
+        {
+            List<IViewModel> list;
+            return this.children.TryGetValue(tabName, out list) ? list.ToList() : new List<IViewModel>();
+        }
+
+        protected IViewModel GetActiveViewModel(string tabName)
+        {
+            IViewModel viewModel;
+            return this.active.TryGetValue(tabName, out viewModel) ? viewModel : null;
+        }
+
+        protected void SetActiveViewModel(string tabName, IViewModel viewModel)
+        {
+            this.active[tabName] = viewModel;
+        }
+    }
+
+    /// <summary>A view: a WPF UserControl bound to its view model.</summary>
+    public class MitavikViewBase : UserControl
+    {
+        private IViewModel viewModel;
+
+        public IViewModel ViewModel
+        {
+            get
+            {
+                return this.viewModel;
+            }
+
+            set
+            {
+                if (this.viewModel != null)
+                {
+                    this.OnReleaseAllViewModelHandlers(this.viewModel);
+                }
+
+                this.viewModel = value;
+                this.DataContext = value;
+                if (value != null)
+                {
+                    this.OnAddAllViewModelHandlers(value);
+                }
+            }
+        }
+
+        protected IRalsatraLoggerFacade Logger { get; set; }
+
+        /// <summary>Asks the view to commit its pending edits (e.g. of a grid) to the view model.</summary>
+        public void CommitPendingChanges()
+        {
+            this.OnCommitPendingChanges();
+        }
+
+        protected virtual void OnAddAllViewModelHandlers(IViewModel newViewModel)
+        {
+        }
+
+        protected virtual void OnReleaseAllViewModelHandlers(IViewModel oldViewModel)
+        {
+        }
+
+        protected virtual void OnCommitPendingChanges()
+        {
+        }
+    }
+}
