@@ -113,6 +113,14 @@ namespace Ident.Infrastructure.AttachedBehaviors
 
 namespace Ident.Infrastructure.Utility
 {
+    /// <summary>The action by which a dialog or wizard page is being left.</summary>
+    public enum DialogAction
+    {
+        None,
+        Ok,
+        Cancel
+    }
+
     /// <summary>Copies grid rows as tab-separated text.</summary>
     public static class DataGridCopyUtility
     {

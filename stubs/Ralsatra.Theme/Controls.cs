@@ -29,4 +29,17 @@ namespace Ralsatra.Theme.Controls
     public class RalsatraCheckBox : CheckBox
     {
     }
+
+    /// <summary>A palette to pick an item (a colour, a line style) from; raises SelectionMaintained when the selected item is picked again.</summary>
+    public class PickerPalette : ListBox
+    {
+        public static readonly RoutedEvent SelectionMaintainedEvent =
+            EventManager.RegisterRoutedEvent("SelectionMaintained", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(PickerPalette));
+
+        public event RoutedEventHandler SelectionMaintained
+        {
+            add { this.AddHandler(SelectionMaintainedEvent, value); }
+            remove { this.RemoveHandler(SelectionMaintainedEvent, value); }
+        }
+    }
 }

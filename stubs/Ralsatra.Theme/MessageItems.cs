@@ -12,6 +12,14 @@ namespace Ralsatra.Theme.Utility
         Error
     }
 
+    /// <summary>The priority a message is listed with.</summary>
+    public enum MessagePriority
+    {
+        Info,
+        Warning,
+        Error
+    }
+
     /// <summary>A message shown in a list of messages.</summary>
     [Serializable]
     public class MessageItem
@@ -25,6 +33,11 @@ namespace Ralsatra.Theme.Utility
         public RalsatraMessageBase Message { get; private set; }
 
         public MessageItemType Type { get; private set; }
+
+        public MessagePriority Priority
+        {
+            get { return (MessagePriority)this.Type; }
+        }
 
         /// <summary>The message text; identical messages have identical texts.</summary>
         public string MessageWithId

@@ -182,6 +182,12 @@ namespace Xceed.Wpf.DataGrid
 
         public string FieldName { get; set; }
 
+        public bool IsSelected { get; set; }
+
+        public bool ReadOnly { get; set; }
+
+        public ColumnBase ParentColumn { get; internal set; }
+
         public Row ParentRow { get; internal set; }
 
         public static void AddEditEndedHandler(DependencyObject element, RoutedEventHandler handler)
@@ -206,6 +212,8 @@ namespace Xceed.Wpf.DataGrid
     public abstract class Row : Control
     {
         private readonly List<Cell> cells = new List<Cell>();
+
+        public bool ReadOnly { get; set; }
 
         public IList<Cell> Cells
         {

@@ -151,6 +151,14 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
     public interface IWizardPageViewModel : IViewModel
     {
         bool IsPageValid { get; }
+
+        bool IsPageEnabled { get; set; }
+
+        bool IsPageActive { get; }
+
+        bool CanNavigateDirectlyToPage { get; }
+
+        string StepLabel { get; }
     }
 
     /// <summary>A page of a wizard whose pages are fixed when it is prepared.</summary>
@@ -185,18 +193,41 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
             }
         }
 
-        /// <summary>The validation results given for a source object from outside the page (shown beside its fields).</summary>
-        public Microsoft.Practices.EnterpriseLibrary.Validation.ValidationResults ExternalValidationResults { get; private set; }
+        private bool isPageEnabled = true;
 
-        protected virtual bool IsValidationActive()
+        public bool IsPageEnabled
         {
-            return true;
+            get
+            {
+                return this.isPageEnabled;
+            }
+
+            set
+            {
+                if (this.isPageEnabled != value)
+                {
+                    this.isPageEnabled = value;
+                    this.OnPropertyChanged("IsPageEnabled");
+                }
+            }
         }
 
-        protected void SetExternalValidationResult(object source, Microsoft.Practices.EnterpriseLibrary.Validation.ValidationResults results)
+        /// <summary>Whether the page is the wizard's current page.</summary>
+        public bool IsPageActive
         {
-            this.ExternalValidationResults = this.IsValidationActive() ? results : null;
-            this.OnPropertyChanged("ExternalValidationResults");
+            get { return this.IsActive; }
+        }
+
+        /// <summary>Whether the user may jump to this page with its step marker.</summary>
+        public virtual bool CanNavigateDirectlyToPage
+        {
+            get { return false; }
+        }
+
+        /// <summary>The label of the page's step marker.</summary>
+        public virtual string StepLabel
+        {
+            get { return this.DisplayName; }
         }
     }
 

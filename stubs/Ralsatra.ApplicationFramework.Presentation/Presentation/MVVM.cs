@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Regions;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
@@ -19,6 +20,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
     public enum ViewModelState
     {
         Created,
+        Loading,
         Prepared,
         Active,
         Inactive,
@@ -32,13 +34,19 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
     public interface IViewModel : INotifyPropertyChanged, IDisposable
     {
-        string DisplayName { get; }
+        string DisplayName { get; set; }
 
         ViewModelState State { get; }
 
         bool IsActive { get; }
 
+        bool CanPrepare { get; }
+
+        bool CanActivate { get; }
+
         bool CanDeactivate { get; }
+
+        bool CanRelease { get; }
 
         void Prepare(IRegionManager regionManager, string regionName);
 
@@ -55,6 +63,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
     public abstract class ViewModelBase : IViewModel
     {
         private string displayName;
+        private ViewModelState state;
         private bool disposed;
 
         protected ViewModelBase(IUnityContainer container)
@@ -64,6 +73,9 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Raised when <see cref="State"/> changes.</summary>
+        public event EventHandler ViewModelStateChanged;
 
         public string DisplayName
         {
@@ -82,16 +94,56 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             }
         }
 
-        public ViewModelState State { get; protected set; }
+        public ViewModelState State
+        {
+            get
+            {
+                return this.state;
+            }
+
+            protected set
+            {
+                if (this.state != value)
+                {
+                    this.state = value;
+                    var handler = this.ViewModelStateChanged;
+                    if (handler != null)
+                    {
+                        handler(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
 
         public bool IsActive
         {
             get { return this.State == ViewModelState.Active; }
         }
 
+        /// <summary>Whether the view model has been prepared (it has left the Created state).</summary>
+        public bool IsCreated
+        {
+            get { return this.State != ViewModelState.Created; }
+        }
+
+        public virtual bool CanPrepare
+        {
+            get { return this.State == ViewModelState.Created || this.State == ViewModelState.Released; }
+        }
+
+        public virtual bool CanActivate
+        {
+            get { return this.State == ViewModelState.Prepared || this.State == ViewModelState.Inactive; }
+        }
+
         public virtual bool CanDeactivate
         {
             get { return true; }
+        }
+
+        public virtual bool CanRelease
+        {
+            get { return this.State != ViewModelState.Created && this.State != ViewModelState.Released && this.State != ViewModelState.Disposed; }
         }
 
         public IUnityContainer Container { get; private set; }
@@ -199,6 +251,33 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
             }
+        }
+
+        /// <summary>The validation results given for the view model's fields from outside (shown beside the fields).</summary>
+        public ValidationResults ExternalValidationResults { get; private set; }
+
+        /// <summary>Whether validation results are shown (derived view models switch it off while they are set up).</summary>
+        protected virtual bool IsValidationActive()
+        {
+            return true;
+        }
+
+        protected void SetExternalValidationResult(object source, ValidationResults results)
+        {
+            this.ExternalValidationResults = this.IsValidationActive() ? results : null;
+            this.OnPropertyChanged("ExternalValidationResults");
+        }
+
+        /// <summary>Whether the view reported input it could not hand to the view model (none here: there is no view).</summary>
+        protected bool HasViewValidationError()
+        {
+            return false;
+        }
+
+        /// <summary>Validates the view model's validator attributes.</summary>
+        protected ValidationResults Validate()
+        {
+            return Microsoft.Practices.EnterpriseLibrary.Validation.Validation.Validate(this);
         }
 
         protected IRalsatraLoggerFacade GetLogger()

@@ -364,6 +364,11 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
             }
         }
 
+        private int GetVisibleColumnsCount(DataGridControl gridControl)
+        {
+            return gridControl.Columns.Count(column => column.Visible);
+        }
+
         private DataCell GetDataCellUnderMouse(MouseEventArgs e)
         {
             HitTestResult hitTestresult = VisualTreeHelper.HitTest(this, e.MouseDevice.GetPosition(this));

@@ -8,11 +8,9 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using Aliases;
     using Ident.Setup.TransferObjects;
     using Ident.Infrastructure.Utility;
     using System.Windows.Threading;
-    using QfvaQCll3i9Cf1Bebq;
 
     /// <summary>
     /// Interaction logic for AssaysView.xaml
@@ -62,7 +60,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays {
 
                 if (dataContext != null)
                 {
-                    if (controlSender.CurrentColumn.FieldName == aPQlY7SGyNiql2b0dy.hIexe1p8v(1666))
+                    if (controlSender.CurrentColumn.FieldName == "NumberOfSamples")
                     {
                         this.Dispatcher.BeginInvoke(new Action(() => { if (this.LocalViewModel != null && this.LocalViewModel.CurrentAction != DialogAction.Cancel) { this.LocalViewModel.UpdateSampleCount(dataContext); e.Handled = true; } })
                             , DispatcherPriority.Normal);
