@@ -43,9 +43,23 @@ namespace Xceed.Wpf.DataGrid
 
         public DataGridContext CurrentContext { get; private set; }
 
-        public object CurrentItem { get; set; }
+        public static readonly DependencyProperty CurrentItemProperty =
+            DependencyProperty.Register("CurrentItem", typeof(object), typeof(DataGridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
-        public object SelectedItem { get; set; }
+        public static readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataGridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public object CurrentItem
+        {
+            get { return this.GetValue(CurrentItemProperty); }
+            set { this.SetValue(CurrentItemProperty, value); }
+        }
+
+        public object SelectedItem
+        {
+            get { return this.GetValue(SelectedItemProperty); }
+            set { this.SetValue(SelectedItemProperty, value); }
+        }
 
         public IList<SelectionCellRange> SelectedCellRanges
         {
