@@ -12,7 +12,7 @@ namespace Ident.Setup.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("DMKSoftware.CodeGenerators.Tools.StronglyTypedResourceBuilderEx", "2.6.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]
-    public class Labels {
+    public partial class Labels {
 		
 		private static global::System.Resources.ResourceManager _resourceManager;
 
