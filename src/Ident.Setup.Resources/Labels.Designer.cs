@@ -254,6 +254,9 @@ namespace Ident.Setup.Resources {
         public static string lbl_WorklistReport_SampleDetailTable_Type => ResourceManager.GetString("lbl_WorklistReport_SampleDetailTable_Type", _resourceCulture);
 
 
+        public static string ManualWorklist_Header_lbl => ResourceManager.GetString("ManualWorklist_Header_lbl", _resourceCulture);
+
+
         public static string ManualWorklist_lbl => ResourceManager.GetString("ManualWorklist_lbl", _resourceCulture);
 
 

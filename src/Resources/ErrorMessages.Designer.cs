@@ -287,6 +287,14 @@ namespace Ident.Setup.Resources
       }
     }
 
+    public static string GeneralException_none_msg
+    {
+      get
+      {
+        return ResourceManager.GetString("GeneralException_none_msg", _resourceCulture);
+      }
+    }
+
     public static string IdentWorklistImportExportService_ExportFailed_ExceptionOccured
     {
       get
@@ -356,6 +364,38 @@ namespace Ident.Setup.Resources
       get
       {
         return ResourceManager.GetString("IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown", _resourceCulture);
+      }
+    }
+
+    public static string LicenseFile_ErrorCaption
+    {
+      get
+      {
+        return ResourceManager.GetString("LicenseFile_ErrorCaption", _resourceCulture);
+      }
+    }
+
+    public static string LicenseFile_Expired
+    {
+      get
+      {
+        return ResourceManager.GetString("LicenseFile_Expired", _resourceCulture);
+      }
+    }
+
+    public static string LicenseFile_Invalid
+    {
+      get
+      {
+        return ResourceManager.GetString("LicenseFile_Invalid", _resourceCulture);
+      }
+    }
+
+    public static string LicenseFile_NotExist
+    {
+      get
+      {
+        return ResourceManager.GetString("LicenseFile_NotExist", _resourceCulture);
       }
     }
 
@@ -1317,6 +1357,8 @@ namespace Ident.Setup.Resources
 
       public const string FailedToGenerateReport = "FailedToGenerateReport";
 
+      public const string GeneralException_none_msg = "GeneralException_none_msg";
+
       public const string IdentWorklistImportExportService_ExportFailed_ExceptionOccured = "IdentWorklistImportExportService_ExportFailed_ExceptionOccured";
 
       public const string IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch = "IdentWorklistImportExportService_ImportFailed_ApplicationModeMismatch";
@@ -1334,6 +1376,14 @@ namespace Ident.Setup.Resources
       public const string IdentWorklistImportExportService_ImportFailed_InvalidSampleId = "IdentWorklistImportExportService_ImportFailed_InvalidSampleId";
 
       public const string IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown = "IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown";
+
+      public const string LicenseFile_ErrorCaption = "LicenseFile_ErrorCaption";
+
+      public const string LicenseFile_Expired = "LicenseFile_Expired";
+
+      public const string LicenseFile_Invalid = "LicenseFile_Invalid";
+
+      public const string LicenseFile_NotExist = "LicenseFile_NotExist";
 
       public const string LimsImport_AssayCheckCompatibilityFailed_msg = "LimsImport_AssayCheckCompatibilityFailed_msg";
 
@@ -1599,6 +1649,9 @@ namespace Ident.Setup.Resources
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName;
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_InvalidSampleId;
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LicenseFile_Expired;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LicenseFile_Invalid;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LicenseFile_NotExist;
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayCheckCompatibilityFailed_msg;
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForReactionVolume_msg;
       private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _LimsImport_AssayIncompatbleForRotor_msg;
@@ -1751,6 +1804,9 @@ namespace Ident.Setup.Resources
         _IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidAssayProfileName, 470126);
         _IdentWorklistImportExportService_ImportFailed_InvalidSampleId = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_InvalidSampleId, 470125);
         _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown, 470073);
+        _LicenseFile_Expired = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LicenseFile_Expired, 470148);
+        _LicenseFile_Invalid = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LicenseFile_Invalid, 470149);
+        _LicenseFile_NotExist = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LicenseFile_NotExist, 470150);
         _LimsImport_AssayCheckCompatibilityFailed_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayCheckCompatibilityFailed_msg, 470098);
         _LimsImport_AssayIncompatbleForReactionVolume_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForReactionVolume_msg, 470143);
         _LimsImport_AssayIncompatbleForRotor_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(resourceManager, ResourceNames.LimsImport_AssayIncompatbleForRotor_msg, 470099);
@@ -2143,6 +2199,30 @@ namespace Ident.Setup.Resources
         get
         {
           return _IdentWorklistImportExportService_ImportFailed_RotorTypeUnknown;
+        }
+      }
+
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LicenseFile_Expired
+      {
+        get
+        {
+          return _LicenseFile_Expired;
+        }
+      }
+
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LicenseFile_Invalid
+      {
+        get
+        {
+          return _LicenseFile_Invalid;
+        }
+      }
+
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey LicenseFile_NotExist
+      {
+        get
+        {
+          return _LicenseFile_NotExist;
         }
       }
 

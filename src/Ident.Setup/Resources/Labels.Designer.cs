@@ -7,6 +7,12 @@ namespace Ident.Setup.Resources {
             }
         }
         
+        public static string RunCheckName_lbl {
+            get {
+                return ResourceManager.GetString("RunCheckName_lbl", _resourceCulture);
+            }
+        }
+        
         public static string RunCheckQsasResultFile_lbl {
             get {
                 return ResourceManager.GetString("RunCheckQsasResultFile_lbl", _resourceCulture);

@@ -194,6 +194,11 @@ namespace Ident.Setup.Resources
             get { return ResourceManager.GetString(nameof(WorklistSelectionWorklistFilterUnusedWorklists_chk_lbl), _resourceCulture); }
         }
 
+        public static string WorklistSetup_Page1_WorklistManager_lbl
+        {
+            get { return ResourceManager.GetString(nameof(WorklistSetup_Page1_WorklistManager_lbl), _resourceCulture); }
+        }
+
         public static string WorklistView_ButtonEnterAssayRackID_btn
         {
             get { return ResourceManager.GetString(nameof(WorklistView_ButtonEnterAssayRackID_btn), _resourceCulture); }

@@ -313,6 +313,11 @@ namespace Ident.Setup.Resources {
             public const string lbl_WorklistReport_SampleDetailTable_Type = "lbl_WorklistReport_SampleDetailTable_Type";
             
             /// <summary>
+            ///   Die Ressourcenkonstante ManualWorklist_Header_lbl, mit dem Standardwert "Manual Worklists".
+            /// </summary>
+            public const string ManualWorklist_Header_lbl = "ManualWorklist_Header_lbl";
+            
+            /// <summary>
             ///   Die Ressourcenkonstante ManualWorklist_lbl, mit dem Standardwert "Experiment Set".
             /// </summary>
             public const string ManualWorklist_lbl = "ManualWorklist_lbl";
@@ -576,6 +581,11 @@ namespace Ident.Setup.Resources {
             ///   Die Ressourcenkonstante RunCheckExperimentSetDefaultName_lbl, mit dem Standardwert "EII_Experiment".
             /// </summary>
             public const string RunCheckExperimentSetDefaultName_lbl = "RunCheckExperimentSetDefaultName_lbl";
+            
+            /// <summary>
+            ///   Die Ressourcenkonstante RunCheckName_lbl, mit dem Standardwert "Run Check".
+            /// </summary>
+            public const string RunCheckName_lbl = "RunCheckName_lbl";
             
             /// <summary>
             ///   Die Ressourcenkonstante RunCheckQsasResultFile_lbl, mit dem Standardwert "Result file:".
@@ -1371,6 +1381,11 @@ namespace Ident.Setup.Resources {
             ///   Die Ressourcenkonstante WorklistSelectionWorklistFilterUnusedWorklists_chk_lbl, mit dem Standardwert "Show only created worklists".
             /// </summary>
             public const string WorklistSelectionWorklistFilterUnusedWorklists_chk_lbl = "WorklistSelectionWorklistFilterUnusedWorklists_chk_lbl";
+            
+            /// <summary>
+            ///   Die Ressourcenkonstante WorklistSetup_Page1_WorklistManager_lbl, mit dem Standardwert "Worklist Manager".
+            /// </summary>
+            public const string WorklistSetup_Page1_WorklistManager_lbl = "WorklistSetup_Page1_WorklistManager_lbl";
             
             /// <summary>
             ///   Die Ressourcenkonstante WorklistView_ButtonEnterAssayRackID_btn, mit dem Standardwert "Enter Rack ID".

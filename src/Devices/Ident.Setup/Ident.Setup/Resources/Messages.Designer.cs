@@ -135,6 +135,33 @@ namespace Ident.Setup.Resources {
         }
         
         /// <summary>
+        ///   get warning msg 'The kit lot has expired.' 
+        /// </summary>
+        public static string ExpiredKitLot_msg {
+            get {
+                return Messages.ResourceManager.GetString("ExpiredKitLot_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  lbl 'Modify Worklist' 
+        /// </summary>
+        public static string HeadlineModifyWorklist {
+            get {
+                return Messages.ResourceManager.GetString("HeadlineModifyWorklist", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get warning msg 'The lot number and the kit do not match.' 
+        /// </summary>
+        public static string InvalidLotAndKit_msg {
+            get {
+                return Messages.ResourceManager.GetString("InvalidLotAndKit_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   get warning msg 'New samples can be defined. Samples of the current worklist will be overwritten.' desc: message shown, if definition of New Samples is now possible, because "A" (automatic creation) was chosen for panel barcode
         /// </summary>
         public static string ModifyWorklist_Samples_Overwrite_Confirmation {
@@ -185,6 +212,51 @@ namespace Ident.Setup.Resources {
         public static string TalriTroErrorMessageSeparatorCommand {
             get {
                 return Messages.ResourceManager.GetString("TalriTroErrorMessageSeparatorCommand", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  msg 'N/A' 
+        /// </summary>
+        public static string TalriTroNAReason_msg {
+            get {
+                return Messages.ResourceManager.GetString("TalriTroNAReason_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  msg 'Aborted' 
+        /// </summary>
+        public static string TalriTroStateAborted_msg {
+            get {
+                return Messages.ResourceManager.GetString("TalriTroStateAborted_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  msg 'Failed' 
+        /// </summary>
+        public static string TalriTroStateFailed_msg {
+            get {
+                return Messages.ResourceManager.GetString("TalriTroStateFailed_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  msg 'Missing' 
+        /// </summary>
+        public static string TalriTroStateMissing_msg {
+            get {
+                return Messages.ResourceManager.GetString("TalriTroStateMissing_msg", _resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   get  msg 'Valid' 
+        /// </summary>
+        public static string TalriTroValidAssayPoint_msg {
+            get {
+                return Messages.ResourceManager.GetString("TalriTroValidAssayPoint_msg", _resourceCulture);
             }
         }
         
@@ -577,6 +649,21 @@ namespace Ident.Setup.Resources {
             public const string Error = "Error";
 
             /// <summary>
+            ///   set warning msg 'ExpiredKitLot_msg' 
+            /// </summary>
+            public const string ExpiredKitLot_msg = "ExpiredKitLot_msg";
+
+            /// <summary>
+            ///   set  lbl 'HeadlineModifyWorklist' 
+            /// </summary>
+            public const string HeadlineModifyWorklist = "HeadlineModifyWorklist";
+
+            /// <summary>
+            ///   set warning msg 'InvalidLotAndKit_msg' 
+            /// </summary>
+            public const string InvalidLotAndKit_msg = "InvalidLotAndKit_msg";
+
+            /// <summary>
             ///   set warning msg 'ModifyWorklist_Samples_Overwrite_Confirmation' desc: message shown, if definition of New Samples is now possible, because "A" (automatic creation) was chosen for panel barcode
             /// </summary>
             public const string ModifyWorklist_Samples_Overwrite_Confirmation = "ModifyWorklist_Samples_Overwrite_Confirmation";
@@ -605,6 +692,31 @@ namespace Ident.Setup.Resources {
             ///   set msg 'TalriTroErrorMessageSeparatorCommand' 
             /// </summary>
             public const string TalriTroErrorMessageSeparatorCommand = "TalriTroErrorMessageSeparatorCommand";
+
+            /// <summary>
+            ///   set  msg 'TalriTroNAReason_msg' 
+            /// </summary>
+            public const string TalriTroNAReason_msg = "TalriTroNAReason_msg";
+
+            /// <summary>
+            ///   set  msg 'TalriTroStateAborted_msg' 
+            /// </summary>
+            public const string TalriTroStateAborted_msg = "TalriTroStateAborted_msg";
+
+            /// <summary>
+            ///   set  msg 'TalriTroStateFailed_msg' 
+            /// </summary>
+            public const string TalriTroStateFailed_msg = "TalriTroStateFailed_msg";
+
+            /// <summary>
+            ///   set  msg 'TalriTroStateMissing_msg' 
+            /// </summary>
+            public const string TalriTroStateMissing_msg = "TalriTroStateMissing_msg";
+
+            /// <summary>
+            ///   set  msg 'TalriTroValidAssayPoint_msg' 
+            /// </summary>
+            public const string TalriTroValidAssayPoint_msg = "TalriTroValidAssayPoint_msg";
 
             /// <summary>
             ///   set  msg 'TalritroImport_AdditionalExternalControl_SampleOrderComment' 
@@ -809,6 +921,8 @@ namespace Ident.Setup.Resources {
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey DocumentGenerationInProgressKey;
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey DuplicateWorklistView_IsApplicable_Confirmation_msgKey;
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ErrorKey;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ExpiredKitLot_msgKey;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey InvalidLotAndKit_msgKey;
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklist_Samples_Overwrite_ConfirmationKey;
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklistWizard_Export_UnsavedChanges_HeadlineKey;
             private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ModifyWorklistWizard_Export_UnsavedChanges_MessageKey;
@@ -862,6 +976,8 @@ namespace Ident.Setup.Resources {
                 DocumentGenerationInProgressKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.DocumentGenerationInProgress, 900003);
                 DuplicateWorklistView_IsApplicable_Confirmation_msgKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.DuplicateWorklistView_IsApplicable_Confirmation_msg, 900048);
                 ErrorKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.Error, 900004);
+                ExpiredKitLot_msgKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.ExpiredKitLot_msg, 900051);
+                InvalidLotAndKit_msgKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.InvalidLotAndKit_msg, 900052);
                 ModifyWorklist_Samples_Overwrite_ConfirmationKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.ModifyWorklist_Samples_Overwrite_Confirmation, 900009);
                 ModifyWorklistWizard_Export_UnsavedChanges_HeadlineKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.ModifyWorklistWizard_Export_UnsavedChanges_Headline, 900005);
                 ModifyWorklistWizard_Export_UnsavedChanges_MessageKey = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, ResourceNames.ModifyWorklistWizard_Export_UnsavedChanges_Message, 900006);
@@ -968,6 +1084,24 @@ namespace Ident.Setup.Resources {
             public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey Error {
                 get {
                     return ErrorKey;
+                }
+            }
+            
+            /// <summary>
+            ///   Lists the keys of messages of this resource, mapping to strongly typed MessageKeys
+            /// </summary>
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ExpiredKitLot_msg {
+                get {
+                    return ExpiredKitLot_msgKey;
+                }
+            }
+            
+            /// <summary>
+            ///   Lists the keys of messages of this resource, mapping to strongly typed MessageKeys
+            /// </summary>
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey InvalidLotAndKit_msg {
+                get {
+                    return InvalidLotAndKit_msgKey;
                 }
             }
             
