@@ -175,10 +175,4 @@ namespace Ident.ObjectModel.DataTypes
     {
         None
     }
-
-    /// <summary>A lock that an owner holds on a persistent object.</summary>
-    [Serializable]
-    public class ObjectLock
-    {
-    }
 }

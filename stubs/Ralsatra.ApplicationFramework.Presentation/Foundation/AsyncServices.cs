@@ -8,7 +8,7 @@ using Microsoft.Practices.Composite.Presentation.Events;
 using Ralsatra.ApplicationFramework.Foundation.Events;
 using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
-using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 
 namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
 {

@@ -109,13 +109,3 @@ namespace Ralsatra.ApplicationFramework.Foundation.Logging
         void Log(RalsatraLogCategory category, Exception exception);
     }
 }
-
-namespace Ralsatra.ApplicationFramework.Foundation.Utility
-{
-    public interface IDispatcher
-    {
-        void BeginInvoke(Delegate method, params object[] args);
-
-        void Invoke(Delegate method, params object[] args);
-    }
-}
