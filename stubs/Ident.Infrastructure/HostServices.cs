@@ -20,6 +20,7 @@ using Ident.ObjectModel.Worklists;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
+using Ralsatra.MitavikAuth.Model;
 using Ralsatra.ApplicationFramework.Foundation.Data;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
@@ -30,19 +31,9 @@ using Ralsatra.ApplicationFramework.Internationalization;
 
 namespace Ident.Infrastructure.HostServices
 {
-    public class User : IUser
-    {
-        public User(string userName)
-        {
-            this.UserName = userName;
-        }
-
-        public string UserName { get; private set; }
-    }
-
     public class Session : ISession
     {
-        public Session(ApplicationMode mode, IUser currentUser)
+        public Session(ApplicationMode mode, UserInfo currentUser)
         {
             this.Mode = mode;
             this.CurrentUser = currentUser;
@@ -50,7 +41,7 @@ namespace Ident.Infrastructure.HostServices
 
         public ApplicationMode Mode { get; private set; }
 
-        public IUser CurrentUser { get; private set; }
+        public UserInfo CurrentUser { get; private set; }
     }
 
     /// <summary>The logged-in user: a user in the default mode with every permission, unless told otherwise.</summary>
@@ -69,7 +60,7 @@ namespace Ident.Infrastructure.HostServices
 
         public void LogIn(string userName, ApplicationMode mode)
         {
-            this.CurrentSession = new Session(mode, new User(userName));
+            this.CurrentSession = new Session(mode, new UserInfo(userName));
         }
 
         public bool CurrentUserHasPermission(object permission)
@@ -218,6 +209,11 @@ namespace Ident.Infrastructure.HostServices
         {
             return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.Name == name);
         }
+
+        public RotorType GetRotorTypeByRotorGeneId(int rotorGeneId)
+        {
+            return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.RotorGeneId == rotorGeneId);
+        }
     }
 
     /// <summary>Identifies this application instance (a new id per instance).</summary>
@@ -292,14 +288,14 @@ namespace Ident.Infrastructure.HostServices
     {
         public SystemConstantsService()
         {
-            this.StandardColors = new List<CurveColor>
+            this.StandardColors = new List<RgbColor>
             {
-                new CurveColor { Alpha = 255, Red = 0, Green = 109, Blue = 45 },
-                new CurveColor { Alpha = 255, Red = 0, Green = 84, Blue = 166 },
-                new CurveColor { Alpha = 255, Red = 204, Green = 0, Blue = 0 },
-                new CurveColor { Alpha = 255, Red = 255, Green = 153, Blue = 0 },
-                new CurveColor { Alpha = 255, Red = 102, Green = 51, Blue = 153 },
-                new CurveColor { Alpha = 255, Red = 0, Green = 153, Blue = 153 }
+                new RgbColor { Alpha = 255, Red = 0, Green = 109, Blue = 45 },
+                new RgbColor { Alpha = 255, Red = 0, Green = 84, Blue = 166 },
+                new RgbColor { Alpha = 255, Red = 204, Green = 0, Blue = 0 },
+                new RgbColor { Alpha = 255, Red = 255, Green = 153, Blue = 0 },
+                new RgbColor { Alpha = 255, Red = 102, Green = 51, Blue = 153 },
+                new RgbColor { Alpha = 255, Red = 0, Green = 153, Blue = 153 }
             };
         }
 
@@ -318,7 +314,7 @@ namespace Ident.Infrastructure.HostServices
             get { return 1; }
         }
 
-        public IList<CurveColor> StandardColors { get; private set; }
+        public IList<RgbColor> StandardColors { get; private set; }
 
         public string PdfOwnerPassword
         {
@@ -425,9 +421,9 @@ namespace Ident.Infrastructure.HostServices
             get { return false; }
         }
 
-        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages)
+        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages)
         {
-            messages = new List<RalsatraMessageBase>();
+            messages = new List<RalsatraMessage>();
             return true;
         }
 

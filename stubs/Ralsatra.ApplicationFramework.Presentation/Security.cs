@@ -1,4 +1,4 @@
-// Stand-in for the host framework's security layer: application modes and sessions.
+// Stand-in for the host framework's security layer: application modes, sessions and the user (Ralsatra.MitavikAuth.Model.UserInfo).
 using System;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Security
@@ -43,5 +43,31 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
         {
             return this.Name;
         }
+    }
+}
+
+namespace Ralsatra.MitavikAuth.Model
+{
+    /// <summary>A user known to the host's user management.</summary>
+    [Serializable]
+    public class UserInfo
+    {
+        public UserInfo()
+        {
+        }
+
+        public UserInfo(string userName)
+        {
+            this.UserName = userName;
+        }
+
+        public string UserName { get; set; }
+
+        public string FirstName { get; set; }
+
+        public string LastName { get; set; }
+
+        /// <summary>A service technician's account rather than a lab user's.</summary>
+        public bool IsServiceUser { get; set; }
     }
 }

@@ -11,6 +11,7 @@ using Ident.ObjectModel.OverallApplicationVariables;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Ralsatra.MitavikAuth.Model;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
 
@@ -85,6 +86,9 @@ namespace Ident.Infrastructure.Interfaces
     {
         /// <summary>The rotor type of that name; null if there is none.</summary>
         RotorType GetRotorTypeByName(string name);
+
+        /// <summary>The rotor type of that cycler-software number; null if there is none.</summary>
+        RotorType GetRotorTypeByRotorGeneId(int rotorGeneId);
     }
 
     /// <summary>The files the automatic TalriTro import could not import, per application instance.</summary>
@@ -94,6 +98,8 @@ namespace Ident.Infrastructure.Interfaces
         IList<TalriTroAutoImportError> GetAllByApplicationId { get; }
 
         void SaveOrUpdate(TalriTroAutoImportError error);
+
+        void Update(TalriTroAutoImportError error);
 
         void Delete(TalriTroAutoImportError error);
     }
@@ -131,12 +137,7 @@ namespace Ident.Infrastructure.Interfaces
     {
         ApplicationMode Mode { get; }
 
-        IUser CurrentUser { get; }
-    }
-
-    public interface IUser
-    {
-        string UserName { get; }
+        UserInfo CurrentUser { get; }
     }
 
     /// <summary>Locks on persistent objects, shared by all users of the database; one owner per object.</summary>
@@ -187,7 +188,7 @@ namespace Ident.Infrastructure.Interfaces
         /// <summary>The LIMS file format version this installation reads.</summary>
         int LimsImportVersion { get; }
 
-        IList<CurveColor> StandardColors { get; }
+        IList<RgbColor> StandardColors { get; }
 
         string PdfOwnerPassword { get; }
 
@@ -278,7 +279,7 @@ namespace Ident.Infrastructure.Interfaces.Plugins
     /// <summary>A plugin's rules for worklists and their import.</summary>
     public interface IPluginWorklistImportService
     {
-        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages);
+        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages);
 
         bool AssayRackIdRequired(AssayProfile assayProfile);
 

@@ -8,6 +8,10 @@ namespace Ident.ObjectModel.DataTypes
     [Serializable]
     public class AssayProfileKey : IEquatable<AssayProfileKey>
     {
+        public AssayProfileKey()
+        {
+        }
+
         public AssayProfileKey(string assayProfileName, RalsatraVersion assayProfileVersion, ApplicationMode applicationMode)
         {
             this.AssayProfileName = assayProfileName;
@@ -15,11 +19,22 @@ namespace Ident.ObjectModel.DataTypes
             this.ApplicationMode = applicationMode;
         }
 
-        public string AssayProfileName { get; private set; }
+        public string AssayProfileName { get; set; }
 
-        public RalsatraVersion AssayProfileVersion { get; private set; }
+        public RalsatraVersion AssayProfileVersion { get; set; }
 
-        public ApplicationMode ApplicationMode { get; private set; }
+        public ApplicationMode ApplicationMode { get; set; }
+
+        /// <summary>Keys are equal when name, version and mode are (profiles hand out a new key each time).</summary>
+        public static bool operator ==(AssayProfileKey left, AssayProfileKey right)
+        {
+            return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+        }
+
+        public static bool operator !=(AssayProfileKey left, AssayProfileKey right)
+        {
+            return !(left == right);
+        }
 
         public bool Equals(AssayProfileKey other)
         {
@@ -38,29 +53,56 @@ namespace Ident.ObjectModel.DataTypes
         }
     }
 
-    /// <summary>A version number major.minor.build.revision.</summary>
+    /// <summary>A version number major.minor.maintenance.revision.</summary>
     [Serializable]
     public class RalsatraVersion : IEquatable<RalsatraVersion>, IComparable<RalsatraVersion>
     {
-        private readonly Version version;
+        public RalsatraVersion()
+        {
+        }
 
         public RalsatraVersion(string version)
         {
-            this.version = Version.Parse(version);
+            var parsed = Version.Parse(version);
+            this.MajorVersion = parsed.Major;
+            this.MinorVersion = parsed.Minor;
+            this.MaintenanceVersion = Math.Max(parsed.Build, 0);
+            this.RevisionVersion = Math.Max(parsed.Revision, 0);
         }
 
         public RalsatraVersion(int major, int minor, int build, int revision)
         {
-            this.version = new Version(major, minor, build, revision);
+            this.MajorVersion = major;
+            this.MinorVersion = minor;
+            this.MaintenanceVersion = build;
+            this.RevisionVersion = revision;
         }
 
-        public int Major { get { return this.version.Major; } }
+        public int MajorVersion { get; set; }
 
-        public int Minor { get { return this.version.Minor; } }
+        public int MinorVersion { get; set; }
+
+        public int MaintenanceVersion { get; set; }
+
+        public int RevisionVersion { get; set; }
+
+        public int Major { get { return this.MajorVersion; } }
+
+        public int Minor { get { return this.MinorVersion; } }
+
+        public static bool operator ==(RalsatraVersion left, RalsatraVersion right)
+        {
+            return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+        }
+
+        public static bool operator !=(RalsatraVersion left, RalsatraVersion right)
+        {
+            return !(left == right);
+        }
 
         public bool Equals(RalsatraVersion other)
         {
-            return other != null && this.version.Equals(other.version);
+            return !ReferenceEquals(other, null) && this.CompareTo(other) == 0;
         }
 
         public override bool Equals(object obj)
@@ -70,17 +112,22 @@ namespace Ident.ObjectModel.DataTypes
 
         public override int GetHashCode()
         {
-            return this.version.GetHashCode();
+            return this.ToVersion().GetHashCode();
         }
 
         public int CompareTo(RalsatraVersion other)
         {
-            return other == null ? 1 : this.version.CompareTo(other.version);
+            return ReferenceEquals(other, null) ? 1 : this.ToVersion().CompareTo(other.ToVersion());
         }
 
         public override string ToString()
         {
-            return this.version.ToString();
+            return this.ToVersion().ToString();
+        }
+
+        private Version ToVersion()
+        {
+            return new Version(this.MajorVersion, this.MinorVersion, this.MaintenanceVersion, this.RevisionVersion);
         }
     }
 

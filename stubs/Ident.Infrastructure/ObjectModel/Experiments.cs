@@ -35,10 +35,25 @@ namespace Ident.ObjectModel.AuditTrail
 
 namespace Ident.ObjectModel.ApplicationErrorMessages
 {
+    using Ralsatra.ApplicationFramework.Internationalization;
+
     /// <summary>A TalriTro file that the automatic import could not import.</summary>
     [Serializable]
     public class TalriTroAutoImportError
     {
+        public TalriTroAutoImportError()
+        {
+        }
+
+        /// <summary>An error of the automatic import: its message, when it happened (UTC), the file and the application instance.</summary>
+        public TalriTroAutoImportError(RalsatraMessageBase errorMessage, DateTime runtime, string failedFilePath, Guid applicationId)
+        {
+            this.ErrorMessage = errorMessage == null ? null : errorMessage.ToString();
+            this.TalriTroAutoImportRuntime = runtime;
+            this.FailedFilePath = failedFilePath;
+            this.ApplicationId = applicationId;
+        }
+
         public int Id { get; set; }
 
         public string FailedFilePath { get; set; }

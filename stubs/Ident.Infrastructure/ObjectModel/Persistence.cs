@@ -40,9 +40,9 @@ namespace Ident.ObjectModel.Persistence
             this.AssayProfiles = new List<AssayProfile>();
             this.RotorTypes = new List<RotorType>
             {
-                new RotorType("72-Well Rotor", 72) { Id = 1 },
-                new RotorType("36-Well Rotor", 36) { Id = 2 },
-                new RotorType("Rotor-Disc 100", 100) { Id = 3 }
+                new RotorType("72-Well Rotor", 72) { Id = 1, RotorGeneId = 1 },
+                new RotorType("36-Well Rotor", 36) { Id = 2, RotorGeneId = 2 },
+                new RotorType("Rotor-Disc 100", 100) { Id = 3, RotorGeneId = 3 }
             };
             this.nextId = 4;
             this.TalriTroAutoImportErrors = new List<TalriTroAutoImportError>();
@@ -502,6 +502,11 @@ namespace Ident.ObjectModel.Persistence
                 this.database.TalriTroAutoImportErrors.RemoveAll(e => e.Id == error.Id);
                 this.database.TalriTroAutoImportErrors.Add(error);
             }
+        }
+
+        public void Update(TalriTroAutoImportError error)
+        {
+            this.SaveOrUpdate(error);
         }
 
         public void Delete(TalriTroAutoImportError error)

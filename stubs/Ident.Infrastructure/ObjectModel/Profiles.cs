@@ -15,6 +15,9 @@ namespace Ident.ObjectModel.Profiles.Assay
             this.SampleProfiles = new List<SampleProfile>();
             this.RotorTypeNames = new List<string>();
             this.ReactionVolumes = new List<double>();
+            this.AllowedKitMaterialNumbers = new List<AllowedKitMaterialNumber>();
+            this.AllowedOpticalConfigurationIds = new List<int>();
+            this.AllowedDistributionChannels = new List<int>();
         }
 
         public int Id { get; set; }
@@ -39,6 +42,37 @@ namespace Ident.ObjectModel.Profiles.Assay
         public List<string> RotorTypeNames { get; private set; }
 
         public List<double> ReactionVolumes { get; private set; }
+
+        /// <summary>The key of the plugin that handles the profile's assays.</summary>
+        public string PluginKey { get; set; }
+
+        /// <summary>The material numbers of the kits the assay may be run with.</summary>
+        public List<AllowedKitMaterialNumber> AllowedKitMaterialNumbers { get; private set; }
+
+        public CyclerType AllowedCyclerType { get; set; }
+
+        public string CyclingGroup { get; set; }
+
+        public bool RestrictOpticalConfiguration { get; set; }
+
+        public List<int> AllowedOpticalConfigurationIds { get; private set; }
+
+        public bool RestrictDistributionChannel { get; set; }
+
+        public List<int> AllowedDistributionChannels { get; private set; }
+
+        /// <summary>The sample volume the assay takes (µl), if it prescribes one.</summary>
+        public double? SampleInputVolume { get; set; }
+
+        /// <summary>The eluate volume the assay takes (µl), if it prescribes one.</summary>
+        public double? EluateVolume { get; set; }
+    }
+
+    /// <summary>A kit material number an assay profile allows.</summary>
+    [Serializable]
+    public class AllowedKitMaterialNumber
+    {
+        public string MaterialNumber { get; set; }
     }
 
     /// <summary>A kind of sample or control that an assay profile holds, with the tubes and targets it needs.</summary>
@@ -71,7 +105,7 @@ namespace Ident.ObjectModel.Profiles.Assay
     {
         public string TargetProfileName { get; set; }
 
-        public int RelativeTubePosition { get; set; }
+        public int? RelativeTubePosition { get; set; }
     }
 }
 
@@ -83,16 +117,25 @@ namespace Ident.ObjectModel.DataTypes
     {
         public CurveVisualization()
         {
-            this.Color = new CurveColor();
+            this.Color = new RgbColor();
         }
 
-        public CurveColor Color { get; set; }
+        public RgbColor Color { get; set; }
 
         public CurveStyle Style { get; set; }
+
+        public CurveVisualization DeepClone()
+        {
+            return new CurveVisualization
+            {
+                Color = this.Color == null ? null : new RgbColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue },
+                Style = this.Style
+            };
+        }
     }
 
     [Serializable]
-    public class CurveColor
+    public class RgbColor
     {
         public byte Alpha { get; set; }
 

@@ -64,6 +64,9 @@ namespace Ident.ObjectModel.DataTypes
         public string Name { get; set; }
 
         public int NumberOfTubes { get; set; }
+
+        /// <summary>The rotor's number in the cycler software (LIMS files name the rotor by it).</summary>
+        public int RotorGeneId { get; set; }
     }
 
     /// <summary>A lock that an owner holds on a persistent object.</summary>

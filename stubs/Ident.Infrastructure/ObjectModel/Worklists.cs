@@ -1,6 +1,8 @@
 // Stand-in for the host's object model: worklists, their assays, samples and kits (Ident.ObjectModel.Worklists).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ralsatra.ApplicationFramework.Foundation.Security;
@@ -15,6 +17,7 @@ namespace Ident.ObjectModel.Worklists
         public Worklist()
         {
             this.WorklistAssays = new RalsatraObservableList<WorklistAssay>();
+            this.WorklistTubes = new List<WorklistTube>();
         }
 
         public int Id { get; set; }
@@ -51,7 +54,50 @@ namespace Ident.ObjectModel.Worklists
 
         public double ReactionVolume { get; set; }
 
+        /// <summary>The rack the assays were set up in (instrument import).</summary>
+        public string AssayRackId { get; set; }
+
+        /// <summary>The LIMS order the worklist was imported from.</summary>
+        public string ExternalOrderID { get; set; }
+
         public RalsatraObservableList<WorklistAssay> WorklistAssays { get; private set; }
+
+        /// <summary>The rotor positions the worklist occupies.</summary>
+        public List<WorklistTube> WorklistTubes { get; private set; }
+
+        public ValidationResults Validate()
+        {
+            return Validation.Validate(this);
+        }
+
+        /// <summary>A copy of the worklist, its assays, samples, targets and tubes, without ids (to be stored as a new worklist).</summary>
+        public Worklist DeepCloneWithoutPersistenceInformation()
+        {
+            var clone = (Worklist)this.MemberwiseClone();
+            clone.Id = 0;
+            clone.WorklistAssays = new RalsatraObservableList<WorklistAssay>(this.WorklistAssays.Select(a => a.DeepCloneWithoutPersistenceInformation()));
+            clone.WorklistTubes = this.WorklistTubes.Select(t => new WorklistTube { Position = t.Position }).ToList();
+            return clone;
+        }
+    }
+
+    /// <summary>A rotor position a worklist occupies.</summary>
+    [Serializable]
+    public class WorklistTube
+    {
+        public int Position { get; set; }
+    }
+
+    /// <summary>Data a plugin keeps with a worklist assay.</summary>
+    [Serializable]
+    public class WorklistAssayPluginData
+    {
+        public string Data { get; set; }
+
+        public WorklistAssayPluginData DeepCloneWithoutPersistenceInformation()
+        {
+            return new WorklistAssayPluginData { Data = this.Data };
+        }
     }
 
     /// <summary>One assay of a worklist with its samples.</summary>
@@ -67,6 +113,10 @@ namespace Ident.ObjectModel.Worklists
 
         public AssayProfileKey AssayProfileKey { get; set; }
 
+        public ApplicationMode ApplicationMode { get; set; }
+
+        public RalsatraVersion AssayProfileVersion { get; set; }
+
         public string AssayProfileName { get; set; }
 
         public string AssayProfileShortName { get; set; }
@@ -75,20 +125,37 @@ namespace Ident.ObjectModel.Worklists
 
         public bool NumberOfSamplesHasBeenEdited { get; set; }
 
-        public AssayKit AssayKit { get; set; }
+        public Kit AssayKit { get; set; }
+
+        public WorklistAssayPluginData WorklistAssayPluginData { get; set; }
 
         public RalsatraObservableList<WorklistSample> WorklistSamples { get; private set; }
+
+        public WorklistAssay DeepCloneWithoutPersistenceInformation()
+        {
+            var clone = (WorklistAssay)this.MemberwiseClone();
+            clone.Id = 0;
+            clone.AssayKit = this.AssayKit == null ? null : (Kit)this.AssayKit.Clone();
+            clone.WorklistAssayPluginData = this.WorklistAssayPluginData == null ? null : this.WorklistAssayPluginData.DeepCloneWithoutPersistenceInformation();
+            clone.WorklistSamples = new RalsatraObservableList<WorklistSample>(this.WorklistSamples.Select(s => s.DeepCloneWithoutPersistenceInformation()));
+            return clone;
+        }
     }
 
     /// <summary>The kit used for an assay of a worklist.</summary>
     [Serializable]
-    public class AssayKit
+    public class Kit
     {
         public DateTime? ExpiryDate { get; set; }
 
         public string LotNumber { get; set; }
 
         public string MaterialNumber { get; set; }
+
+        public object Clone()
+        {
+            return this.MemberwiseClone();
+        }
     }
 
     /// <summary>A sample of a worklist assay.</summary>
@@ -116,7 +183,30 @@ namespace Ident.ObjectModel.Worklists
 
         public CurveVisualization CurveVisualization { get; set; }
 
+        /// <summary>The sample preparation batch the sample came from (instrument import).</summary>
+        public string SPBatchId { get; set; }
+
+        public string KitRef { get; set; }
+
+        public string ICKitRef { get; set; }
+
+        /// <summary>The internal control's concentration (instrument import).</summary>
+        public double ICConcentration { get; set; }
+
+        public string ICConcentrationFormatted { get; set; }
+
+        public string ICConcentrationUnit { get; set; }
+
         public List<WorklistTarget> WorklistTargets { get; private set; }
+
+        public WorklistSample DeepCloneWithoutPersistenceInformation()
+        {
+            var clone = (WorklistSample)this.MemberwiseClone();
+            clone.Id = 0;
+            clone.CurveVisualization = this.CurveVisualization == null ? null : this.CurveVisualization.DeepClone();
+            clone.WorklistTargets = this.WorklistTargets.Select(t => t.DeepClone()).ToList();
+            return clone;
+        }
     }
 
     /// <summary>A target measured in a worklist sample's tube.</summary>
@@ -126,5 +216,23 @@ namespace Ident.ObjectModel.Worklists
         public string TargetProfileName { get; set; }
 
         public int RelativeTubePosition { get; set; }
+
+        public double? Concentration { get; set; }
+
+        /// <summary>The rotor positions of the target's tubes.</summary>
+        public List<int> TubePositions
+        {
+            get { return this.tubePositions ?? (this.tubePositions = new List<int>()); }
+            set { this.tubePositions = value; }
+        }
+
+        private List<int> tubePositions;
+
+        public WorklistTarget DeepClone()
+        {
+            var clone = (WorklistTarget)this.MemberwiseClone();
+            clone.tubePositions = new List<int>(this.TubePositions);
+            return clone;
+        }
     }
 }

@@ -2,6 +2,7 @@
 // The repositories behind them keep their objects in memory, so a change is visible at once; a transaction only records
 // whether it was committed.
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Data
@@ -102,6 +103,50 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
 
         public void Dispose()
         {
+        }
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Data
+{
+    /// <summary>The database could not read or write.</summary>
+    [Serializable]
+    public class PersistenceException : Exception
+    {
+        public PersistenceException(string message)
+            : base(message)
+        {
+        }
+
+        public PersistenceException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
+{
+    public static class ExceptionExtensions
+    {
+        /// <summary>True if the exception or one of its inner exceptions is a T.</summary>
+        public static bool IsOrContainsExceptionOfType<T>(this Exception exception) where T : Exception
+        {
+            for (var current = exception; current != null; current = current.InnerException)
+            {
+                if (current is T)
+                {
+                    return true;
+                }
+
+                var aggregate = current as AggregateException;
+                if (aggregate != null && aggregate.InnerExceptions.Any(inner => inner.IsOrContainsExceptionOfType<T>()))
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
     }
 }
