@@ -21,9 +21,17 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         {
         }
 
+        /// <summary>A result whose message is a translatable message object, resolved to its text when read.</summary>
+        public ValidationResult(object message, object target, string key, string tag, Validator validator)
+            : this(message == null ? null : message.ToString(), target, key, tag, validator)
+        {
+            this.MessageObject = message;
+        }
+
         public ValidationResult(string message, object target, string key, string tag, Validator validator, IEnumerable<ValidationResult> nestedValidationResults)
         {
             this.Message = message;
+            this.MessageObject = message;
             this.Target = target;
             this.Key = key;
             this.Tag = tag;
@@ -32,6 +40,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         }
 
         public string Message { get; private set; }
+
+        /// <summary>The message as it was given: a message object or its text.</summary>
+        public object MessageObject { get; private set; }
 
         public object Target { get; private set; }
 
