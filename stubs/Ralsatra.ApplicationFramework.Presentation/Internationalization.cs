@@ -231,4 +231,15 @@ namespace Ralsatra.ApplicationFramework.Internationalization
             }
         }
     }
+
+    /// <summary>
+    /// Formats a text with its arguments in the given culture.
+    /// </summary>
+    public static class StringFormatter
+    {
+        public static string Format(IFormatProvider provider, string format, params object[] args)
+        {
+            return string.Format(provider, format, args);
+        }
+    }
 }

@@ -5,8 +5,6 @@ using System.Linq;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.Plugins;
 using Ident.ObjectModel.DataTypes;
-using Ident.ObjectModel.Experiments.CopyNumberCalculation;
-using Ident.ObjectModel.Experiments.Order;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;

@@ -21,6 +21,7 @@ using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Composite.Events;
 using Ralsatra.ApplicationFramework.Internationalization;

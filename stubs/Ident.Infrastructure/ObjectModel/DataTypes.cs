@@ -222,4 +222,19 @@ namespace Ident.ObjectModel.DataTypes
     {
         None
     }
+
+    /// <summary>The workflow an assay profile is made for.</summary>
+    public enum WorkflowType
+    {
+        None,
+        SampleToResult
+    }
+
+    /// <summary>With which assays an assay may share a run: any (no group), those of its cycling group, or none.</summary>
+    public enum AssayCompatibilityType
+    {
+        NoGroup,
+        GroupCompatible,
+        AbsoluteExclusive
+    }
 }

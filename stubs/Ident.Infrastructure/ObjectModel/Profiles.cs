@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.Profiles.Assay.Run;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 
 namespace Ident.ObjectModel.Profiles.Assay
@@ -18,6 +19,7 @@ namespace Ident.ObjectModel.Profiles.Assay
             this.AllowedKitMaterialNumbers = new List<AllowedKitMaterialNumber>();
             this.AllowedOpticalConfigurationIds = new List<int>();
             this.AllowedDistributionChannels = new List<int>();
+            this.AssayParameterSetNames = new List<AssayParameterSetName>();
         }
 
         public int Id { get; set; }
@@ -25,6 +27,12 @@ namespace Ident.ObjectModel.Profiles.Assay
         public string Name { get; set; }
 
         public string ShortName { get; set; }
+
+        /// <summary>The profile's name as the sample preparation import reports it.</summary>
+        public string ProfileName
+        {
+            get { return this.Name; }
+        }
 
         public RalsatraVersion Version { get; set; }
 
@@ -37,7 +45,7 @@ namespace Ident.ObjectModel.Profiles.Assay
             get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
         }
 
-        public List<SampleProfile> SampleProfiles { get; private set; }
+        public IList<SampleProfile> SampleProfiles { get; private set; }
 
         public List<string> RotorTypeNames { get; private set; }
 
@@ -66,6 +74,38 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         /// <summary>The eluate volume the assay takes (µl), if it prescribes one.</summary>
         public double? EluateVolume { get; set; }
+
+        /// <summary>The assay parameter sets of the sample preparation instrument the profile takes samples from.</summary>
+        public List<AssayParameterSetName> AssayParameterSetNames { get; private set; }
+
+        /// <summary>The workflow the profile is made for; None if it cannot be set up from a sample preparation run.</summary>
+        public WorkflowType WorkflowType { get; set; }
+
+        /// <summary>With which other assays the profile may share a run (see CyclingGroup).</summary>
+        public AssayCompatibilityType AssayCompatibilityType { get; set; }
+
+        /// <summary>The cycling and the optical channels of the assay's run.</summary>
+        public RunProfile RunProfile { get; set; }
+    }
+
+    /// <summary>Names of object model properties, as validation result keys.</summary>
+    public static class PropertyNames
+    {
+        public static class AssayProfile
+        {
+            public const string RotorTypeNames = "RotorTypeNames";
+        }
+    }
+
+    /// <summary>An assay parameter set of the sample preparation instrument (TalriTro), by name and major version.</summary>
+    [Serializable]
+    public class AssayParameterSetName
+    {
+        public string Name { get; set; }
+
+        public bool IsRalsatraOriginal { get; set; }
+
+        public int? MajorVersion { get; set; }
     }
 
     /// <summary>A kit material number an assay profile allows.</summary>

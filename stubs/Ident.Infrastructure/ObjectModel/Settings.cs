@@ -27,6 +27,9 @@ namespace Ident.ObjectModel.ApplicationSettings
         public bool AutoImportTalriTroWorklists { get; set; }
 
         public bool EnableImportForUnclearSamplesIds { get; set; }
+
+        /// <summary>The automatic TalriTro import only logs a plate whose assay profile is missing, instead of reporting an error.</summary>
+        public bool IgnoreErrorForMissingAssayProfile { get; set; }
     }
 }
 

@@ -7,6 +7,8 @@ using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel;
+using Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.ThirdLevel;
 
 namespace Ident.ObjectModel.Worklists
 {
@@ -18,6 +20,9 @@ namespace Ident.ObjectModel.Worklists
         {
             this.WorklistAssays = new RalsatraObservableList<WorklistAssay>();
             this.WorklistTubes = new List<WorklistTube>();
+            this.Messages = new RalsatraObservableList<TalriTroMessage>();
+            this.SamplePrepBatches = new RalsatraObservableList<SamplePrepBatch>();
+            this.SamplePrepLoadedKits = new RalsatraObservableList<SamplePrepLoadedKit>();
         }
 
         public int Id { get; set; }
@@ -59,6 +64,29 @@ namespace Ident.ObjectModel.Worklists
 
         /// <summary>The LIMS order the worklist was imported from.</summary>
         public string ExternalOrderID { get; set; }
+
+        // What a worklist imported from a TalriTro result file keeps of the sample preparation run.
+        public string SoftwareVersion { get; set; }
+
+        public string QSOperatorName { get; set; }
+
+        public string ProcessConfigurationProfile { get; set; }
+
+        public DateTime StartOfAssaySetupRun { get; set; }
+
+        public DateTime? EndOfAssaySetupRun { get; set; }
+
+        public string QSASSerialNumber { get; set; }
+
+        public string SPDeviceSerial { get; set; }
+
+        public string SamplePrepTimeZone { get; set; }
+
+        public RalsatraObservableList<TalriTroMessage> Messages { get; private set; }
+
+        public RalsatraObservableList<SamplePrepBatch> SamplePrepBatches { get; private set; }
+
+        public RalsatraObservableList<SamplePrepLoadedKit> SamplePrepLoadedKits { get; private set; }
 
         public RalsatraObservableList<WorklistAssay> WorklistAssays { get; private set; }
 
@@ -165,6 +193,7 @@ namespace Ident.ObjectModel.Worklists
         public WorklistSample()
         {
             this.WorklistTargets = new List<WorklistTarget>();
+            this.StateHistoryItems = new List<TalriTroStateHistoryItem>();
         }
 
         public int Id { get; set; }
@@ -199,12 +228,16 @@ namespace Ident.ObjectModel.Worklists
 
         public List<WorklistTarget> WorklistTargets { get; private set; }
 
+        /// <summary>The sample's state changes on the sample preparation instrument (TalriTro import).</summary>
+        public List<TalriTroStateHistoryItem> StateHistoryItems { get; private set; }
+
         public WorklistSample DeepCloneWithoutPersistenceInformation()
         {
             var clone = (WorklistSample)this.MemberwiseClone();
             clone.Id = 0;
             clone.CurveVisualization = this.CurveVisualization == null ? null : this.CurveVisualization.DeepClone();
             clone.WorklistTargets = this.WorklistTargets.Select(t => t.DeepClone()).ToList();
+            clone.StateHistoryItems = new List<TalriTroStateHistoryItem>(this.StateHistoryItems);
             return clone;
         }
     }

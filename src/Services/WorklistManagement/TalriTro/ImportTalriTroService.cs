@@ -5,7 +5,6 @@ using Ident.Infrastructure;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Services;
 using Ident.ObjectModel;
-using Ident.ObjectModel.DataHandlers;
 using Ident.Setup.Properties;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
@@ -89,7 +88,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
         protected override IWorkerThread CreateWorkerThread(ServiceHandle handle)
         {
-            return new TalriTroImportWorker(Resources.TalriTroImportService_CreateWorkerThread_TalriTroImportService, handle, EventAggregator, Dispatcher,
+            return new TalriTroImportWorker(Properties.Resources.TalriTroImportService_CreateWorkerThread_TalriTroImportService, handle, EventAggregator, Dispatcher,
                 Logger, m_Container, m_DateTime, m_AssayProfileRepository, m_WorklistRepository, m_UnitOfWorkFactory, m_AssayProfileCompatibilityService, m_MasterDataService, m_AuditTrailLogger);
         }
 

@@ -6,7 +6,6 @@ using System.Linq;
 using Ident.ObjectModel;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
-using Ident.ObjectModel.Sample;
 using Ident.ObjectModel.Worklists;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.SecondLevel;
 using Ident.Setup.Services.WorklistImportExport.DataModel.TalriTro.ThirdLevel;
