@@ -1,75 +1,133 @@
-// DRAFT: written before the host stand-ins (branch hostsvc) and the resources (branch res) landed; it does not build yet.
-// To finish: replace the stand-in class names in TalriTroImportFixture by hostsvc's, and Sign() by the scheme in the
-// header comment of hostsvc's ITalritroSignerService stand-in.
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
+using System.Threading.Tasks;
+using Ident.Infrastructure.HostServices;
+using Ident.Infrastructure.Interfaces;
+using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.Persistence;
+using Ident.ObjectModel.Profiles.Assay;
 using Ident.Setup.Resources;
+using Ident.Setup.Services;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Services;
+using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
 using TT = Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro;
 
 namespace Ident.Setup.Tests
 {
-    public class TalriTroImportTests : IClassFixture<TalriTroImportFixture>
+    /// <summary>Import of a TalriTro result file through ITalriTroImportService as SetupModule registers it.</summary>
+    public class TalriTroImportTests : IDisposable
     {
-        private readonly TalriTroImportFixture f;
+        private readonly UnityContainer container = new UnityContainer();
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        private readonly ApplicationMode mode;
 
-        public TalriTroImportTests(TalriTroImportFixture fixture)
+        public TalriTroImportTests()
         {
-            f = fixture;
+            HostStandIns.Register(this.container);
+            this.container.RegisterType<IAssayProfileCompatibilityService, AssayProfileCompatibilityService>();
+            this.container.RegisterType<IBarcodeValidationService, BarcodeValidationService>();
+            this.container.RegisterType<ITalriTroImportService, TalriTroImportService>();
+            this.container.RegisterType<IRunProfileCompatibilityCheckService, RunProfileCompatibilityCheckService>(new ContainerControlledLifetimeManager());
+            this.mode = this.container.Resolve<ISessionController>().CurrentSession.Mode;
+            this.container.Resolve<InMemoryDatabase>().RotorTypes.Add(new RotorType("4-Tube Rotor", 4));
+            var profile = new AssayProfile { Name = "AssayT", ShortName = "T", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = this.mode, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
+            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
+            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
+            foreach (var sampleProfile in profile.SampleProfiles)
+            {
+                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
+            }
+
+            profile.RotorTypeNames.Add("4-Tube Rotor");
+            profile.ReactionVolumes.Add(25);
+            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = "1234567" });
+            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = "APS-1", IsRalsatraOriginal = true, MajorVersion = 1 });
+            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
         }
 
         [Fact]
-        public void ImportStoresOneWorklistPerPlateWithSamplesInRotorPositions()
+        public void ImportStoresTheWorklistOfThePlateWithItsSamplesInTheirRotorPositions()
         {
-            var args = f.Import(f.WriteFile("A1", ("PC", TT.PositiveControlSampleType, "APS-1"), ("S1", TT.SampleSampleType, "APS-1"), ("S2", TT.SampleSampleType, "APS-1")));
+            var args = this.Import(this.Write(1, ("A:1", "NC-1", TT.NegativeControlSampleType, "APS-1"), ("B:1", "S1", TT.SampleSampleType, "APS-1"), ("C:1", "S2", TT.SampleSampleType, "APS-1")));
 
             Assert.Null(args.Error);
             Assert.True(args.PlateImportSuccessful.Single());
-            var worklist = f.Worklists.GetByNameIgnoreCase(args.WorklistNames.Single(), ApplicationMode.Research);
+            var worklist = this.container.Resolve<IWorklistRepository>().GetByNameIgnoreCase(args.WorklistNames.Single(), this.mode);
             var assay = worklist.WorklistAssays.Single();
-            Assert.Equal(TalriTroImportFixture.AssayName, assay.AssayProfileName);
-            Assert.Equal(new[] { "S1", "S2" }, assay.WorklistSamples.Where(s => s.SampleType == ObjectModel.DataTypes.SampleType.NormalSample).Select(s => s.SampleId));
+            Assert.Equal("AssayT", assay.AssayProfileName);
+            Assert.Equal(new[] { "NC", "S1", "S2" }, assay.WorklistSamples.Select(s => s.SampleId));
             Assert.Equal(new[] { 1, 2, 3 }, assay.WorklistSamples.SelectMany(s => s.WorklistTargets).SelectMany(t => t.TubePositions));
-        }
-
-        public static TheoryData<string, object[], string> Rejections => new TheoryData<string, object[], string>
-        {
-            // no assay profile for the assay parameter set
-            { "A2", new object[] { ("S1", TT.SampleSampleType, "UNKNOWN-APS") }, nameof(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg) },
-            // a sample type the file format does not know
-            { "A3", new object[] { ("S1", "Banana", "APS-1") }, nameof(ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleType_msg) },
-            // more assay points than the rotor holds (the stand-in rotor has 4 tubes)
-            { "B1", Enumerable.Range(1, 5).Select(i => (object)("S" + i, TT.SampleSampleType, "APS-1")).ToArray(), nameof(ErrorMessages.MessageKeys.TalriTroImport_RotorTubesExceeded_msg) },
-        };
-
-        [Theory]
-        [MemberData(nameof(Rejections))]
-        public void RejectedPlateStoresNothingAndTellsWhy(string slot, object[] points, string expectedKey)
-        {
-            var args = f.Import(f.WriteFile(slot, points.Cast<(string, string, string)>().ToArray()));
-
-            Assert.False(args.PlateImportSuccessful.Single());
-            Assert.Contains(args.PlateErrorMessages[slot], m => m.ToString().Contains(f.Text(expectedKey)));
+            Assert.Equal("4-Tube Rotor", worklist.RotorTypeName);
+            Assert.Contains(((IdentAuditTrailLogger)this.container.Resolve<IIdentAuditTrailLogger>()).Entries, e => e.Text.Contains(worklist.Name));
         }
 
         [Fact]
-        public void WorklistNameAlreadyStoredIsRejected()
+        public void PlatesThatBreakARuleAreNotStoredAndSayWhy()
         {
-            var path = f.WriteFile("B2", ("S1", TT.SampleSampleType, "APS-1"));
-            Assert.True(f.Import(path).PlateImportSuccessful.Single());
+            string na = Messages.TalriTroNAReason_msg;
+            this.AssertRejected(this.Write(2, ("A:1", "S1", TT.SampleSampleType, "APS-9")), ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, "APS-9", "1", na, na);
+            this.AssertRejected(this.Write(3, ("A:1", "S1", "Banana", "APS-1")), ErrorMessages.MessageKeys.TalriTroImport_InvalidSampleType_msg, "Banana", "S1", "A:1");
+            var fivePoints = Enumerable.Range(1, 5).Select(i => ("ABCDE"[i - 1] + ":1", "S" + i, TT.SampleSampleType, "APS-1")).ToArray();
+            this.AssertRejected(this.Write(4, fivePoints), ErrorMessages.MessageKeys.TalriTroImport_RotorTubesExceeded_msg, 5, "AssayT");
 
-            var second = f.Import(path);
+            var path = this.Write(5, ("A:1", "NC-1", TT.NegativeControlSampleType, "APS-1"), ("B:1", "S1", TT.SampleSampleType, "APS-1"));
+            var first = this.Import(path);
+            Assert.True(first.PlateImportSuccessful.Single());
+            var name = first.WorklistNames.Single();
+            this.AssertRejected(path, ErrorMessages.MessageKeys.TalriTroImport_WorklistAlreadyInDatabase_msg, name, Path.GetFileName(path));
+        }
 
-            Assert.False(second.PlateImportSuccessful.Single());
-            Assert.Contains(second.PlateErrorMessages["B2"], m => m.ToString().Contains(f.Text(nameof(ErrorMessages.MessageKeys.TalriTroImport_WorklistAlreadyInDatabase_msg))));
+        private void AssertRejected(string path, MessageKey expected, params object[] arguments)
+        {
+            var args = this.Import(path);
+
+            Assert.Null(args.Error);
+            Assert.False(args.PlateImportSuccessful.Single());
+            Assert.Equal(new RalsatraMessage(expected, arguments).ToString(), args.PlateErrorMessages["A1"].Single().ToString());
+        }
+
+        /// <summary>Writes a signed TalriTro result file with one plate in slot A1: (position, sample id, sample type, assay parameter set) per assay point.</summary>
+        private string Write(int batchId, params (string Position, string Id, string Type, string Aps)[] points)
+        {
+            var path = Path.Combine(this.folder, "batch" + batchId + ".xml");
+            File.WriteAllText(path,
+                "<BatchTrack><Instrument>QS-1</Instrument><SoftwareVersion>1.0.0</SoftwareVersion><BatchID>" + batchId + "</BatchID>" +
+                "<StartOfRun>20250102 10:20:30.000</StartOfRun>" +
+                "<OutputPlateTrack><SlotName>A1</SlotName><PlateID>P1</PlateID><NumberOfWells>96</NumberOfWells><NumberOfRows>8</NumberOfRows>" +
+                string.Concat(points.Select(p => "<AssayPointTrack><OutputPosition>" + p.Position + "</OutputPosition><SampleID>" + p.Id + "</SampleID><SampleType>" + p.Type +
+                    "</SampleType><AssayParameterSetName>" + p.Aps + "</AssayParameterSetName><AssayPointState>" + Messages.TalriTroValidAssayPoint_msg + "</AssayPointState></AssayPointTrack>")) +
+                "</OutputPlateTrack>" +
+                string.Concat(points.Select(p => p.Aps).Distinct().Select(aps => "<AssayInfoTrack><AssayParameterSetName>" + aps + "</AssayParameterSetName><AssayParameterSetAuthentic>true</AssayParameterSetAuthentic>" +
+                    "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>20991231 23:59:59.000</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack>")) +
+                "</BatchTrack>");
+            new TalritroSignerService().Sign(path);
+            return path;
+        }
+
+        private TalriTroImportCompletedArgs Import(string path)
+        {
+            var handle = new ServiceHandle();
+            var done = new TaskCompletionSource<TalriTroImportCompletedArgs>();
+            var completed = this.container.Resolve<IEventAggregator>().GetEvent<TalriTroImportCompletedEvent>();
+            var token = completed.Subscribe(a => { if (a.Handle == handle) { done.TrySetResult(a); } }, ThreadOption.PublisherThread, true);
+            this.container.Resolve<ITalriTroImportService>().ImportTalriTroAsync(handle, Tuple.Create(path, "Operator", this.mode));
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "TalriTroImportCompletedEvent not published");
+            completed.Unsubscribe(token);
+            return done.Task.Result;
         }
     }
 }
