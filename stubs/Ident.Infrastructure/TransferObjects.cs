@@ -13,6 +13,11 @@ namespace Ident.Infrastructure.TransferObjects
     [Serializable]
     public class WorklistAssaySummaryTO : TransferObjectBase
     {
+        public string Name { get; set; }
+
+        public string ShortName { get; set; }
+
+        public int NumberOfSamples { get; set; }
     }
 
     [Serializable]

@@ -82,7 +82,7 @@ namespace Ident.Setup.Services
 
             if (string.IsNullOrWhiteSpace(barcode))
             {
-                var errorMessage = _requireExpiryDate || _requireLotNumber || _requireMaterialNumber ? "True" : "False";
+                var errorMessage = _requireExpiryDate || _requireLotNumber || _requireMaterialNumber ? "GlobalResources:Error" : "GlobalResources:Warning";
                 var message = new RalsatraMessage(MessageKeys.ScanKitBarcode_BarcodeIsInvalid);
                 validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, errorMessage, null));
             }
@@ -92,7 +92,7 @@ namespace Ident.Setup.Services
                 if (!barcodeValidates || (barcode.Length < 17 || barcode.Length > 23))
                 {
                     var message = new RalsatraMessage(MessageKeys.ScanKitBarcode_BarcodeHasInvalidChars_msg);
-                    validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, "True", null));
+                    validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, "GlobalResources:Error", null));
                 }
 
                 if (barcode.Length >= 17 && barcode.Length <= 23 && barcodeValidates)
@@ -104,7 +104,7 @@ namespace Ident.Setup.Services
 
                     try
                     {
-                        if (date.EndsWith(@"F", StringComparison.Ordinal) && date.Substring(2, 2) != @"F")
+                        if (date.EndsWith(@"F", StringComparison.Ordinal) && date.Substring(2, 2) != @"FF")
                         {
                             var year = int.Parse(@"20" + date.Substring(0, 2), CultureInfo.InvariantCulture);
                             var month = int.Parse(date.Substring(2, 2), CultureInfo.InvariantCulture);
@@ -122,7 +122,7 @@ namespace Ident.Setup.Services
                     catch (FormatException)
                     {
                         var message = new RalsatraMessage(MessageKeys.ScanKitBarcode_BarcodeHasInvalidDate_msg);
-                        validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, "True", null));
+                        validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, "GlobalResources:Error", null));
                         expiryDate = null;
                     }
                 }
@@ -161,10 +161,10 @@ namespace Ident.Setup.Services
 
             if (!expiryDate.HasValue)
             {
-                var errorMessage = _requireExpiryDate ? "True" : "False";
+                var errorMessage = _requireExpiryDate ? "GlobalResources:Error" : "GlobalResources:Warning";
                 if (!kitExpiryDateIsEmpty)
                 {
-                    errorMessage = "True";
+                    errorMessage = "GlobalResources:Error";
                 }
 
                 if (!string.IsNullOrWhiteSpace(assayProfileName))
@@ -187,11 +187,11 @@ namespace Ident.Setup.Services
                 if (string.IsNullOrWhiteSpace(assayProfileName))
                 {
                     var message = new RalsatraMessage(MessageKeys.ScanKitBarcode_BarcodeDateExpired_msg, assayProfileName);
-                    validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, _requireExpiryDate ? "True" : "False", null));
+                    validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, _requireExpiryDate ? "GlobalResources:Error" : "GlobalResources:Warning", null));
                 }
                 else
                 {
-                    var errorMessageResult = _requireExpiryDate ? "True" : "False";
+                    var errorMessageResult = _requireExpiryDate ? "GlobalResources:Error" : "GlobalResources:Warning";
                     var message = new RalsatraMessage(MessageKeys.WorklistEditorController_WorklistContainsExpiredAssayKit_val, assayProfileName);
                     validationResults.AddResult(new ValidationResult(message, null, KitExpiryDateValidationName, errorMessageResult, null));
                 }
@@ -407,7 +407,7 @@ namespace Ident.Setup.Services
 
         private static ValidationResult CreateValidationResult(RalsatraMessageBase message, string key, bool? verifyRequired = null)
         {
-            return new ValidationResult(message, null, key, !verifyRequired.HasValue || verifyRequired.Value ? "True" : "False", null);
+            return new ValidationResult(message, null, key, !verifyRequired.HasValue || verifyRequired.Value ? "GlobalResources:Error" : "GlobalResources:Warning", null);
         }
 
         private IList<string> GetAllowedMaterialNumbers(int assayProfileId)

@@ -95,6 +95,26 @@ namespace Ident.Setup.Services
 
         #endregion member variables
 
+        #region Constructor
+
+        public WorklistEditorController(IUnityContainer unityContainer, Microsoft.Practices.Composite.Events.IEventAggregator eventAggregator, IRalsatraLoggerFacade logger)
+            : base(eventAggregator, logger)
+        {
+            this._unityContainer = unityContainer;
+            this._logger = logger;
+            this._dateTime = unityContainer.Resolve<IDateTime>();
+            this._sessionController = unityContainer.Resolve<ISessionController>();
+            this._assayProfileRepository = unityContainer.Resolve<IAssayProfileRepository>();
+            this._worklistRepository = unityContainer.Resolve<IWorklistRepository>();
+            this._unitOfWorkFactory = unityContainer.Resolve<IUnitOfWorkFactory>();
+            this._rotorTypeRepository = unityContainer.Resolve<IRotorTypeRepository>();
+            this._worklistSettingsService = unityContainer.Resolve<IWorklistSettingsService>();
+            this._objectNameValidationService = unityContainer.Resolve<IObjectNameValidationService>();
+            this._systemConstantsService = unityContainer.Resolve<ISystemConstantsService>();
+        }
+
+        #endregion Constructor
+
         #region Events
 
         public event EventHandler SampleListContentChanged;

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Ident.Infrastructure.Events.Process;
+using Ident.Infrastructure.Interfaces;
+using Ident.Infrastructure.TransferObjects;
+using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.Worklists;
+using Ident.Setup.TransferObjects;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Data;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Services;
+using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation;
+using EP = Ident.Setup.Resources.ErrorMessages.MessageKeys;
+
+namespace Ident.Setup.Services
+{
+    /// <summary>
+    /// Holds the worklist, the experiment name and the instrument of the run check and hands the run to the host's
+    /// process service. The result of StartRun arrives as ProcessStartedEvent or StartRunFailedEvent.
+    /// </summary>
+    public class SetupRunController : ServiceBase, ISetupRunController
+    {
+        private const int ExperimentNameMaxLength = 80;
+
+        private readonly IUnityContainer _container;
+        private readonly IEventAggregator _eventAggregator;
+        private readonly IRalsatraLoggerFacade _logger;
+        private readonly List<WorklistAssaySummaryTO> _worklistAssaysSummary = new List<WorklistAssaySummaryTO>();
+        private readonly List<int> _allowedOpticalConfigurationIds = new List<int>();
+        private string _experimentName;
+        private string _instrumentSerialNumber;
+        private CyclerType _cyclerType;
+
+        public SetupRunController(IUnityContainer container, IEventAggregator eventAggregator, IRalsatraLoggerFacade logger)
+            : base(eventAggregator, logger)
+        {
+            _container = container;
+            _eventAggregator = eventAggregator;
+            _logger = logger;
+        }
+
+        public WorklistTO CurrentWorklist { get; private set; }
+
+        public IList<WorklistAssaySummaryTO> WorklistAssaysSummary
+        {
+            get { return _worklistAssaysSummary; }
+        }
+
+        public IList<int> AllowedOpticalConfigurationIds
+        {
+            get { return _allowedOpticalConfigurationIds; }
+        }
+
+        public void Initialize(int worklistId)
+        {
+            using (_container.Resolve<IUnitOfWorkFactory>().Create())
+            {
+                Worklist worklist = _container.Resolve<IWorklistRepository>().GetByIdPrefetched(worklistId);
+                if (worklist == null)
+                {
+                    throw new RalsatraException(new RalsatraMessage(EP.SetupRunController_Exception_NoWorklist_lbl));
+                }
+
+                if (worklist.WorklistAssays.Count == 0)
+                {
+                    throw new RalsatraException(new RalsatraMessage(EP.SetupRunController_Exception_NoWorklistAssays_lbl));
+                }
+
+                CurrentWorklist = WorklistTO.Create(worklist);
+                _worklistAssaysSummary.Clear();
+                _worklistAssaysSummary.AddRange(worklist.WorklistAssays.Select(assay => new WorklistAssaySummaryTO
+                {
+                    Name = assay.AssayProfileName,
+                    ShortName = assay.AssayProfileShortName,
+                    NumberOfSamples = assay.WorklistSamples.Count
+                }));
+            }
+
+            _experimentName = null;
+            _instrumentSerialNumber = string.Empty;
+        }
+
+        public void SetExperimentName(string newExperimentName)
+        {
+            _experimentName = newExperimentName;
+        }
+
+        public string CreateDefaultExperimentName()
+        {
+            var now = _container.Resolve<IDateTime>().Now;
+            return CurrentWorklist.Name + " " + now.ToString("yyyy-MM-dd HH-mm", CultureInfo.InvariantCulture);
+        }
+
+        public ValidationResults ValidateExperimentName(string name)
+        {
+            var validationResults = new ValidationResults();
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                validationResults.AddResult(CreateExperimentNameValidationResult(new RalsatraMessage(EP.RunCheckExperimentNameIsEmpty_msg)));
+                return validationResults;
+            }
+
+            try
+            {
+                _container.Resolve<IObjectNameValidationService>().Validate(name, ObjectName.Experiment);
+            }
+            catch (RalsatraException ex)
+            {
+                validationResults.AddResult(CreateExperimentNameValidationResult(ex.MessageWrapper));
+                return validationResults;
+            }
+
+            if (name.Length > ExperimentNameMaxLength)
+            {
+                validationResults.AddResult(CreateExperimentNameValidationResult(new RalsatraMessage(EP.RunCheckExperimentNameIsNotValid_msg)));
+            }
+
+            return validationResults;
+        }
+
+        public void SetInstrumentSerialNumber(string serialNumber)
+        {
+            _instrumentSerialNumber = serialNumber;
+        }
+
+        public void SetInstrumentCyclerType(CyclerType cyclerType)
+        {
+            _cyclerType = cyclerType;
+        }
+
+        public void StartRun()
+        {
+            try
+            {
+                if (CurrentWorklist == null)
+                {
+                    throw new RalsatraException(new RalsatraMessage(EP.SetupRunController_Exception_NoWorklist_lbl));
+                }
+
+                if (string.IsNullOrEmpty(_instrumentSerialNumber))
+                {
+                    throw new RalsatraException(new RalsatraMessage(EP.SetupRunController_Exception_NoInstrument_lbl));
+                }
+
+                if (ValidateExperimentName(_experimentName).Count != 0)
+                {
+                    throw new RalsatraException(new RalsatraMessage(EP.SetupRunController_Exception_ExperimentNotValidAnymore_lbl));
+                }
+
+                _container.Resolve<IProcessService>().StartRun(new RunStartRequest
+                {
+                    WorklistId = CurrentWorklist.WorklistId,
+                    WorklistName = CurrentWorklist.Name,
+                    ExperimentName = _experimentName.Trim(),
+                    InstrumentSerialNumber = _instrumentSerialNumber,
+                    CyclerType = _cyclerType,
+                    UserName = _container.Resolve<ISessionController>().CurrentSession.CurrentUser.UserName
+                });
+            }
+            catch (Exception ex)
+            {
+                // the run check waits for ProcessStartedEvent or StartRunFailedEvent
+                _eventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
+            }
+        }
+
+        private static ValidationResult CreateExperimentNameValidationResult(RalsatraMessageBase message)
+        {
+            return new ValidationResult(message, null, "ExperimentName", Constants.ErrorTag, null);
+        }
+    }
+}
