@@ -12,7 +12,7 @@ namespace Ident.Setup.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("DMKSoftware.CodeGenerators.Tools.StronglyTypedResourceBuilderEx", "2.6.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]
-    public class Labels {
+    public partial class Labels {
 		
 		private static global::System.Resources.ResourceManager _resourceManager;
 
@@ -252,6 +252,9 @@ namespace Ident.Setup.Resources {
 
 
         public static string lbl_WorklistReport_SampleDetailTable_Type => ResourceManager.GetString("lbl_WorklistReport_SampleDetailTable_Type", _resourceCulture);
+
+
+        public static string ManualWorklist_Header_lbl => ResourceManager.GetString("ManualWorklist_Header_lbl", _resourceCulture);
 
 
         public static string ManualWorklist_lbl => ResourceManager.GetString("ManualWorklist_lbl", _resourceCulture);
