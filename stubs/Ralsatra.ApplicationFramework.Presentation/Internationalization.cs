@@ -75,6 +75,14 @@ namespace Ralsatra.ApplicationFramework.Internationalization
         }
 
         /// <summary>
+        /// A validation result (EntLib's ValidationResult takes the message as text) is made from a message's text.
+        /// </summary>
+        public static implicit operator string(RalsatraMessageBase message)
+        {
+            return message == null ? null : message.ToString();
+        }
+
+        /// <summary>
         /// The text for the user interface (the current UI culture; the same text as ToString()).
         /// </summary>
         public string ToStringUI()
