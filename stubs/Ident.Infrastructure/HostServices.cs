@@ -425,9 +425,9 @@ namespace Ident.Infrastructure.HostServices
             get { return false; }
         }
 
-        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages)
+        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages)
         {
-            messages = new List<RalsatraMessageBase>();
+            messages = new List<RalsatraMessage>();
             return true;
         }
 
@@ -511,6 +511,8 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<IMostRecentlyUsedService>(new MostRecentlyUsedService());
             container.RegisterInstance<IPluginManager>(new PluginManager());
             container.RegisterInstance<ITalritroSignerService>(new TalritroSignerService());
+            container.RegisterInstance<Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.IObjectNameValidationService>(new Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.ObjectNameValidationService());
+            container.RegisterInstance<IProcessService>(new ProcessService(container.Resolve<IEventAggregator>()));
         }
     }
 }

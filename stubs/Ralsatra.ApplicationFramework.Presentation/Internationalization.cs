@@ -222,4 +222,15 @@ namespace Ralsatra.ApplicationFramework.Internationalization
             return string.Join(Environment.NewLine, this.messages.Select(message => message.GetText(uiCulture, culture, withId)));
         }
     }
+
+    /// <summary>
+    /// Formats a text with its arguments in the given culture.
+    /// </summary>
+    public static class StringFormatter
+    {
+        public static string Format(IFormatProvider provider, string format, params object[] args)
+        {
+            return string.Format(provider, format, args);
+        }
+    }
 }

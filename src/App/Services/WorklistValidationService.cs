@@ -20,7 +20,6 @@ using Ident.ObjectModel.Profiles;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using System;
 using Ident.Setup.Utility;
-using Ident.Infrastructure.Facades;
 
 namespace Ident.Setup.Services
 {

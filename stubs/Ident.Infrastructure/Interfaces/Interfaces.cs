@@ -278,7 +278,7 @@ namespace Ident.Infrastructure.Interfaces.Plugins
     /// <summary>A plugin's rules for worklists and their import.</summary>
     public interface IPluginWorklistImportService
     {
-        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages);
+        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages);
 
         bool AssayRackIdRequired(AssayProfile assayProfile);
 

@@ -23,6 +23,8 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public string ShortName { get; set; }
 
+        public string PluginKey { get; set; }
+
         public RalsatraVersion Version { get; set; }
 
         public ApplicationMode ApplicationMode { get; set; }
