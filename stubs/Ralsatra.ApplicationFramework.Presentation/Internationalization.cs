@@ -234,3 +234,20 @@ namespace Ralsatra.ApplicationFramework.Internationalization
         }
     }
 }
+
+namespace Ralsatra.ApplicationFramework.Internationalization
+{
+    using Microsoft.Practices.EnterpriseLibrary.Validation;
+
+    /// <summary>The translatable message of a validation result.</summary>
+    public static class ValidationResultMessageExtensions
+    {
+        extension(ValidationResult result)
+        {
+            public RalsatraMessageBase LazyResolvedMessage
+            {
+                get { return result.MessageObject as RalsatraMessageBase ?? new FixedValueRalsatraMessage(result.Message); }
+            }
+        }
+    }
+}
