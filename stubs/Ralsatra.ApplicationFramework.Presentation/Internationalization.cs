@@ -75,14 +75,6 @@ namespace Ralsatra.ApplicationFramework.Internationalization
         }
 
         /// <summary>
-        /// A validation result (EntLib's ValidationResult takes the message as text) is made from a message's text.
-        /// </summary>
-        public static implicit operator string(RalsatraMessageBase message)
-        {
-            return message == null ? null : message.ToString();
-        }
-
-        /// <summary>
         /// The text for the user interface (the current UI culture; the same text as ToString()).
         /// </summary>
         public string ToStringUI()
@@ -222,17 +214,6 @@ namespace Ralsatra.ApplicationFramework.Internationalization
             return string.Join(Environment.NewLine, this.messages.Select(message => message.GetText(uiCulture, culture, withId)));
         }
     }
-
-    /// <summary>
-    /// Formats a text with its arguments in the given culture.
-    /// </summary>
-    public static class StringFormatter
-    {
-        public static string Format(IFormatProvider provider, string format, params object[] args)
-        {
-            return string.Format(provider, format, args);
-        }
-    }
 }
 
 namespace Ralsatra.ApplicationFramework.Internationalization
@@ -248,6 +229,17 @@ namespace Ralsatra.ApplicationFramework.Internationalization
             {
                 get { return result.MessageObject as RalsatraMessageBase ?? new FixedValueRalsatraMessage(result.Message); }
             }
+        }
+    }
+
+    /// <summary>
+    /// Formats a text with its arguments in the given culture.
+    /// </summary>
+    public static class StringFormatter
+    {
+        public static string Format(IFormatProvider provider, string format, params object[] args)
+        {
+            return string.Format(provider, format, args);
         }
     }
 }

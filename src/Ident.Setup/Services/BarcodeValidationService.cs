@@ -19,6 +19,7 @@ using Microsoft.Practices.Composite.Events;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.Theme.Utility;
 
 namespace Ident.Setup.Services
 {
@@ -44,6 +45,8 @@ namespace Ident.Setup.Services
         private const string UserDefinedLotNumberRegex = @"^\w{1,40}$";
         private const string LotNumberRegex = @"^\d{4,10}$";
         private const string DigitsOnlyRegex = @"^\d*$";
+        private const string CheckBarcodeValidationName = @"CheckBarcode";
+        private const string KitExpiryDateValidationName = @"KitExpiryDate";
         private IUnityContainer _container;
 
         public BarcodeValidationService(IEventAggregator eventAggregator, IRalsatraLoggerFacade logger, IDateTime dateTime, IUnityContainer container)

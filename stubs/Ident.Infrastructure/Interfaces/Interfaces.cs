@@ -325,6 +325,14 @@ namespace Ident.Infrastructure
         /// <summary>The lock group of worklists.</summary>
         public const string LIMS_LOCK_GROUP = "Worklist";
     }
+
+    /// <summary>The application modes the host runs in (the session's mode is one of them).</summary>
+    public static class ApplicationModes
+    {
+        public static readonly Ralsatra.ApplicationFramework.Foundation.Security.ApplicationMode Closed = new Ralsatra.ApplicationFramework.Foundation.Security.ApplicationMode("IVD");
+
+        public static readonly Ralsatra.ApplicationFramework.Foundation.Security.ApplicationMode UserDefinedTest = new Ralsatra.ApplicationFramework.Foundation.Security.ApplicationMode("UDT");
+    }
 }
 
 namespace Ident.Infrastructure.TransferObjects

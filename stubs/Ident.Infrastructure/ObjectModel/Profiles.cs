@@ -26,8 +26,6 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public string ShortName { get; set; }
 
-        public string PluginKey { get; set; }
-
         public RalsatraVersion Version { get; set; }
 
         public ApplicationMode ApplicationMode { get; set; }

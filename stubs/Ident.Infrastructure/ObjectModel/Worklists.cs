@@ -46,8 +46,6 @@ namespace Ident.ObjectModel.Worklists
 
         public string TalriTroAsResultFile { get; set; }
 
-        public string AssayRackId { get; set; }
-
         public WorklistSource Source { get; set; }
 
         public WorklistRunStatus WorklistRunStatus { get; set; }
@@ -122,11 +120,6 @@ namespace Ident.ObjectModel.Worklists
         public string AssayProfileName { get; set; }
 
         public string AssayProfileShortName { get; set; }
-
-        public RalsatraVersion AssayProfileVersion
-        {
-            get { return this.AssayProfileKey == null ? null : this.AssayProfileKey.AssayProfileVersion; }
-        }
 
         public bool HasStripTubePattern { get; set; }
 
