@@ -71,6 +71,14 @@ namespace Ralsatra.ApplicationFramework.Foundation.Model
     [Serializable]
     public abstract class TransferObjectBase : ObjectModelBase
     {
+        /// <summary>Results another object's validation found for this object (null: none).</summary>
+        public Microsoft.Practices.EnterpriseLibrary.Validation.ValidationResults ExternalValidationResults { get; private set; }
+
+        public void SetExternalValidationResult(object source, Microsoft.Practices.EnterpriseLibrary.Validation.ValidationResults results)
+        {
+            this.ExternalValidationResults = results;
+            this.OnPropertyChanged("ExternalValidationResults");
+        }
     }
 }
 

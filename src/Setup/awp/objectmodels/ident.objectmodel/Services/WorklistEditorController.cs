@@ -17,8 +17,6 @@ namespace Ident.Setup.Services
     using Ident.Infrastructure.Utility;
     using Ident.ObjectModel.AuditTrail;
     using Ident.ObjectModel.DataTypes;
-    using Ident.ObjectModel.Experiments.Order;
-    using Ident.ObjectModel.Instrument;
     using Ident.ObjectModel.Profiles.Assay;
     using Ident.ObjectModel.Worklists;
     using Ident.Setup.TransferObjects;
@@ -286,7 +284,7 @@ namespace Ident.Setup.Services
                         .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.NormalSample))
                         .Sum(ws => ws.NumberOfTubes);
                     var numberOfNonTestSamples = _worklistAssay
-                        .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.PositiveControl))
+                        .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.Control))
                         .Sum(ws => ws.NumberOfTubes);
                     var numberOfEmptyTubes = _worklistAssay
                         .Where(wa => !ReferenceEquals(wa, _worklistAssay.Last())) //only last one can have an empty last tube
@@ -1044,7 +1042,7 @@ namespace Ident.Setup.Services
             {
                 numberOfSamples += worklistAssayTo.WorklistSamples.Sum(ws => ws.NumberOfTubes);
 
-                if (worklistAssayTo.ActivationState != ActivationState.Active)
+                if (worklistAssayTo.ActivationState != ActivationState.Activated)
                 {
                     var worklistContainsDeactivatedAssay =
                         new RalsatraMessage(EP.WorklistEditorController_WorklistContainsDeactivatedAssay_val,
@@ -1322,7 +1320,7 @@ namespace Ident.Setup.Services
                         realmanualAssyProfiles.First(ap => ap.AssayProfileKey == wa.AssayProfileKey))).ToList();
                 _worklistAssayKitInformationTos.AddRange(tobeAdded);
 
-                if (_worklistAssay.Count(wa => !(wa.ActivationState == ActivationState.Active)) > 0)
+                if (_worklistAssay.Count(wa => !(wa.ActivationState == ActivationState.Activated)) > 0)
                 {
                     _isWorklistReadyToBeExecuted = false;
                 }
