@@ -9,7 +9,6 @@ using System.Windows.Media.Imaging;
 using Ident.Controls.Icons;
 using Ident.Infrastructure;
 using Ident.Infrastructure.Events.ReportViewer.WorklistReportGenerationEvents;
-using Ident.Infrastructure.Extensions;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ReportGenerator;
 using Ident.Infrastructure.MitavikReporting;
@@ -1071,7 +1070,7 @@ namespace Ident.Setup.Services
 
                 foreach (WorklistSampleTO emptyTube in (from wa in this.worklistAssaysTO from ws in wa.WorklistSamples where string.IsNullOrEmpty(ws.SampleIdentifier) && ws.Targets.First() == Ident.ObjectModel.Resources.Labels.EmptyTubeProfileName select ws).ToList())
                 {
-                    details.Add(new DetailsCollection { Position = emptyTube.TubePositions[0], SampleID = string.Empty, Target = Ident.ObjectModel.Resources.Labels.EmptyTubeProfileName, SampleType = SampleType.Normal, ControlType = ControlType.None, AssayProfileShortName = string.Empty, Comment = string.Empty, TubePositions = emptyTube.TubePositions.ToList() });
+                    details.Add(new DetailsCollection { Position = emptyTube.TubePositions[0], SampleID = string.Empty, Target = Ident.ObjectModel.Resources.Labels.EmptyTubeProfileName, SampleType = SampleType.NormalSample, ControlType = ControlType.None, AssayProfileShortName = string.Empty, Comment = string.Empty, TubePositions = emptyTube.TubePositions.ToList() });
                 }
 
                 return details;

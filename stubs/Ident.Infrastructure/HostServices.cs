@@ -509,6 +509,7 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<ITalritroSignerService>(new TalritroSignerService());
             container.RegisterInstance<Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.IObjectNameValidationService>(new Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.ObjectNameValidationService());
             container.RegisterInstance<IProcessService>(new ProcessService(container.Resolve<IEventAggregator>()));
+            container.RegisterInstance<Ralsatra.MitavikAuth.Services.ISecurityConfiguration>(new Ralsatra.MitavikAuth.Services.SecurityConfiguration("1.0.0"));
         }
     }
 }

@@ -71,3 +71,22 @@ namespace Ralsatra.MitavikAuth.Model
         public bool IsServiceUser { get; set; }
     }
 }
+
+namespace Ralsatra.MitavikAuth.Services
+{
+    /// <summary>The application's security configuration: which application and version the users sign in to.</summary>
+    public interface ISecurityConfiguration
+    {
+        string ApplicationVersion { get; }
+    }
+
+    public class SecurityConfiguration : ISecurityConfiguration
+    {
+        public SecurityConfiguration(string applicationVersion)
+        {
+            this.ApplicationVersion = applicationVersion;
+        }
+
+        public string ApplicationVersion { get; private set; }
+    }
+}
