@@ -20,6 +20,8 @@ namespace Ident.Infrastructure.TransferObjects
 
         public string ShortName { get; set; }
 
+        public string PluginKey { get; set; }
+
         public int NumberOfSamples { get; set; }
     }
 

@@ -76,6 +76,21 @@ namespace Ident.Setup.Services
                 }
 
                 CurrentWorklist = WorklistTO.Create(worklist);
+
+                // the cyclers allowed are those whose optical configuration every restricting assay profile allows
+                var assayProfileRepository = _container.Resolve<IAssayProfileRepository>();
+                var restrictingProfiles = worklist.WorklistAssays
+                    .Select(assay => assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey))
+                    .Where(profile => profile != null && profile.RestrictOpticalConfiguration).ToList();
+                CurrentWorklist.IsOpticalConfigurationRestricted = restrictingProfiles.Count > 0;
+                _allowedOpticalConfigurationIds.Clear();
+                if (restrictingProfiles.Count > 0)
+                {
+                    _allowedOpticalConfigurationIds.AddRange(restrictingProfiles
+                        .Select(profile => (IEnumerable<int>)profile.AllowedOpticalConfigurationIds)
+                        .Aggregate((allowed, next) => allowed.Intersect(next)));
+                }
+
                 _worklistAssaysSummary.Clear();
                 _worklistAssaysSummary.AddRange(worklist.WorklistAssays.Select(assay => new WorklistAssaySummaryTO
                 {
