@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using Ident.Infrastructure;
+using Ident.Infrastructure.HostServices;
+using Ident.Infrastructure.Interfaces;
+using Ident.Infrastructure.Interfaces.ApplicationSettings;
+using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.Persistence;
+using Ident.ObjectModel.Profiles.Assay;
+using Ident.ObjectModel.Worklists;
+using Ident.Setup.Resources;
+using Ident.Setup.Services;
+using Ident.Setup.TransferObjects;
+using Ident.Setup.Utility;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Xunit;
+
+namespace Ident.Setup.Tests
+{
+    /// <summary>The worklist services as SetupModule registers them, over the host stand-ins.</summary>
+    public class WorklistServicesTests
+    {
+        private const string Material = "1234567";
+        private readonly UnityContainer c = new UnityContainer();
+        private readonly AssayProfile profile;
+
+        public WorklistServicesTests()
+        {
+            HostStandIns.Register(c);
+            ((WorklistSettingsService)c.Resolve<IWorklistSettingsService>()).RequireExpiryDate = true;
+            c.RegisterType<IWorklistLockingService, WorklistLockingService>(new ContainerControlledLifetimeManager());
+            c.RegisterType<IBarcodeValidationService, BarcodeValidationService>();
+            c.RegisterType<IWorklistValidationService, WorklistValidationService>();
+            c.RegisterType<ICommonWorklistService, CommonWorklistService>();
+            c.RegisterType<ISetupRunController, SetupRunController>();
+
+            profile = new AssayProfile { Name = "Assay A", ShortName = "A", Version = new RalsatraVersion("1.0.0"), ApplicationMode = Mode, ActivationState = ActivationState.Activated };
+            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = Material });
+            c.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+        }
+
+        private ApplicationMode Mode => c.Resolve<ISessionController>().CurrentSession.Mode;
+
+        private IBarcodeValidationService Barcodes => c.Resolve<IBarcodeValidationService>();
+
+        private Worklist Store(string name, DateTime? kitExpiry)
+        {
+            var worklist = new Worklist { Name = name, ApplicationMode = Mode, IsMarkedAsFinished = true };
+            var assay = new WorklistAssay { AssayProfileKey = profile.AssayProfileKey, AssayProfileName = profile.Name, AssayProfileShortName = profile.ShortName };
+            assay.AssayKit = new Kit { MaterialNumber = Material, LotNumber = "12345", ExpiryDate = kitExpiry };
+            assay.WorklistSamples.Add(new WorklistSample { SampleId = "S1", SampleType = SampleType.NormalSample });
+            worklist.WorklistAssays.Add(assay);
+            c.Resolve<IWorklistRepository>().SaveOrUpdate(worklist);
+            return worklist;
+        }
+
+        private static string Text(MessageKey key, params object[] args) => new RalsatraMessage(key, args).ToString();
+
+        [Fact]
+        public void WorklistWithExpiredKitIsListedAsInvalidKit()
+        {
+            var expired = Store("WL expired", DateTime.Today.AddDays(-1));
+            var valid = Store("WL valid", DateTime.Today.AddMonths(6));
+
+            var listed = c.Resolve<IWorklistValidationService>().GetValidatedWorklists(new[] { expired, valid });
+
+            Assert.Equal(WorklistState.InvalidAssayKit, listed.Single(w => w.Name == "WL expired").WorklistState);
+            Assert.NotEqual(WorklistState.InvalidAssayKit, listed.Single(w => w.Name == "WL valid").WorklistState);
+            Assert.False(c.Resolve<IWorklistValidationService>().CanExecuteWorklist(listed.Single(w => w.Name == "WL expired")));
+        }
+
+        [Fact]
+        public void RemovingAWorklistDeletesItAndWritesAnAuditEntry()
+        {
+            var worklist = Store("WL delete", null);
+
+            Assert.True(c.Resolve<ICommonWorklistService>().RemoveWorklist(worklist.Id));
+
+            Assert.Null(c.Resolve<IWorklistRepository>().GetById(worklist.Id));
+            var entry = ((IdentAuditTrailLogger)c.Resolve<IIdentAuditTrailLogger>()).Entries.Single();
+            Assert.Equal(Text(LogMessages.MessageKeys.WorklistViewModel_WorklistDeleted_adt, "WL delete"), entry.Text);
+        }
+
+        [Fact]
+        public void LockHeldByAnotherOwnerRefusesTheEditUntilReleased()
+        {
+            var to = WorklistTO.Create(Store("WL lock", null));
+            var database = c.Resolve<InMemoryDatabase>();
+            var other = Guid.NewGuid();
+            database.AcquireLock(InfrastructureConstants.LIMS_LOCK_GROUP, to.WorklistId, other, "other user");
+            var locking = c.Resolve<IWorklistLockingService>();
+
+            Assert.False(locking.TryToAcquireLocks(to));
+            Assert.Equal("other user", to.LockOwnerUserName);
+
+            database.ReleaseLock(InfrastructureConstants.LIMS_LOCK_GROUP, to.WorklistId, other);
+            Assert.True(locking.TryToAcquireLocks(to));
+        }
+
+        [Fact]
+        public void KitWithAMaterialNumberTheAssayDoesNotAllowIsRejected()
+        {
+            var results = Barcodes.CheckMaterialNumber(profile.Name, "7654321", profile);
+
+            var result = Assert.Single(results);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.AssaysView_MaterialNumberNotInAssayMaterialNumbers_msg, profile.Name), result.Message);
+        }
+
+        [Fact]
+        public void RunControllerStartsTheStoredWorklistOnTheInstrument()
+        {
+            var worklist = Store("WL run", null);
+            var controller = c.Resolve<ISetupRunController>();
+            string started = null;
+            c.Resolve<IEventAggregator>().GetEvent<Ident.Infrastructure.Events.Process.ProcessStartedEvent>().Subscribe(a => started = a.InstrumentSerialNumber);
+
+            controller.Initialize(worklist.Id);
+            controller.SetExperimentName(controller.CreateDefaultExperimentName());
+            controller.SetInstrumentSerialNumber("C-1");
+            controller.StartRun();
+
+            Assert.Equal("C-1", started);
+            var run = Assert.Single(((ProcessService)c.Resolve<IProcessService>()).StartedRuns);
+            Assert.Equal(worklist.Id, run.WorklistId);
+            Assert.Equal("A", controller.WorklistAssaysSummary.Single().ShortName);
+        }
+
+        public static TheoryData<string, string, string> BarcodeCases => new TheoryData<string, string, string>
+        {
+            { Material + "2612FF" + "12345", "2026-12-31", null },    // expiry given as month: end of month
+            { Material + "261015" + "12345", "2026-10-15", null },    // expiry given as day
+            { Material + "26AB15" + "12345", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidDate_msg) },
+            { Material + "2612", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidChars_msg) },
+            { Material + "261015-1234", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidChars_msg) },
+        };
+
+        [Theory]
+        [MemberData(nameof(BarcodeCases))]
+        public void BarcodeSplitsIntoMaterialExpiryAndLot(string barcode, string expiryDay, string errorKey)
+        {
+            var results = Barcodes.CheckBarcode(barcode, out var material, out var lot, out var expiry);
+
+            Assert.Equal(expiryDay, expiry?.ToString("yyyy-MM-dd"));
+            if (errorKey == null)
+            {
+                Assert.Empty(results);
+                Assert.Equal((Material, "12345"), (material, lot));
+            }
+            else
+            {
+                Assert.Equal(ErrorMessages.ResourceManager.GetString(errorKey), Assert.Single(results).Message);
+                Assert.Equal("GlobalResources:Error", results.Single().Tag);
+            }
+        }
+
+        [Fact]
+        public void KitExpiryAndLotRules()
+        {
+            var expired = Assert.Single(Barcodes.CheckKitExpiryDate(profile.Name, DateTime.Today.AddDays(-1)));
+            Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistEditorController_WorklistContainsExpiredAssayKit_val, profile.Name), expired.Message);
+            Assert.Equal(ValidationErrors.AssayKitExpiredValidationErrorTag, expired.Tag);
+            Assert.Empty(Barcodes.CheckKitExpiryDate(profile.Name, DateTime.Today));
+            Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistEditorController_ExpiryDateRequired_val, profile.Name), Assert.Single(Barcodes.CheckKitExpiryDate(profile.Name, null)).Message);
+
+            Assert.Empty(Barcodes.CheckLotNumber(profile.Name, "12345"));
+            Assert.Equal(Text(ErrorMessages.MessageKeys.AssaysView_InvalidLotNumber, profile.Name), Assert.Single(Barcodes.CheckLotNumber(profile.Name, "123")).Message);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.AssaysView_InvalidLotNumber, profile.Name), Assert.Single(Barcodes.CheckLotNumber(profile.Name, "12A45")).Message);
+            Assert.Single(Barcodes.CheckLotNumber(profile.Name, string.Empty));
+        }
+
+        [Fact]
+        public void ExperimentNameRules()
+        {
+            var controller = c.Resolve<ISetupRunController>();
+
+            Assert.Empty(controller.ValidateExperimentName("Run 1"));
+            Assert.Equal(Text(ErrorMessages.MessageKeys.RunCheckExperimentNameIsEmpty_msg), Assert.Single(controller.ValidateExperimentName(" ")).Message);
+            Assert.Contains("'/'", Assert.Single(controller.ValidateExperimentName("Run/1")).Message);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.RunCheckExperimentNameIsNotValid_msg), Assert.Single(controller.ValidateExperimentName(new string('r', 81))).Message);
+        }
+    }
+}
