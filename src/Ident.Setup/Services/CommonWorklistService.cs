@@ -127,9 +127,9 @@ namespace Ident.Setup.Services
                                 errorMessages.Add(new WarningMessageItem(qm));
                             }
                         }
-                        errorMessages.AddRange(selectedWorklist.ErrorWarningMessages);
                     }
                 }
+                errorMessages.AddRange(selectedWorklist.ErrorWarningMessages);
             }
             return errorMessages;
         }
