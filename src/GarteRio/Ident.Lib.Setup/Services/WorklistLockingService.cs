@@ -42,6 +42,7 @@ namespace Ident.Setup.Services
             if (result.Successful)
             {
                 this._workListToAcquireLockFor = worklistTO;
+                this._objectLockService.LostObjectLock -= new EventHandler<LostObjectLockEventArgs>(this.OnLockLost);
                 this._objectLockService.LostObjectLock += new EventHandler<LostObjectLockEventArgs>(this.OnLockLost);
             }
             else
