@@ -99,6 +99,13 @@ namespace Ident.Setup.Tests
 
             database.ReleaseLock(InfrastructureConstants.LIMS_LOCK_GROUP, to.WorklistId, other);
             Assert.True(locking.TryToAcquireLocks(to));
+
+            // acquired again (as the wizard does after saving), then taken over: the loss is reported once
+            Assert.True(locking.TryToAcquireLocks(to));
+            var lost = 0;
+            c.Resolve<IEventAggregator>().GetEvent<Ident.Setup.InternalEvents.WorklistLostLockEvent>().Subscribe(a => lost++);
+            database.TakeOverLock(InfrastructureConstants.LIMS_LOCK_GROUP, to.WorklistId, "other user");
+            Assert.Equal(1, lost);
         }
 
         [Fact]
