@@ -12,7 +12,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
             this.Name = name;
         }
 
-        public string Name { get; private set; }
+        /// <summary>For XML serialization (worklist files).</summary>
+        private ApplicationMode()
+        {
+        }
+
+        public string Name { get; set; }
 
         public bool Equals(ApplicationMode other)
         {

@@ -8,6 +8,11 @@ namespace Ident.ObjectModel.DataTypes
     [Serializable]
     public class AssayProfileKey : IEquatable<AssayProfileKey>
     {
+        /// <summary>For XML serialization (worklist files).</summary>
+        public AssayProfileKey()
+        {
+        }
+
         public AssayProfileKey(string assayProfileName, RalsatraVersion assayProfileVersion, ApplicationMode applicationMode)
         {
             this.AssayProfileName = assayProfileName;
@@ -15,11 +20,11 @@ namespace Ident.ObjectModel.DataTypes
             this.ApplicationMode = applicationMode;
         }
 
-        public string AssayProfileName { get; private set; }
+        public string AssayProfileName { get; set; }
 
-        public RalsatraVersion AssayProfileVersion { get; private set; }
+        public RalsatraVersion AssayProfileVersion { get; set; }
 
-        public ApplicationMode ApplicationMode { get; private set; }
+        public ApplicationMode ApplicationMode { get; set; }
 
         public bool Equals(AssayProfileKey other)
         {
@@ -42,7 +47,12 @@ namespace Ident.ObjectModel.DataTypes
     [Serializable]
     public class RalsatraVersion : IEquatable<RalsatraVersion>, IComparable<RalsatraVersion>
     {
-        private readonly Version version;
+        private Version version;
+
+        /// <summary>Version 0.0.0.0, set through the properties below (LIMS files, XML serialization).</summary>
+        public RalsatraVersion() : this(0, 0, 0, 0)
+        {
+        }
 
         public RalsatraVersion(string version)
         {
@@ -57,6 +67,24 @@ namespace Ident.ObjectModel.DataTypes
         public int Major { get { return this.version.Major; } }
 
         public int Minor { get { return this.version.Minor; } }
+
+        public int MajorVersion
+        {
+            get { return this.version.Major; }
+            set { this.version = new Version(value, this.version.Minor, this.version.Build, this.version.Revision); }
+        }
+
+        public int MinorVersion
+        {
+            get { return this.version.Minor; }
+            set { this.version = new Version(this.version.Major, value, this.version.Build, this.version.Revision); }
+        }
+
+        public int MaintenanceVersion
+        {
+            get { return this.version.Build; }
+            set { this.version = new Version(this.version.Major, this.version.Minor, value, this.version.Revision); }
+        }
 
         public bool Equals(RalsatraVersion other)
         {

@@ -26,6 +26,7 @@ using ErrorMessages = Ident.Setup.Resources.ErrorMessages;
 using LogMessages = Ident.Setup.Resources.LogMessages;
 using Ident.ObjectModel.AuditTrail;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Data;
@@ -70,6 +71,22 @@ namespace Ident.Setup.Services.WorklistImportExport
         int usedNumberOfTubes;
         bool isFirstAssay;
         #endregion Fields
+
+        public LimsImportWorker(string name, ServiceHandle handle, IEventAggregator eventAggregator, IDispatcher dispatcher, IRalsatraLoggerFacade logger,
+            IUnityContainer container, IDateTime dateTime, IAssayProfileRepository assayProfileRepository, IWorklistRepository worklistRepository, IUnitOfWorkFactory unitOfWorkFactory,
+            IAssayProfileCompatibilityService assayProfileCompatibilityService, IMasterDataService masterDataService, IIdentAuditTrailLogger auditTrailLogger, IWorklistSettingsService worklistSettingsService)
+            : base(name, handle, eventAggregator, dispatcher, logger)
+        {
+            this.container = container;
+            this.dateTimeService = dateTime;
+            this.assayRepository = assayProfileRepository;
+            this.worklistRepository = worklistRepository;
+            this.unitOfWorkFactory = unitOfWorkFactory;
+            this.assayProfileCompatibilityService = assayProfileCompatibilityService;
+            this.mdService = masterDataService;
+            this.auditTrailLogger = auditTrailLogger;
+            this.worklistSettingsService = worklistSettingsService;
+        }
 
         #region Methods
 
@@ -194,7 +211,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 plugin.SetPluginSpecificWorklistData(worklistAssay);
 
                 List<RalsatraMessage> analysisMessages = new List<RalsatraMessage>();
-                if (!plugin.CanAnalysisValid(assayProfile, worklistAssay, ref analysisMessages))
+                if (!plugin.CanAnalysisValid(assayProfile, worklistAssay, out analysisMessages))
                 {
                     canRunProhibited = true;
                     break;
@@ -496,7 +513,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 {
                     index++;
                 }
-                else if (this.MapSampleType(sampleNode.SampleType).Item2 == Ident.ObjectModel.DataTypes.SampleType.Patient)
+                else if (this.MapSampleType(sampleNode.SampleType).Item2 == Ident.ObjectModel.DataTypes.SampleType.NormalSample)
                 {
                     int currentSampleNumber = assayNode.SamplesNode.SampleNodeList.IndexOf(sampleNode) + 1;
                     if (currentSampleNumber < assayNode.SamplesNode.SampleNodeList.Count && MapSampleType(assayNode.SamplesNode.SampleNodeList[currentSampleNumber].SampleType).Item2 == Ident.ObjectModel.DataTypes.SampleType.Control)
@@ -605,7 +622,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
         private bool AreReplicatesAllowed(AssayProfile profile)
         {
-            return profile.SampleProfiles.Where(sample => sample.SampleType == SampleType.Patient).Select(sample => sample.AllowReplicates).FirstOrDefault();
+            return profile.SampleProfiles.Where(sample => sample.SampleType == SampleType.NormalSample).Select(sample => sample.AllowReplicates).FirstOrDefault();
         }
 
         private bool CheckLimsSamplePlausibility(WorklistAssay assay, SampleNodeList sampleNode, AssayProfile profileassay, int index)
@@ -725,15 +742,15 @@ namespace Ident.Setup.Services.WorklistImportExport
                 case "CountingControl":
                     return new Tuple<ControlType, SampleType>(ControlType.CountingControl, SampleType.Control);
                 case "ExternalPatientSample":
-                    return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.Patient); 
+                    return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.NormalSample); 
             }
 
-            return new Tuple<ControlType, SampleType>(ControlType.Unknown, SampleType.Unknown);
+            return new Tuple<ControlType, SampleType>(ControlType.None, SampleType.Unknown);
         }
 
         private static UpstreamStatus MapUpstreamStatus(string upstreamStatus)
         {
-            var result = UpstreamStatus.Unknown;
+            var result = UpstreamStatus.None;
 
             switch (upstreamStatus)
             {
