@@ -6,7 +6,6 @@ using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Services;
 using Ident.ObjectModel.AuditTrail;
 using Ident.ObjectModel.DataTypes;
-using Ident.ObjectModel.Instrument;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
 using Ident.Setup.Resources;

@@ -218,6 +218,11 @@ namespace Ident.Infrastructure.HostServices
         {
             return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.Name == name);
         }
+
+        public RotorType GetRotorTypeByRotorGeneId(int rotorGeneId)
+        {
+            return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.Id == rotorGeneId);
+        }
     }
 
     /// <summary>Identifies this application instance (a new id per instance).</summary>
@@ -425,9 +430,9 @@ namespace Ident.Infrastructure.HostServices
             get { return false; }
         }
 
-        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages)
+        public bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages)
         {
-            messages = new List<RalsatraMessageBase>();
+            messages = new List<RalsatraMessage>();
             return true;
         }
 

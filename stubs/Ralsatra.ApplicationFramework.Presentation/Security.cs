@@ -49,4 +49,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
             return this.Name;
         }
     }
+
+    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
+    public static class ApplicationModes
+    {
+        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
+
+        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
+    }
 }

@@ -85,6 +85,9 @@ namespace Ident.Infrastructure.Interfaces
     {
         /// <summary>The rotor type of that name; null if there is none.</summary>
         RotorType GetRotorTypeByName(string name);
+
+        /// <summary>The rotor type of that rotor gene id (LIMS files); null if there is none.</summary>
+        RotorType GetRotorTypeByRotorGeneId(int rotorGeneId);
     }
 
     /// <summary>The files the automatic TalriTro import could not import, per application instance.</summary>
@@ -278,7 +281,7 @@ namespace Ident.Infrastructure.Interfaces.Plugins
     /// <summary>A plugin's rules for worklists and their import.</summary>
     public interface IPluginWorklistImportService
     {
-        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out IList<RalsatraMessageBase> messages);
+        bool CanAnalysisValid(AssayProfile assayProfile, WorklistAssay worklistAssay, out List<RalsatraMessage> messages);
 
         bool AssayRackIdRequired(AssayProfile assayProfile);
 

@@ -29,6 +29,9 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public ActivationState ActivationState { get; set; }
 
+        /// <summary>The plugin that handles the profile's analyses.</summary>
+        public string PluginKey { get; set; }
+
         public AssayProfileKey AssayProfileKey
         {
             get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
@@ -89,6 +92,11 @@ namespace Ident.ObjectModel.DataTypes
         public CurveColor Color { get; set; }
 
         public CurveStyle Style { get; set; }
+
+        public CurveVisualization DeepClone()
+        {
+            return new CurveVisualization { Color = new CurveColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue }, Style = this.Style };
+        }
     }
 
     [Serializable]

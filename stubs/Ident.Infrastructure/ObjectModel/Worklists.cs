@@ -52,6 +52,17 @@ namespace Ident.ObjectModel.Worklists
         public double ReactionVolume { get; set; }
 
         public RalsatraObservableList<WorklistAssay> WorklistAssays { get; private set; }
+
+        public string ExternalOrderID { get; set; }
+
+        public List<WorklistTube> WorklistTubes { get; } = new List<WorklistTube>();
+    }
+
+    /// <summary>A tube position of the worklist's rotor.</summary>
+    [Serializable]
+    public class WorklistTube
+    {
+        public int Position { get; set; }
     }
 
     /// <summary>One assay of a worklist with its samples.</summary>
@@ -75,14 +86,18 @@ namespace Ident.ObjectModel.Worklists
 
         public bool NumberOfSamplesHasBeenEdited { get; set; }
 
-        public AssayKit AssayKit { get; set; }
+        public Kit AssayKit { get; set; }
+
+        public ApplicationMode ApplicationMode { get; set; }
+
+        public RalsatraVersion AssayProfileVersion { get; set; }
 
         public RalsatraObservableList<WorklistSample> WorklistSamples { get; private set; }
     }
 
     /// <summary>The kit used for an assay of a worklist.</summary>
     [Serializable]
-    public class AssayKit
+    public class Kit
     {
         public DateTime? ExpiryDate { get; set; }
 
@@ -126,5 +141,9 @@ namespace Ident.ObjectModel.Worklists
         public string TargetProfileName { get; set; }
 
         public int RelativeTubePosition { get; set; }
+
+        public double Concentration { get; set; }
+
+        public List<int> TubePositions { get; } = new List<int>();
     }
 }

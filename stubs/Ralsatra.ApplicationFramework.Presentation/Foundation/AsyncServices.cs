@@ -9,6 +9,7 @@ using Ralsatra.ApplicationFramework.Foundation.Events;
 using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Internationalization;
 
 namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
 {
@@ -150,6 +151,14 @@ namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
         protected void SendCompletedEvent(TCompletedArgs args)
         {
             this.EventAggregator.GetEvent<TCompletedEvent>().Publish(args);
+        }
+
+        protected void Log(RalsatraLogLevel level, RalsatraLogCategory category, RalsatraMessageBase message)
+        {
+            if (this.Logger != null)
+            {
+                this.Logger.Log(level, category, message);
+            }
         }
 
         protected void SendProgressEvent(TProgressArgs args)

@@ -112,14 +112,6 @@ namespace Ralsatra.ApplicationFramework.Foundation.Logging
 
 namespace Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers
 {
-    /// <summary>The UI thread's dispatcher, behind an interface.</summary>
-    public interface IDispatcher
-    {
-        void BeginInvoke(Delegate method, params object[] args);
-
-        void Invoke(Delegate method, params object[] args);
-    }
-
     /// <summary>The thread's component dispatcher (modal dialogs enter and leave thread modality through it).</summary>
     public interface IComponentDispatcher
     {

@@ -13,10 +13,8 @@ using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using Ident.Infrastructure.Services;
 using Ident.Infrastructure.Services.WorklistImportExport.Events;
 using Ident.ObjectModel.DataTypes;
-using Ident.ObjectModel.Instrument;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
-using Ident.ObjectModel.Experiments.Order;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.FifthLevel;
 using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.FourthLevel;
@@ -35,6 +33,7 @@ using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Ralsatra.ApplicationFramework.Internationalization;
 
 namespace Ident.Setup.Services.WorklistImportExport
