@@ -17,6 +17,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistAssays = new RalsatraObservableList<WorklistAssay>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string Name { get; set; }
@@ -74,6 +76,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistSamples = new RalsatraObservableList<WorklistSample>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public AssayProfileKey AssayProfileKey { get; set; }
@@ -115,6 +119,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistTargets = new List<WorklistTarget>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string SampleId { get; set; }

@@ -68,7 +68,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         bool rotorTypeCheckPassed;
         int firstTubeIndex;
         int usedNumberOfTubes;
-        bool isFirstAssay;
+        bool isFirstAssay = true;
         #endregion Fields
 
         public LimsImportWorker(string name, ServiceHandle handle, IEventAggregator eventAggregator, IDispatcher dispatcher, IRalsatraLoggerFacade logger,
