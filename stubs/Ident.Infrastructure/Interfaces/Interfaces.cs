@@ -11,6 +11,7 @@ using Ident.ObjectModel.OverallApplicationVariables;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
+using Ralsatra.MitavikAuth.Model;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
 
@@ -87,6 +88,7 @@ namespace Ident.Infrastructure.Interfaces
         RotorType GetRotorTypeByName(string name);
 
         /// <summary>The rotor type of that rotor gene id (LIMS files); null if there is none.</summary>
+        /// <summary>The rotor type of that cycler-software number; null if there is none.</summary>
         RotorType GetRotorTypeByRotorGeneId(int rotorGeneId);
     }
 
@@ -97,6 +99,8 @@ namespace Ident.Infrastructure.Interfaces
         IList<TalriTroAutoImportError> GetAllByApplicationId { get; }
 
         void SaveOrUpdate(TalriTroAutoImportError error);
+
+        void Update(TalriTroAutoImportError error);
 
         void Delete(TalriTroAutoImportError error);
     }
@@ -134,12 +138,7 @@ namespace Ident.Infrastructure.Interfaces
     {
         ApplicationMode Mode { get; }
 
-        IUser CurrentUser { get; }
-    }
-
-    public interface IUser
-    {
-        string UserName { get; }
+        UserInfo CurrentUser { get; }
     }
 
     /// <summary>Locks on persistent objects, shared by all users of the database; one owner per object.</summary>
@@ -190,7 +189,7 @@ namespace Ident.Infrastructure.Interfaces
         /// <summary>The LIMS file format version this installation reads.</summary>
         int LimsImportVersion { get; }
 
-        IList<CurveColor> StandardColors { get; }
+        IList<RgbColor> StandardColors { get; }
 
         string PdfOwnerPassword { get; }
 

@@ -112,6 +112,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Logging
 
 namespace Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers
 {
+    /// <summary>The UI thread's dispatcher, behind an interface.</summary>
     /// <summary>The thread's component dispatcher (modal dialogs enter and leave thread modality through it).</summary>
     public interface IComponentDispatcher
     {
