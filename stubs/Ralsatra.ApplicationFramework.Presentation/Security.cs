@@ -3,6 +3,14 @@ using System;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Security
 {
+    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
+    public static class ApplicationModes
+    {
+        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
+
+        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
+    }
+
     /// <summary>The mode the application runs in (e.g. IVD or research); worklists and profiles belong to one mode.</summary>
     [Serializable]
     public sealed class ApplicationMode : IEquatable<ApplicationMode>
@@ -48,14 +56,6 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
         {
             return this.Name;
         }
-    }
-
-    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
-    public static class ApplicationModes
-    {
-        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
-
-        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
     }
 }
 

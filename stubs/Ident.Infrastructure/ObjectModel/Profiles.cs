@@ -32,9 +32,6 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public ActivationState ActivationState { get; set; }
 
-        /// <summary>The plugin that handles the profile's analyses.</summary>
-        public string PluginKey { get; set; }
-
         public AssayProfileKey AssayProfileKey
         {
             get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
@@ -129,7 +126,6 @@ namespace Ident.ObjectModel.DataTypes
 
         public CurveVisualization DeepClone()
         {
-            return new CurveVisualization { Color = new CurveColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue }, Style = this.Style };
             return new CurveVisualization
             {
                 Color = this.Color == null ? null : new RgbColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue },

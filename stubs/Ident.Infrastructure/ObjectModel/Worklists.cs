@@ -64,12 +64,6 @@ namespace Ident.ObjectModel.Worklists
 
         public RalsatraObservableList<WorklistAssay> WorklistAssays { get; private set; }
 
-        public string ExternalOrderID { get; set; }
-
-        public List<WorklistTube> WorklistTubes { get; } = new List<WorklistTube>();
-    }
-
-    /// <summary>A tube position of the worklist's rotor.</summary>
         /// <summary>The rotor positions the worklist occupies.</summary>
         public List<WorklistTube> WorklistTubes { get; private set; }
 
@@ -137,9 +131,6 @@ namespace Ident.ObjectModel.Worklists
 
         public Kit AssayKit { get; set; }
 
-        public ApplicationMode ApplicationMode { get; set; }
-
-        public RalsatraVersion AssayProfileVersion { get; set; }
         public WorklistAssayPluginData WorklistAssayPluginData { get; set; }
 
         public RalsatraObservableList<WorklistSample> WorklistSamples { get; private set; }
@@ -232,9 +223,6 @@ namespace Ident.ObjectModel.Worklists
 
         public int RelativeTubePosition { get; set; }
 
-        public double Concentration { get; set; }
-
-        public List<int> TubePositions { get; } = new List<int>();
         public double? Concentration { get; set; }
 
         /// <summary>The rotor positions of the target's tubes.</summary>

@@ -22,6 +22,7 @@ using Ident.ObjectModel.Worklists.WorklistImportExport.LIMS.Import.ThirdLevel;
 using static Ident.Setup.Resources.ErrorMessages;
 using ErrorMessages = Ident.Setup.Resources.ErrorMessages;
 using LogMessages = Ident.Setup.Resources.LogMessages;
+using ExceptionMessages = Ident.Setup.Resources.ExceptionMessages;
 using Ident.ObjectModel.AuditTrail;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Composite.Events;
