@@ -25,6 +25,8 @@ namespace Ident.ObjectModel.Worklists
             this.SamplePrepLoadedKits = new RalsatraObservableList<SamplePrepLoadedKit>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string Name { get; set; }
@@ -137,6 +139,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistSamples = new RalsatraObservableList<WorklistSample>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public AssayProfileKey AssayProfileKey { get; set; }
@@ -196,6 +200,8 @@ namespace Ident.ObjectModel.Worklists
             this.StateHistoryItems = new List<TalriTroStateHistoryItem>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string SampleId { get; set; }
