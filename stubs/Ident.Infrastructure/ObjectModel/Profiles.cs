@@ -32,6 +32,9 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public ActivationState ActivationState { get; set; }
 
+        /// <summary>The plugin that handles the profile's analyses.</summary>
+        public string PluginKey { get; set; }
+
         public AssayProfileKey AssayProfileKey
         {
             get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
@@ -131,6 +134,7 @@ namespace Ident.ObjectModel.DataTypes
                 Color = this.Color == null ? null : new RgbColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue },
                 Style = this.Style
             };
+            return new CurveVisualization { Color = new CurveColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue }, Style = this.Style };
         }
     }
 

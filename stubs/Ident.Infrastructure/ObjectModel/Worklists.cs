@@ -20,6 +20,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistTubes = new List<WorklistTube>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string Name { get; set; }
@@ -82,6 +84,12 @@ namespace Ident.ObjectModel.Worklists
     }
 
     /// <summary>A rotor position a worklist occupies.</summary>
+        public string ExternalOrderID { get; set; }
+
+        public List<WorklistTube> WorklistTubes { get; } = new List<WorklistTube>();
+    }
+
+    /// <summary>A tube position of the worklist's rotor.</summary>
     [Serializable]
     public class WorklistTube
     {
@@ -109,6 +117,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistSamples = new RalsatraObservableList<WorklistSample>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public AssayProfileKey AssayProfileKey { get; set; }
@@ -128,6 +138,9 @@ namespace Ident.ObjectModel.Worklists
         public Kit AssayKit { get; set; }
 
         public WorklistAssayPluginData WorklistAssayPluginData { get; set; }
+        public ApplicationMode ApplicationMode { get; set; }
+
+        public RalsatraVersion AssayProfileVersion { get; set; }
 
         public RalsatraObservableList<WorklistSample> WorklistSamples { get; private set; }
 
@@ -167,6 +180,8 @@ namespace Ident.ObjectModel.Worklists
             this.WorklistTargets = new List<WorklistTarget>();
         }
 
+        /// <summary>The database's id; not written to worklist files.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int Id { get; set; }
 
         public string SampleId { get; set; }
@@ -234,5 +249,8 @@ namespace Ident.ObjectModel.Worklists
             clone.tubePositions = new List<int>(this.TubePositions);
             return clone;
         }
+        public double Concentration { get; set; }
+
+        public List<int> TubePositions { get; } = new List<int>();
     }
 }
