@@ -48,6 +48,8 @@ namespace Ident.ObjectModel.Worklists
 
         public string TalriTroAsResultFile { get; set; }
 
+        public string AssayRackId { get; set; }
+
         public WorklistSource Source { get; set; }
 
         public WorklistRunStatus WorklistRunStatus { get; set; }
@@ -130,6 +132,11 @@ namespace Ident.ObjectModel.Worklists
         public string AssayProfileName { get; set; }
 
         public string AssayProfileShortName { get; set; }
+
+        public RalsatraVersion AssayProfileVersion
+        {
+            get { return this.AssayProfileKey == null ? null : this.AssayProfileKey.AssayProfileVersion; }
+        }
 
         public bool HasStripTubePattern { get; set; }
 
