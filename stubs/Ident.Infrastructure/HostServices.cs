@@ -213,7 +213,6 @@ namespace Ident.Infrastructure.HostServices
         public RotorType GetRotorTypeByRotorGeneId(int rotorGeneId)
         {
             return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.RotorGeneId == rotorGeneId);
-            return this.rotorTypeRepository.GetAll().FirstOrDefault(r => r.Id == rotorGeneId);
         }
     }
 

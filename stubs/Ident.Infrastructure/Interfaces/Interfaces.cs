@@ -88,7 +88,6 @@ namespace Ident.Infrastructure.Interfaces
         RotorType GetRotorTypeByName(string name);
 
         /// <summary>The rotor type of that cycler-software number; null if there is none.</summary>
-        /// <summary>The rotor type of that rotor gene id (LIMS files); null if there is none.</summary>
         RotorType GetRotorTypeByRotorGeneId(int rotorGeneId);
     }
 

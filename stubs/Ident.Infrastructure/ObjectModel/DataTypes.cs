@@ -8,7 +8,6 @@ namespace Ident.ObjectModel.DataTypes
     [Serializable]
     public class AssayProfileKey : IEquatable<AssayProfileKey>
     {
-        /// <summary>For XML serialization (worklist files).</summary>
         public AssayProfileKey()
         {
         }
@@ -59,10 +58,6 @@ namespace Ident.ObjectModel.DataTypes
     public class RalsatraVersion : IEquatable<RalsatraVersion>, IComparable<RalsatraVersion>
     {
         public RalsatraVersion()
-        private Version version;
-
-        /// <summary>Version 0.0.0.0, set through the properties below (LIMS files, XML serialization).</summary>
-        public RalsatraVersion() : this(0, 0, 0, 0)
         {
         }
 
@@ -103,24 +98,6 @@ namespace Ident.ObjectModel.DataTypes
         public static bool operator !=(RalsatraVersion left, RalsatraVersion right)
         {
             return !(left == right);
-        }
-
-        public int MajorVersion
-        {
-            get { return this.version.Major; }
-            set { this.version = new Version(value, this.version.Minor, this.version.Build, this.version.Revision); }
-        }
-
-        public int MinorVersion
-        {
-            get { return this.version.Minor; }
-            set { this.version = new Version(this.version.Major, value, this.version.Build, this.version.Revision); }
-        }
-
-        public int MaintenanceVersion
-        {
-            get { return this.version.Build; }
-            set { this.version = new Version(this.version.Major, this.version.Minor, value, this.version.Revision); }
         }
 
         public bool Equals(RalsatraVersion other)

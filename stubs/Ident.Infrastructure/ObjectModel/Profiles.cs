@@ -26,16 +26,11 @@ namespace Ident.ObjectModel.Profiles.Assay
 
         public string ShortName { get; set; }
 
-        public string PluginKey { get; set; }
-
         public RalsatraVersion Version { get; set; }
 
         public ApplicationMode ApplicationMode { get; set; }
 
         public ActivationState ActivationState { get; set; }
-
-        /// <summary>The plugin that handles the profile's analyses.</summary>
-        public string PluginKey { get; set; }
 
         public AssayProfileKey AssayProfileKey
         {
@@ -136,7 +131,6 @@ namespace Ident.ObjectModel.DataTypes
                 Color = this.Color == null ? null : new RgbColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue },
                 Style = this.Style
             };
-            return new CurveVisualization { Color = new CurveColor { Alpha = this.Color.Alpha, Red = this.Color.Red, Green = this.Color.Green, Blue = this.Color.Blue }, Style = this.Style };
         }
     }
 

@@ -48,8 +48,6 @@ namespace Ident.ObjectModel.Worklists
 
         public string TalriTroAsResultFile { get; set; }
 
-        public string AssayRackId { get; set; }
-
         public WorklistSource Source { get; set; }
 
         public WorklistRunStatus WorklistRunStatus { get; set; }
@@ -86,12 +84,6 @@ namespace Ident.ObjectModel.Worklists
     }
 
     /// <summary>A rotor position a worklist occupies.</summary>
-        public string ExternalOrderID { get; set; }
-
-        public List<WorklistTube> WorklistTubes { get; } = new List<WorklistTube>();
-    }
-
-    /// <summary>A tube position of the worklist's rotor.</summary>
     [Serializable]
     public class WorklistTube
     {
@@ -133,11 +125,6 @@ namespace Ident.ObjectModel.Worklists
 
         public string AssayProfileShortName { get; set; }
 
-        public RalsatraVersion AssayProfileVersion
-        {
-            get { return this.AssayProfileKey == null ? null : this.AssayProfileKey.AssayProfileVersion; }
-        }
-
         public bool HasStripTubePattern { get; set; }
 
         public bool NumberOfSamplesHasBeenEdited { get; set; }
@@ -145,9 +132,6 @@ namespace Ident.ObjectModel.Worklists
         public Kit AssayKit { get; set; }
 
         public WorklistAssayPluginData WorklistAssayPluginData { get; set; }
-        public ApplicationMode ApplicationMode { get; set; }
-
-        public RalsatraVersion AssayProfileVersion { get; set; }
 
         public RalsatraObservableList<WorklistSample> WorklistSamples { get; private set; }
 
@@ -256,8 +240,5 @@ namespace Ident.ObjectModel.Worklists
             clone.tubePositions = new List<int>(this.TubePositions);
             return clone;
         }
-        public double Concentration { get; set; }
-
-        public List<int> TubePositions { get; } = new List<int>();
     }
 }

@@ -3,6 +3,14 @@ using System;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers
 {
+    /// <summary>Runs delegates on the UI thread.</summary>
+    public interface IDispatcher
+    {
+        void BeginInvoke(Delegate method, params object[] args);
+
+        void Invoke(Delegate method, params object[] args);
+    }
+
     /// <summary>A dispatcher without a UI thread: runs the delegate directly on the calling thread.</summary>
     public class DirectDispatcher : IDispatcher
     {
