@@ -507,6 +507,8 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<IMostRecentlyUsedService>(new MostRecentlyUsedService());
             container.RegisterInstance<IPluginManager>(new PluginManager());
             container.RegisterInstance<ITalritroSignerService>(new TalritroSignerService());
+            container.RegisterInstance<Ident.Infrastructure.Interfaces.ReportGenerator.IReportRenderer>(new Ident.Infrastructure.Interfaces.ReportGenerator.ReportRenderer());
+            container.RegisterInstance<Ident.Infrastructure.Interfaces.ReportGenerator.IReportHelperService>(new Ident.Infrastructure.Interfaces.ReportGenerator.ReportHelperService());
             container.RegisterInstance<Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.IObjectNameValidationService>(new Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.ObjectNameValidationService());
             container.RegisterInstance<IProcessService>(new ProcessService(container.Resolve<IEventAggregator>()));
         }

@@ -8,6 +8,8 @@ namespace Ident.Infrastructure.TransferObjects
     [Serializable]
     public class MultipleRowSelectionBehaviorTO : TransferObjectBase
     {
+        /// <summary>Whether the row's header is selected (the row is one of the selected rows).</summary>
+        public bool IsResultRowHeaderSelected { get; set; }
     }
 
     [Serializable]
@@ -23,5 +25,7 @@ namespace Ident.Infrastructure.TransferObjects
     [Serializable]
     public class WorklistAssayKitInformationTO : TransferObjectBase
     {
+        /// <summary>The plugin that validates the kit information.</summary>
+        public string PluginKey { get; set; }
     }
 }

@@ -113,6 +113,23 @@ namespace Ident.Infrastructure.AttachedBehaviors
 
 namespace Ident.Infrastructure.Utility
 {
+    /// <summary>Sorts date and time texts (grid columns) by the time they stand for.</summary>
+    public class DateTimeStringComparer : System.Collections.IComparer
+    {
+        public int Compare(object x, object y)
+        {
+            DateTime left, right;
+            var hasLeft = DateTime.TryParse(x as string, out left);
+            var hasRight = DateTime.TryParse(y as string, out right);
+            if (hasLeft && hasRight)
+            {
+                return left.CompareTo(right);
+            }
+
+            return hasLeft.CompareTo(hasRight);
+        }
+    }
+
     /// <summary>The action by which a dialog or wizard page is being left.</summary>
     public enum DialogAction
     {

@@ -43,6 +43,12 @@ namespace Xceed.Wpf.DataGrid
 
         public DataGridContext CurrentContext { get; private set; }
 
+        /// <summary>The contexts (the grid's own) that hold selected items.</summary>
+        public IList<DataGridContext> SelectedContexts
+        {
+            get { return this.selectedItems.Count == 0 ? new List<DataGridContext>() : new List<DataGridContext> { this.CurrentContext }; }
+        }
+
         public static readonly DependencyProperty CurrentItemProperty =
             DependencyProperty.Register("CurrentItem", typeof(object), typeof(DataGridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
@@ -112,6 +118,8 @@ namespace Xceed.Wpf.DataGrid
     public class DataGridContext
     {
         public int CurrentItemIndex { get; set; }
+
+        public object CurrentItem { get; set; }
     }
 
     public class DataGridSelectionChangedEventArgs : EventArgs

@@ -69,6 +69,28 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
         private int worklistIdToRun;
         private bool requireAssayKit;
         private Environmental? environment;
+
+        public CommonWorklistViewModel(IUnityContainer container, IEventAggregator eventAggregator)
+            : base(container)
+        {
+            this.eventAggregator = eventAggregator;
+            sessionController = container.Resolve<ISessionController>();
+            unitOfWorkFactory = container.Resolve<IUnitOfWorkFactory>();
+            worklistValidationService = container.Resolve<IWorklistValidationService>();
+            mostRecentlyUsedService = container.Resolve<IMostRecentlyUsedService>();
+            worklistLockingService = container.Resolve<IWorklistLockingService>();
+            worklistSettingsService = container.Resolve<IWorklistSettingsService>();
+            commonWorklistService = container.Resolve<ICommonWorklistService>();
+            selectedCells = new List<WorklistTO>();
+            worklists = new RalsatraObservableCollection<WorklistTO>();
+            filteredWorklists = new DataGridCollectionView(worklists, typeof(WorklistTO));
+            InitializeFilteredWorklists();
+            FillFilteredWorklistsItemProperties();
+            CreateLocalCommands();
+
+            // the first activation loads the worklists
+            refreshRequiredOnViewActivation = true;
+        }
         
         protected override void OnActivate()
         {

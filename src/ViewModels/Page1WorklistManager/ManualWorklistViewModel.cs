@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 
 using Ident.ObjectModel;
-using Ident.Setup.Module;
 using Ident.Setup.Resources;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.ServiceLocation;
@@ -12,7 +11,6 @@ using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using Ralsatra.ApplicationFramework.Presentation.Services;
-using QLog = Ralsatra.ApplicationFramework.Foundation.QLog;
 namespace Ident.Setup.Dialogs.Page1WorklistManager
 {
     public class ManualWorklistViewModel : TabControllerViewModelBase, IManualWorklistViewModel

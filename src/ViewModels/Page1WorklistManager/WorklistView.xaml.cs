@@ -5,11 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Ident.ObjectModel;
-using Ident.Setup.Modules.HostControlService;
-using Ident.Setup.Module;
 using Ident.Setup.Resources;
 using Ident.Setup.Services;
-using Ident.Services;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
@@ -17,13 +14,7 @@ using Microsoft.Practices.ServiceLocation;
 using Microsoft.Reporting.WinForms;
 using Ralsatra.ApplicationFramework.Foundation;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
-using Ralsatra.ApplicationFramework.Presentation.ModuleHost;
 using Ralsatra.ApplicationFramework.Presentation.Services;
-using Ralsatra.Security;
-using QLog = Ralsatra.ApplicationFramework.Foundation.QLog;
-using Ident.Setup.Dialogs.Page2ExtractionJob;
-using Ident.Setup.Dialogs.Page3AmplificationJob;
-using Ident.Setup.SharedViews;
 
 
 namespace Ident.Setup.Dialogs.Page1WorklistManager

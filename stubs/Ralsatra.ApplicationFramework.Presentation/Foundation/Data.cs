@@ -107,9 +107,9 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
     }
 }
 
-namespace Ralsatra.ApplicationFramework.Foundation.Data
+namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
 {
-    /// <summary>The database could not read or write.</summary>
+    /// <summary>The database could not read or write (its callers name it from the framework's exceptions).</summary>
     [Serializable]
     public class PersistenceException : Exception
     {

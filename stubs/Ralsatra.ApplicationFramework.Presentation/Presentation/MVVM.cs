@@ -244,6 +244,11 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
         }
 
+        internal void RaisePropertyChanged(string propertyName)
+        {
+            this.OnPropertyChanged(propertyName);
+        }
+
         protected virtual void OnPropertyChanged(string propertyName)
         {
             var handler = this.PropertyChanged;
@@ -436,6 +441,31 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         protected virtual void OnCommitPendingChanges()
         {
+        }
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Presentation.MVVM
+{
+    /// <summary>Raises PropertyChanged for several properties of a view model in one statement.</summary>
+    public sealed class BatchPropertyChangeHelper<T> where T : ViewModelBase
+    {
+        private readonly T viewModel;
+
+        private BatchPropertyChangeHelper(T viewModel)
+        {
+            this.viewModel = viewModel;
+        }
+
+        public static BatchPropertyChangeHelper<T> Create(T viewModel)
+        {
+            return new BatchPropertyChangeHelper<T>(viewModel);
+        }
+
+        public BatchPropertyChangeHelper<T> NotifyPropertyChange<TProperty>(System.Linq.Expressions.Expression<Func<T, TProperty>> property)
+        {
+            this.viewModel.RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+            return this;
         }
     }
 }

@@ -7,7 +7,6 @@ using Ident.ObjectModel.ApplicationSettings;
 using Ident.ObjectModel.AuditTrail;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Worklists;
-using Ident.Setup.Dialogs.AssayType.AssayTypeDialog;
 using Ident.Setup.Dialogs.AutoImportErrorInfoDialog;
 using Ident.Setup.Dialogs.ScanAssayRackIdDialog;
 using Ident.Setup.InternalEvents;
@@ -47,6 +46,11 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
     public partial class WorklistViewModel : ViewModelBase, IWorklistViewModel
     {
         #region Fields
+
+        // the regions of the view the manual and the automatic worklists are shown in
+        private const string managedWorklistsRegion = "ManagedWorklistsRegion";
+
+        private const string TalriTroWorklistsRegion = "TalriTroWorklistsRegion";
 
         #region Services
 

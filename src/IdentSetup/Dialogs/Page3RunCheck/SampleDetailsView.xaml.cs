@@ -20,6 +20,21 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
         private const char Tab = '\t';
         private const string Separator = ",";
 
+        // the grid's field names (as in SamplesView), the names of the position cell's parts and the border colours
+        private const string Column_Position = "Position";
+        private const string Column_Color = "SampleColor";
+        private const string Column_LineStyle = "LineStyle";
+        private const string Column_SampleId = "SampleIdentifier";
+        private const string Column_Type = "SampleType";
+        private const string Column_ResultTarget = "Target";
+        private const string Column_Configuration = "Assay";
+        private const string Column_Comment = "Comment";
+        private const string DefaultSampleRepresentation = "";
+        private const string TubePositionListBoxBorder = "TubePositionControl";
+        private const string BorderName = "PositionBorder";
+        private const string BorderColor = "#006D2D";
+        private const string DefaultBorderColor = "Black";
+
         public SampleDetailsView()
         {
             InitializeComponent();

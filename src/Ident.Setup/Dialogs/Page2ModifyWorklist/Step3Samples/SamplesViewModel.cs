@@ -413,7 +413,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                 for (int index = selRowIndex; index < sampleCount; index++)
                 {
                     var currentSample = WorklistSampleList[index];
-                    if (currentSample.SampleType == SampleType.Sample && currentSample.AssayTooltip == assayTooltip)
+                    if (currentSample.SampleType == SampleType.NormalSample && currentSample.AssayTooltip == assayTooltip)
                     {
                         sampleIndexInAssay++;
 

@@ -5,7 +5,6 @@ using Ident.Setup.Utility;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Exceptions;
-using Ralsatra.ApplicationFramework.Foundation.Resources;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;

@@ -1,10 +1,7 @@
 using System.Linq;
 using System.Windows;
-using Ident.Controls.ViewInterfaces;
-using Ident.Infrastructure.DomainInterfaces;
+using Ident.Setup.Services;
 using Ident.Infrastructure.Interfaces;
-using Ident.Setup.Usecases.Interfaces;
-using Ident.Setup.Usecases.Presenters;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;

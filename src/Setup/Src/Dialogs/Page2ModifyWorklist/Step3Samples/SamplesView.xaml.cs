@@ -542,7 +542,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             {
                 if ((item.Value.Contains("Comment") && item.Value.Count == this.dgWorklistSamples.Columns.Count) || (item.Value.Contains("SampleIdentifier") && item.Value.Count == 1))
                 {
-                    if (sampleList[item.Key].SampleType == SampleType.SAMPLE)
+                    if (sampleList[item.Key].SampleType == SampleType.NormalSample)
                     {
                         sampleList[item.Key].IsEditableSampleIdCellSelected = true;
                         continue;
@@ -704,7 +704,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             this.LocalViewModel.IsSelectionContainsAllTestSamples = true;
             foreach (int itemIndex in selectedidList)
             {
-                if (this.LocalViewModel.WorklistSampleList[itemIndex].SampleType != SampleType.SAMPLE)
+                if (this.LocalViewModel.WorklistSampleList[itemIndex].SampleType != SampleType.NormalSample)
                 {
                     this.LocalViewModel.IsSelectionContainsAllTestSamples = false;
                 }
@@ -881,7 +881,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             foreach (int itemIndex in selectedRowsList)
             {
                 SampleType sampleType = this.LocalViewModel.WorklistSampleList[itemIndex].SampleType;
-                if (numberOfRows == 1 || sampleType != SampleType.SAMPLE || !contiguous)
+                if (numberOfRows == 1 || sampleType != SampleType.NormalSample || !contiguous)
                 {
                     this.LocalViewModel.IsSelectionContainsAllTestSamples = false;
                 }
@@ -1099,7 +1099,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             {
                 foreach (int item in Sample)
                 {
-                    if (this.LocalViewModel.WorklistSampleList[item].SampleType == SampleType.SAMPLE)
+                    if (this.LocalViewModel.WorklistSampleList[item].SampleType == SampleType.NormalSample)
                     {
                         isSampleTargetSelected = true;
                     }
@@ -1159,7 +1159,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
                     for (int i = worklistSelectedFirstIndex; i < worklistSelectedFirstIndex + clipBoardDataLength; i++)
                     {
-                        if (this.LocalViewModel.WorklistSampleList[i].SampleType != SampleType.SAMPLE)
+                        if (this.LocalViewModel.WorklistSampleList[i].SampleType != SampleType.NormalSample)
                         {
                             RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.ModifyWorklist_Samples_Paste_Error);
                             Microsoft.Practices.ServiceLocation.ServiceLocator
@@ -1472,7 +1472,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                 else
                 {
                     var firstCell = dataRow.Cells.First(cell => cell.FieldName == "SampleIdentifier") as Xceed.Wpf.DataGrid.DataCell;
-                    firstCell.ReadOnly = !(rowItem.SampleType == SampleType.SAMPLE);
+                    firstCell.ReadOnly = !(rowItem.SampleType == SampleType.NormalSample);
                 }
 
                 this.FillSampleTubePosition(dataRow, rowItem);
