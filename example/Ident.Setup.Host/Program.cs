@@ -1,0 +1,95 @@
+// The host's part of the start: creates the Unity container, registers the host's stand-ins, loads the Setup module,
+// runs the host's licence check and shows the Setup environment's view in a window. The environment opens the worklist
+// manager only when it is activated, which the licence gate allows only with a valid licence (the stand-in reports the
+// licence file missing).
+using System;
+using System.Windows;
+using System.Windows.Interop;
+using Ident.Infrastructure.Environments;
+using Ident.Infrastructure.Events.License;
+using Ident.Infrastructure.HostServices;
+using Ident.Setup;
+using Ident.Setup.Dialogs;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Regions;
+using Microsoft.Practices.ServiceLocation;
+using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Files;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+
+namespace Ident.Setup.Host
+{
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            var container = new UnityContainer();
+            HostStandIns.Register(container);
+            RegisterHostDialogs(container);
+            ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
+
+            new SetupModule(container).Initialize();
+
+            var environment = container.Resolve<ISetupEnvironmentViewModel>();
+            environment.Prepare(container.Resolve<IRegionManager>(), Regions.MainContent, true);
+
+            new LicenseCheckService(container.Resolve<IEventAggregator>()).CheckLicense();
+            if (environment.UserCanActivate)
+            {
+                environment.Activate();
+            }
+
+            var view = container.Resolve<SetupEnvironmentView>();
+            view.ViewModel = environment;
+            new Application().Run(new Window { Title = environment.DisplayName, Content = view, Width = 1024, Height = 768 });
+        }
+
+        private static void RegisterHostDialogs(IUnityContainer container)
+        {
+            var messageDialog = new MessageDialogViewModel();
+            container.RegisterInstance<IErrorDialogViewModel>(messageDialog);
+            container.RegisterInstance<IInformationDialogViewModel>(messageDialog);
+            container.RegisterInstance<IConfirmationDialogViewModel>(messageDialog);
+            container.RegisterInstance<IBusyDialogViewModel>(new BusyDialogViewModel());
+            var fileDialog = new FileDialogViewModel();
+            container.RegisterInstance<IOpenFileDialogViewModel>(fileDialog);
+            container.RegisterInstance<ISaveFileDialogViewModel>(fileDialog);
+            container.RegisterInstance<IComponentDispatcher>(new ThreadComponentDispatcher());
+            container.RegisterInstance<IRegionManager>(new RegionManager());
+        }
+
+        /// <summary>The service locator the views use: the container.</summary>
+        private sealed class ContainerServiceLocator : IServiceLocator
+        {
+            private readonly IUnityContainer container;
+
+            public ContainerServiceLocator(IUnityContainer container)
+            {
+                this.container = container;
+            }
+
+            public TService GetInstance<TService>()
+            {
+                return this.container.Resolve<TService>();
+            }
+        }
+
+        /// <summary>The UI thread's component dispatcher.</summary>
+        private sealed class ThreadComponentDispatcher : IComponentDispatcher
+        {
+            public void PushModal()
+            {
+                ComponentDispatcher.PushModal();
+            }
+
+            public void PopModal()
+            {
+                ComponentDispatcher.PopModal();
+            }
+        }
+    }
+}
