@@ -11,6 +11,8 @@ namespace Ident.Infrastructure.TransferObjects
     [Serializable]
     public class MultipleRowSelectionBehaviorTO : TransferObjectBase
     {
+        /// <summary>Whether the row's header is selected (the row is one of the selected rows).</summary>
+        public bool IsResultRowHeaderSelected { get; set; }
     }
 
     [Serializable]

@@ -2,6 +2,7 @@
 // The repositories behind them keep their objects in memory, so a change is visible at once; a transaction only records
 // whether it was committed.
 using System;
+using Ralsatra.ApplicationFramework.Internationalization;
 using System.Linq;
 using System.Threading;
 
@@ -107,18 +108,13 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
     }
 }
 
-namespace Ralsatra.ApplicationFramework.Foundation.Data
+namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
 {
-    /// <summary>The database could not read or write.</summary>
+    /// <summary>The database could not read or write (its callers name it from the framework's exceptions).</summary>
     [Serializable]
-    public class PersistenceException : Exception
+    public class PersistenceException : RalsatraException
     {
-        public PersistenceException(string message)
-            : base(message)
-        {
-        }
-
-        public PersistenceException(string message, Exception innerException)
+        public PersistenceException(RalsatraMessageBase message, Exception innerException)
             : base(message, innerException)
         {
         }
