@@ -409,7 +409,7 @@ namespace Ident.Infrastructure.HostServices
     }
 
     /// <summary>The plugin stand-in every assay profile gets: it finds every analysis and kit valid.</summary>
-    public class DefaultPlugin : IPluginWorklistImportService, IPluginBehaviorService
+    public class DefaultPlugin : IPluginWorklistImportService, IPluginBehaviorService, IPluginAssayKitInformationDialog
     {
         public bool IsStandardCurvesReuseAllowed
         {
@@ -438,6 +438,10 @@ namespace Ident.Infrastructure.HostServices
         }
 
         public void SetPluginSpecificWorklistData(WorklistAssay worklistAssay)
+        {
+        }
+
+        public void ShowDialog(WorklistAssaySummaryTO worklistAssay)
         {
         }
     }
@@ -511,6 +515,10 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<Ident.Infrastructure.Interfaces.ReportGenerator.IReportHelperService>(new Ident.Infrastructure.Interfaces.ReportGenerator.ReportHelperService());
             container.RegisterInstance<Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.IObjectNameValidationService>(new Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation.ObjectNameValidationService());
             container.RegisterInstance<IProcessService>(new ProcessService(container.Resolve<IEventAggregator>()));
+            var cyclers = new ConnectedCyclerManagement(container.Resolve<IEventAggregator>());
+            container.RegisterInstance<IConnectedCyclerManagement>(cyclers);
+            container.RegisterInstance<IOpticalConfigurationRepository>(cyclers);
+            container.RegisterInstance<ISystemSettingsRepository>(cyclers);
             container.RegisterInstance<Ralsatra.MitavikAuth.Services.ISecurityConfiguration>(new Ralsatra.MitavikAuth.Services.SecurityConfiguration("1.0.0"));
         }
     }

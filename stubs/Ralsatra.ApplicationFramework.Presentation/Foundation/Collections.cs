@@ -1,4 +1,4 @@
-// Stand-in for the host framework's observable collections.
+// Stand-in for the host framework's observable collections and its AddRange extension of collections.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -74,6 +74,21 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
         public RalsatraObservableList(IEnumerable<T> items)
             : base(items)
         {
+        }
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Foundation.Utility
+{
+    /// <summary>Adds many items to any collection (e.g. an ObservableCollection), one by one.</summary>
+    public static class CollectionExtensions
+    {
+        public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (var item in items.ToList())
+            {
+                collection.Add(item);
+            }
         }
     }
 }

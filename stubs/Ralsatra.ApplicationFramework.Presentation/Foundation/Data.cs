@@ -119,6 +119,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
         {
         }
     }
+
+    /// <summary>Set by the host once a persistence exception was reported; background jobs then stop touching the database.</summary>
+    public static class PersistenceExceptionHelper
+    {
+        public static bool IsPersistenceExceptionThrown { get; set; }
+    }
 }
 
 namespace Ralsatra.ApplicationFramework.Foundation.Exceptions

@@ -1,4 +1,4 @@
-// Stand-in for the host framework's persistence check (Ralsatra.ApplicationFramework.Presentation.Events): published
+// Stand-in for the host framework's persistence check and environment navigation request (Ralsatra.ApplicationFramework.Presentation.Events): published
 // before the user leaves a work area; each part with unsaved changes adds the title of a dialog asking about them.
 using System.Collections.Generic;
 using Microsoft.Practices.Composite.Presentation.Events;
@@ -21,6 +21,24 @@ namespace Ralsatra.ApplicationFramework.Presentation.Events
     }
 
     public class PersistenceCheckEvent : CompositePresentationEvent<PersistenceCheckEventArgs>
+    {
+    }
+}
+
+namespace Ralsatra.ApplicationFramework.Presentation.Events
+{
+    /// <summary>Asks the host to show another environment (e.g. the running instrument's, named by its serial number).</summary>
+    public class EnvironmentNavigationRequestEventArgs
+    {
+        public EnvironmentNavigationRequestEventArgs(string target)
+        {
+            this.Target = target;
+        }
+
+        public string Target { get; private set; }
+    }
+
+    public class EnvironmentNavigationRequestEvent : CompositePresentationEvent<EnvironmentNavigationRequestEventArgs>
     {
     }
 }

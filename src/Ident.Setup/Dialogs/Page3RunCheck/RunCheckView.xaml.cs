@@ -51,7 +51,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
             var nextCalibration = nextCalibrationDateConverter.Convert(currentReaction.NextVerification, typeof(DateTime?), null, System.Globalization.CultureInfo.CurrentCulture) as string;
             stringToSetToCB.Append(nextCalibration + "\t");
 
-            var calibrationState = enumValueConverter.Convert(currentReaction.CyclerState, typeof(CyclerState), null, System.Globalization.CultureInfo.CurrentCulture) as string;
+            var calibrationState = enumValueConverter.Convert(currentReaction.CyclerState, typeof(InstrumentState), null, System.Globalization.CultureInfo.CurrentCulture) as string;
             stringToSetToCB.Append(calibrationState);
 
             Clipboard.SetText(stringToSetToCB.ToString());
