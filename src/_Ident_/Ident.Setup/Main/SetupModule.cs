@@ -1,4 +1,3 @@
-using Ident.Infrastructure.Enums;
 using Ident.Setup.Dialogs;
 using Ident.Setup.Dialogs.AutoImportErrorInfoDialog;
 using Ident.Setup.Dialogs.ErrorWarningInfoDialog;
