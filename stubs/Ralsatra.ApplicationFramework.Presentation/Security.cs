@@ -12,7 +12,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
             this.Name = name;
         }
 
-        public string Name { get; private set; }
+        /// <summary>For XML serialization (worklist files).</summary>
+        private ApplicationMode()
+        {
+        }
+
+        public string Name { get; set; }
 
         public bool Equals(ApplicationMode other)
         {
@@ -43,6 +48,14 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
         {
             return this.Name;
         }
+    }
+
+    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
+    public static class ApplicationModes
+    {
+        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
+
+        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
     }
 }
 

@@ -325,6 +325,12 @@ namespace Ident.Infrastructure
         /// <summary>The lock group of worklists.</summary>
         public const string LIMS_LOCK_GROUP = "Worklist";
     }
+
+    /// <summary>The permissions a user may hold (ISessionController.CurrentUserHasPermission).</summary>
+    public static class Permissions
+    {
+        public const string SetupModuleImportExportRun = "SetupModuleImportExportRun";
+    }
 }
 
 namespace Ident.Infrastructure.TransferObjects

@@ -122,6 +122,17 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
             : base(message, innerException)
         {
         }
+
+        public PersistenceException(Ralsatra.ApplicationFramework.Internationalization.RalsatraMessageBase message, Exception innerException)
+            : base(message == null ? null : message.ToString(), innerException)
+        {
+        }
+    }
+
+    /// <summary>Set by the host once a persistence exception was reported; background jobs then stop touching the database.</summary>
+    public static class PersistenceExceptionHelper
+    {
+        public static bool IsPersistenceExceptionThrown { get; set; }
     }
 }
 

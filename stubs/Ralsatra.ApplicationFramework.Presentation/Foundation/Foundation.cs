@@ -15,6 +15,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Events
 
     public class EmptyEventArgument
     {
+        public static readonly EmptyEventArgument Empty = new EmptyEventArgument();
     }
 }
 

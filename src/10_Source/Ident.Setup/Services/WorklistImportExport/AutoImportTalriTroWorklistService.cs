@@ -54,6 +54,24 @@ namespace Ident.Setup.Services.WorklistImportExport
         private IRalsatraLoggerFacade loggerFacade;
         private List<RalsatraMessageBase> autoImportErrorMessagesForLogFile;
 
+        public AutoImportTalriTroWorklistService(IEventAggregator eventAggregator, IRalsatraLoggerFacade loggerFacade, IUnityContainer unityContainer,
+            ISessionController sessionController, IIdentAuditTrailLogger auditTrailLogger, ILocalSettingsService localSettingsService)
+            : base(eventAggregator, loggerFacade)
+        {
+            this.eventAggregator = eventAggregator;
+            this.loggerFacade = loggerFacade;
+            this.unityContainer = unityContainer;
+            this.sessionController = sessionController;
+            this.auditTrailLogger = auditTrailLogger;
+            this.intervalCheckAutoImportMs = localSettingsService.IntervalCheckAutoImportMs;
+            this.waitHandle = new ManualResetEvent(false);
+            this.successfulImportFileList = new List<string>();
+            this.errorMessagesList = new List<Tuple<string, string>>();
+            this.autoImportErrorMessagesForLogFile = new List<RalsatraMessageBase>();
+            this.eventAggregator.GetEvent<DeleteErrorMessageFromAutoImportQWServiceEvent>().Subscribe(this.OnDeleteErrorMessageFromAutoImportQWService);
+            SystemEvents.TimeChanged += this.OnTimeChanged;
+        }
+
         [Tag("ServiceCall")]
         public void StartHeartbeat()
         {

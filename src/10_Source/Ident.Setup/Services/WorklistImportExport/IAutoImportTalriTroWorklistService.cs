@@ -1,0 +1,8 @@
+namespace Ident.Setup.Services.WorklistImportExport
+{
+    public interface IAutoImportTalriTroWorklistService
+    {
+        void StartHeartbeat();
+        void StopHeartbeat();
+    }
+}
