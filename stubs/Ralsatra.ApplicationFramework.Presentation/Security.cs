@@ -3,6 +3,14 @@ using System;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Security
 {
+    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
+    public static class ApplicationModes
+    {
+        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
+
+        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
+    }
+
     /// <summary>The mode the application runs in (e.g. IVD or research); worklists and profiles belong to one mode.</summary>
     [Serializable]
     public sealed class ApplicationMode : IEquatable<ApplicationMode>
@@ -12,12 +20,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
             this.Name = name;
         }
 
-        /// <summary>For XML serialization (worklist files).</summary>
-        private ApplicationMode()
-        {
-        }
-
-        public string Name { get; set; }
+        public string Name { get; private set; }
 
         public bool Equals(ApplicationMode other)
         {
@@ -48,14 +51,6 @@ namespace Ralsatra.ApplicationFramework.Foundation.Security
         {
             return this.Name;
         }
-    }
-
-    /// <summary>The application's modes: closed (IVD) and user-defined tests (research).</summary>
-    public static class ApplicationModes
-    {
-        public static readonly ApplicationMode Closed = new ApplicationMode("Closed");
-
-        public static readonly ApplicationMode UserDefinedTest = new ApplicationMode("UserDefinedTest");
     }
 }
 
