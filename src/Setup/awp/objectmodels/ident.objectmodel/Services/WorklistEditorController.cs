@@ -17,8 +17,6 @@ namespace Ident.Setup.Services
     using Ident.Infrastructure.Utility;
     using Ident.ObjectModel.AuditTrail;
     using Ident.ObjectModel.DataTypes;
-    using Ident.ObjectModel.Experiments.Order;
-    using Ident.ObjectModel.Instrument;
     using Ident.ObjectModel.Profiles.Assay;
     using Ident.ObjectModel.Worklists;
     using Ident.Setup.TransferObjects;
@@ -94,6 +92,26 @@ namespace Ident.Setup.Services
         private IIdentAuditTrailLogger _identAuditTrailLoggerDevelopmentPurpose;
 
         #endregion member variables
+
+        #region Constructor
+
+        public WorklistEditorController(IUnityContainer unityContainer, Microsoft.Practices.Composite.Events.IEventAggregator eventAggregator, IRalsatraLoggerFacade logger)
+            : base(eventAggregator, logger)
+        {
+            this._unityContainer = unityContainer;
+            this._logger = logger;
+            this._dateTime = unityContainer.Resolve<IDateTime>();
+            this._sessionController = unityContainer.Resolve<ISessionController>();
+            this._assayProfileRepository = unityContainer.Resolve<IAssayProfileRepository>();
+            this._worklistRepository = unityContainer.Resolve<IWorklistRepository>();
+            this._unitOfWorkFactory = unityContainer.Resolve<IUnitOfWorkFactory>();
+            this._rotorTypeRepository = unityContainer.Resolve<IRotorTypeRepository>();
+            this._worklistSettingsService = unityContainer.Resolve<IWorklistSettingsService>();
+            this._objectNameValidationService = unityContainer.Resolve<IObjectNameValidationService>();
+            this._systemConstantsService = unityContainer.Resolve<ISystemConstantsService>();
+        }
+
+        #endregion Constructor
 
         #region Events
 
@@ -266,7 +284,7 @@ namespace Ident.Setup.Services
                         .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.NormalSample))
                         .Sum(ws => ws.NumberOfTubes);
                     var numberOfNonTestSamples = _worklistAssay
-                        .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.PositiveControl))
+                        .SelectMany(wa => wa.WorklistSamples.Where(ws => ws.SampleType == SampleType.Control))
                         .Sum(ws => ws.NumberOfTubes);
                     var numberOfEmptyTubes = _worklistAssay
                         .Where(wa => !ReferenceEquals(wa, _worklistAssay.Last())) //only last one can have an empty last tube
@@ -1024,7 +1042,7 @@ namespace Ident.Setup.Services
             {
                 numberOfSamples += worklistAssayTo.WorklistSamples.Sum(ws => ws.NumberOfTubes);
 
-                if (worklistAssayTo.ActivationState != ActivationState.Active)
+                if (worklistAssayTo.ActivationState != ActivationState.Activated)
                 {
                     var worklistContainsDeactivatedAssay =
                         new RalsatraMessage(EP.WorklistEditorController_WorklistContainsDeactivatedAssay_val,
@@ -1302,7 +1320,7 @@ namespace Ident.Setup.Services
                         realmanualAssyProfiles.First(ap => ap.AssayProfileKey == wa.AssayProfileKey))).ToList();
                 _worklistAssayKitInformationTos.AddRange(tobeAdded);
 
-                if (_worklistAssay.Count(wa => !(wa.ActivationState == ActivationState.Active)) > 0)
+                if (_worklistAssay.Count(wa => !(wa.ActivationState == ActivationState.Activated)) > 0)
                 {
                     _isWorklistReadyToBeExecuted = false;
                 }
