@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using Ident.Infrastructure.HostServices;
+using Ident.Infrastructure.Interfaces;
+using Ident.Infrastructure.Interfaces.ApplicationSettings;
+using Ident.ObjectModel.DataTypes;
+using Ident.ObjectModel.Persistence;
+using Ident.ObjectModel.Profiles.Assay;
+using Ident.Setup.InternalEvents;
+using Ident.Setup.Resources;
+using Ident.Setup.Services;
+using Ident.Setup.Services.WorklistImportExport;
+using Ident.Setup.Services.WorklistImportExport.Events;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Presentation.Events;
+using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Foundation.Services;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Xunit;
+using TT = Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro;
+
+namespace Ident.Setup.Tests
+{
+    /// <summary>The automatic TalriTro import as SetupModule registers it and starts its heartbeat, on a temp import folder.</summary>
+    public class AutoImportTests : IDisposable
+    {
+        private readonly UnityContainer container = new UnityContainer();
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        private readonly BlockingCollection<AutoImportTalriTroFileNotificationEventArguments> notifications = new BlockingCollection<AutoImportTalriTroFileNotificationEventArguments>();
+        private int errorsPublished;
+
+        public AutoImportTests()
+        {
+            HostStandIns.Register(this.container);
+            this.container.RegisterType<IAssayProfileCompatibilityService, AssayProfileCompatibilityService>();
+            this.container.RegisterType<IBarcodeValidationService, BarcodeValidationService>();
+            this.container.RegisterType<ITalriTroImportService, TalriTroImportService>();
+            this.container.RegisterType<IRunProfileCompatibilityCheckService, RunProfileCompatibilityCheckService>(new ContainerControlledLifetimeManager());
+            this.container.RegisterType<IAutoImportTalriTroWorklistService, AutoImportTalriTroWorklistService>(new ContainerControlledLifetimeManager());
+            ((SessionController)this.container.Resolve<ISessionController>()).LogIn("Operator", ApplicationModes.Closed);
+            var settings = (LocalSettingsService)this.container.Resolve<ILocalSettingsService>();
+            settings.AutoImportTalriTroWorklists = true;
+            settings.PathForTalriTroWorklistsForAutoImport = this.folder;
+            settings.IntervalCheckAutoImportMs = 200;
+
+            this.container.Resolve<InMemoryDatabase>().RotorTypes.Add(new RotorType("4-Tube Rotor", 4));
+            var profile = new AssayProfile { Name = "AssayT", ShortName = "T", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
+            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
+            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
+            foreach (var sampleProfile in profile.SampleProfiles)
+            {
+                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
+            }
+
+            profile.RotorTypeNames.Add("4-Tube Rotor");
+            profile.ReactionVolumes.Add(25);
+            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = "1234567" });
+            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = "APS-1", IsRalsatraOriginal = true, MajorVersion = 1 });
+            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+
+            var events = this.container.Resolve<IEventAggregator>();
+            events.GetEvent<AutoImportTalriTroFileNotificationEvent>().Subscribe(this.notifications.Add, ThreadOption.PublisherThread, true);
+            events.GetEvent<ErrorOccurredEvent>().Subscribe(e => this.errorsPublished++, ThreadOption.PublisherThread, true);
+        }
+
+        public void Dispose()
+        {
+            this.container.Resolve<IAutoImportTalriTroWorklistService>().StopHeartbeat();
+            Directory.Delete(this.folder, true);
+        }
+
+        [Fact]
+        public void NewFilesInTheFolderBecomeWorklistsAndABrokenOneAnErrorRow()
+        {
+            var good = this.Write("good.qpx", 1);
+            var broken = this.Write("broken.qpx", 2);
+            File.WriteAllText(broken, File.ReadAllText(broken).Replace("<SampleID>S1<", "<SampleID>S9<"));
+
+            this.container.Resolve<IAutoImportTalriTroWorklistService>().StartHeartbeat();
+            var notification = this.Next();
+
+            Assert.Equal(new[] { good }, notification.ImportedFiles);
+            Assert.Equal(broken, notification.FailedFiles.Single().Item1);
+            var worklist = this.container.Resolve<IWorklistRepository>().GetAll().Single();
+            Assert.Equal(new[] { "NC", "S1" }, worklist.WorklistAssays.Single().WorklistSamples.Select(s => s.SampleId));
+            var error = this.container.Resolve<ITalriTroAutoImportErrorRepository>().GetAllByApplicationId.Single();
+            Assert.Equal(broken, error.FailedFilePath);
+            Assert.Contains(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_InvalidChecksum_msg, "broken.qpx").ToString(), error.ErrorMessage);
+            Assert.Equal(1, this.errorsPublished);
+        }
+
+        [Fact]
+        public void AFileOlderThanTheLastRunIsNotImportedAgain()
+        {
+            var good = this.Write("good.qp1", 3);
+            this.container.Resolve<IAutoImportTalriTroWorklistService>().StartHeartbeat();
+            Assert.Equal(new[] { good }, this.Next().ImportedFiles);
+
+            var next = this.Next();
+
+            Assert.Empty(next.ImportedFiles);
+            Assert.Empty(next.FailedFiles);
+            Assert.Single(this.container.Resolve<IWorklistRepository>().GetAll());
+            Assert.Empty(this.container.Resolve<ITalriTroAutoImportErrorRepository>().GetAllByApplicationId);
+            Assert.True(this.container.Resolve<IApplicationVariablesRepository>().ApplicationVariables.LastTalritroAutoImportRuntime > File.GetLastWriteTimeUtc(good));
+        }
+
+        private AutoImportTalriTroFileNotificationEventArguments Next()
+        {
+            Assert.True(this.notifications.TryTake(out var notification, TimeSpan.FromSeconds(20)), "AutoImportTalriTroFileNotificationEvent not published");
+            return notification;
+        }
+
+        /// <summary>Writes a signed TalriTro result file of the closed integrated mode, one plate in slot A1 with a negative control and sample S1.</summary>
+        private string Write(string name, int batchId)
+        {
+            var path = Path.Combine(this.folder, name);
+            File.WriteAllText(path,
+                "<BatchTrack><Instrument>QS-1</Instrument><SoftwareVersion>1.0.0</SoftwareVersion><BatchID>" + batchId + "</BatchID>" +
+                "<StartOfRun>20250102 10:20:30.000</StartOfRun><ClosedIntegratedMode>true</ClosedIntegratedMode>" +
+                "<OutputPlateTrack><SlotName>A1</SlotName><PlateID>P" + batchId + "</PlateID><NumberOfWells>96</NumberOfWells><NumberOfRows>8</NumberOfRows>" +
+                string.Concat(new[] { ("A:1", "NC-1", TT.NegativeControlSampleType), ("B:1", "S1", TT.SampleSampleType) }.Select(p => "<AssayPointTrack><OutputPosition>" + p.Item1 +
+                    "</OutputPosition><SampleID>" + p.Item2 + "</SampleID><SampleType>" + p.Item3 + "</SampleType><AssayParameterSetName>APS-1</AssayParameterSetName><AssayPointState>" +
+                    Messages.TalriTroValidAssayPoint_msg + "</AssayPointState></AssayPointTrack>")) +
+                "</OutputPlateTrack><AssayInfoTrack><AssayParameterSetName>APS-1</AssayParameterSetName><AssayParameterSetAuthentic>true</AssayParameterSetAuthentic>" +
+                "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>20991231 23:59:59.000</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack></BatchTrack>");
+            new TalritroSignerService().Sign(path);
+            return path;
+        }
+    }
+}
