@@ -47,7 +47,7 @@ namespace Ident.Infrastructure.HostServices
     /// <summary>The logged-in user: a user in the default mode with every permission, unless told otherwise.</summary>
     public class SessionController : ISessionController
     {
-        public static readonly ApplicationMode DefaultMode = new ApplicationMode("IVD");
+        public static readonly ApplicationMode DefaultMode = ApplicationModes.Closed;
 
         private readonly HashSet<object> deniedPermissions = new HashSet<object>();
 

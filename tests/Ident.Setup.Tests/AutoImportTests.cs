@@ -40,7 +40,6 @@ namespace Ident.Setup.Tests
             this.container.RegisterType<ITalriTroImportService, TalriTroImportService>();
             this.container.RegisterType<IRunProfileCompatibilityCheckService, RunProfileCompatibilityCheckService>(new ContainerControlledLifetimeManager());
             this.container.RegisterType<IAutoImportTalriTroWorklistService, AutoImportTalriTroWorklistService>(new ContainerControlledLifetimeManager());
-            ((SessionController)this.container.Resolve<ISessionController>()).LogIn("Operator", ApplicationModes.Closed);
             var settings = (LocalSettingsService)this.container.Resolve<ILocalSettingsService>();
             settings.AutoImportTalriTroWorklists = true;
             settings.PathForTalriTroWorklistsForAutoImport = this.folder;
