@@ -247,7 +247,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 return errors;
             }
 
-            if (validationResult.Where(r => r.Tag == "HardValidationError" || r.Tag == "HardLockError").Count() > 0)
+            if (validationResult.Where(r => r.Tag == "GlobalResources:Error").Count() > 0)
             {
                 errors.Add(new RalsatraMessage(ErrorMessages.MessageKeys.IdentWorklistImportExportService_ImportFailed_AssayKitInvalid_msg, this.worklistPath, assay.AssayProfileName));
             }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
+using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Persistence;
 using Ident.ObjectModel.Profiles.Assay;
@@ -29,6 +30,7 @@ namespace Ident.Setup.Tests
         private readonly UnityContainer container = new UnityContainer();
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         private readonly ApplicationMode mode;
+        private string kitExpiry = "20991231 23:59:59.000";
 
         public TalriTroImportTests()
         {
@@ -89,6 +91,13 @@ namespace Ident.Setup.Tests
             Assert.True(first.PlateImportSuccessful.Single());
             var name = first.WorklistNames.Single();
             this.AssertRejected(path, ErrorMessages.MessageKeys.TalriTroImport_WorklistAlreadyInDatabase_msg, name, Path.GetFileName(path));
+
+            // an expired kit is an error where the settings require the expiry date
+            ((WorklistSettingsService)this.container.Resolve<IWorklistSettingsService>()).RequireExpiryDate = true;
+            this.kitExpiry = "20200101 00:00:00.000";
+            var expired = this.Import(this.Write(6, ("A:1", "NC-1", TT.NegativeControlSampleType, "APS-1"), ("B:1", "S1", TT.SampleSampleType, "APS-1")));
+            Assert.False(expired.PlateImportSuccessful.Single());
+            Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg, "APS-1").ToString(), expired.PlateErrorMessages["A1"].First().ToString());
         }
 
         private void AssertRejected(string path, MessageKey expected, params object[] arguments)
@@ -112,7 +121,7 @@ namespace Ident.Setup.Tests
                     "</SampleType><AssayParameterSetName>" + p.Aps + "</AssayParameterSetName><AssayPointState>" + Messages.TalriTroValidAssayPoint_msg + "</AssayPointState></AssayPointTrack>")) +
                 "</OutputPlateTrack>" +
                 string.Concat(points.Select(p => p.Aps).Distinct().Select(aps => "<AssayInfoTrack><AssayParameterSetName>" + aps + "</AssayParameterSetName><AssayParameterSetAuthentic>true</AssayParameterSetAuthentic>" +
-                    "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>20991231 23:59:59.000</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack>")) +
+                    "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>" + this.kitExpiry + "</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack>")) +
                 "</BatchTrack>");
             new TalritroSignerService().Sign(path);
             return path;

@@ -143,7 +143,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
             if (validationResults.Count > 0)
             {
-                if (validationResults.Where(r => r.Tag == Messages.MessageKeys.ExpiredKitLot_msg || r.Tag == Messages.MessageKeys.InvalidLotAndKit_msg).Count() > 0)
+                if (validationResults.Where(r => r.Tag == "GlobalResources:Error").Count() > 0)
                 {
                     _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg,
                         assayInfoTrack.AssayParameterSetName));
