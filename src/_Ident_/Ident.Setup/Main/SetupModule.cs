@@ -133,6 +133,7 @@ namespace Ident.Setup
             this.container.RegisterType<IScanAssayRackIdViewModel, ScanAssayRackIdViewModel>();
             this.container.RegisterType<IScanAssayRackIdView, ScanAssayRackIdView>();
             this.container.InjectAssociatedViewType<ScanAssayRackIdViewModel, ScanAssayRackIdView>();
+            this.container.Resolve<IAutoImportTalriTroWorklistService>().StartHeartbeat();
         }
         #endregion
     }
