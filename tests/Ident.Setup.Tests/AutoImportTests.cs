@@ -5,19 +5,13 @@ using System.Linq;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
-using Ident.ObjectModel.DataTypes;
-using Ident.ObjectModel.Persistence;
-using Ident.ObjectModel.Profiles.Assay;
 using Ident.Setup.InternalEvents;
 using Ident.Setup.Resources;
-using Ident.Setup.Services;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Security;
-using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
 using TT = Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro;
@@ -34,31 +28,13 @@ namespace Ident.Setup.Tests
 
         public AutoImportTests()
         {
-            HostStandIns.Register(this.container);
-            this.container.RegisterType<IAssayProfileCompatibilityService, AssayProfileCompatibilityService>();
-            this.container.RegisterType<IBarcodeValidationService, BarcodeValidationService>();
-            this.container.RegisterType<ITalriTroImportService, TalriTroImportService>();
-            this.container.RegisterType<IRunProfileCompatibilityCheckService, RunProfileCompatibilityCheckService>(new ContainerControlledLifetimeManager());
+            TalriTroFiles.RegisterImport(this.container, ApplicationModes.Closed);
             this.container.RegisterType<IAutoImportTalriTroWorklistService, AutoImportTalriTroWorklistService>(new ContainerControlledLifetimeManager());
             var settings = (LocalSettingsService)this.container.Resolve<ILocalSettingsService>();
             settings.AutoImportTalriTroWorklists = true;
             settings.PathForTalriTroWorklistsForAutoImport = this.folder;
             settings.IntervalCheckAutoImportMs = 200;
 
-            this.container.Resolve<InMemoryDatabase>().RotorTypes.Add(new RotorType("4-Tube Rotor", 4));
-            var profile = new AssayProfile { Name = "AssayT", ShortName = "T", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
-            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
-            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
-            foreach (var sampleProfile in profile.SampleProfiles)
-            {
-                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
-            }
-
-            profile.RotorTypeNames.Add("4-Tube Rotor");
-            profile.ReactionVolumes.Add(25);
-            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = "1234567" });
-            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = "APS-1", IsRalsatraOriginal = true, MajorVersion = 1 });
-            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
 
             var events = this.container.Resolve<IEventAggregator>();
             events.GetEvent<AutoImportTalriTroFileNotificationEvent>().Subscribe(this.notifications.Add, ThreadOption.PublisherThread, true);
@@ -113,21 +89,10 @@ namespace Ident.Setup.Tests
             return notification;
         }
 
-        /// <summary>Writes a signed TalriTro result file of the closed integrated mode, one plate in slot A1 with a negative control and sample S1.</summary>
+        /// <summary>A signed TalriTro result file of the closed integrated mode: one plate with a negative control and sample S1.</summary>
         private string Write(string name, int batchId)
         {
-            var path = Path.Combine(this.folder, name);
-            File.WriteAllText(path,
-                "<BatchTrack><Instrument>QS-1</Instrument><SoftwareVersion>1.0.0</SoftwareVersion><BatchID>" + batchId + "</BatchID>" +
-                "<StartOfRun>20250102 10:20:30.000</StartOfRun><ClosedIntegratedMode>true</ClosedIntegratedMode>" +
-                "<OutputPlateTrack><SlotName>A1</SlotName><PlateID>P" + batchId + "</PlateID><NumberOfWells>96</NumberOfWells><NumberOfRows>8</NumberOfRows>" +
-                string.Concat(new[] { ("A:1", "NC-1", TT.NegativeControlSampleType), ("B:1", "S1", TT.SampleSampleType) }.Select(p => "<AssayPointTrack><OutputPosition>" + p.Item1 +
-                    "</OutputPosition><SampleID>" + p.Item2 + "</SampleID><SampleType>" + p.Item3 + "</SampleType><AssayParameterSetName>APS-1</AssayParameterSetName><AssayPointState>" +
-                    Messages.TalriTroValidAssayPoint_msg + "</AssayPointState></AssayPointTrack>")) +
-                "</OutputPlateTrack><AssayInfoTrack><AssayParameterSetName>APS-1</AssayParameterSetName><AssayParameterSetAuthentic>true</AssayParameterSetAuthentic>" +
-                "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>20991231 23:59:59.000</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack></BatchTrack>");
-            new TalritroSignerService().Sign(path);
-            return path;
+            return TalriTroFiles.Write(Path.Combine(this.folder, name), batchId, "20991231 23:59:59.000", true, ("A:1", "NC-1", TT.NegativeControlSampleType, "APS-1"), ("B:1", "S1", TT.SampleSampleType, "APS-1"));
         }
     }
 }

@@ -5,19 +5,13 @@ using System.Threading.Tasks;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
-using Ident.ObjectModel.DataTypes;
-using Ident.ObjectModel.Persistence;
-using Ident.ObjectModel.Profiles.Assay;
 using Ident.Setup.Resources;
-using Ident.Setup.Services;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Security;
-using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
 using TT = Ident.Setup.Services.WorklistImportExport.TalriTro.TalriTro;
@@ -34,26 +28,8 @@ namespace Ident.Setup.Tests
 
         public TalriTroImportTests()
         {
-            HostStandIns.Register(this.container);
-            this.container.RegisterType<IAssayProfileCompatibilityService, AssayProfileCompatibilityService>();
-            this.container.RegisterType<IBarcodeValidationService, BarcodeValidationService>();
-            this.container.RegisterType<ITalriTroImportService, TalriTroImportService>();
-            this.container.RegisterType<IRunProfileCompatibilityCheckService, RunProfileCompatibilityCheckService>(new ContainerControlledLifetimeManager());
+            TalriTroFiles.RegisterImport(this.container, null);
             this.mode = this.container.Resolve<ISessionController>().CurrentSession.Mode;
-            this.container.Resolve<InMemoryDatabase>().RotorTypes.Add(new RotorType("4-Tube Rotor", 4));
-            var profile = new AssayProfile { Name = "AssayT", ShortName = "T", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = this.mode, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
-            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
-            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
-            foreach (var sampleProfile in profile.SampleProfiles)
-            {
-                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
-            }
-
-            profile.RotorTypeNames.Add("4-Tube Rotor");
-            profile.ReactionVolumes.Add(25);
-            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = "1234567" });
-            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = "APS-1", IsRalsatraOriginal = true, MajorVersion = 1 });
-            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
         }
 
         public void Dispose()
@@ -109,22 +85,9 @@ namespace Ident.Setup.Tests
             Assert.Equal(new RalsatraMessage(expected, arguments).ToString(), args.PlateErrorMessages["A1"].Single().ToString());
         }
 
-        /// <summary>Writes a signed TalriTro result file with one plate in slot A1: (position, sample id, sample type, assay parameter set) per assay point.</summary>
         private string Write(int batchId, params (string Position, string Id, string Type, string Aps)[] points)
         {
-            var path = Path.Combine(this.folder, "batch" + batchId + ".xml");
-            File.WriteAllText(path,
-                "<BatchTrack><Instrument>QS-1</Instrument><SoftwareVersion>1.0.0</SoftwareVersion><BatchID>" + batchId + "</BatchID>" +
-                "<StartOfRun>20250102 10:20:30.000</StartOfRun>" +
-                "<OutputPlateTrack><SlotName>A1</SlotName><PlateID>P1</PlateID><NumberOfWells>96</NumberOfWells><NumberOfRows>8</NumberOfRows>" +
-                string.Concat(points.Select(p => "<AssayPointTrack><OutputPosition>" + p.Position + "</OutputPosition><SampleID>" + p.Id + "</SampleID><SampleType>" + p.Type +
-                    "</SampleType><AssayParameterSetName>" + p.Aps + "</AssayParameterSetName><AssayPointState>" + Messages.TalriTroValidAssayPoint_msg + "</AssayPointState></AssayPointTrack>")) +
-                "</OutputPlateTrack>" +
-                string.Concat(points.Select(p => p.Aps).Distinct().Select(aps => "<AssayInfoTrack><AssayParameterSetName>" + aps + "</AssayParameterSetName><AssayParameterSetAuthentic>true</AssayParameterSetAuthentic>" +
-                    "<ProductCode>1234567</ProductCode><LotNumber>1234567</LotNumber><ExpiryDate>" + this.kitExpiry + "</ExpiryDate><MajorVersion>1</MajorVersion></AssayInfoTrack>")) +
-                "</BatchTrack>");
-            new TalritroSignerService().Sign(path);
-            return path;
+            return TalriTroFiles.Write(Path.Combine(this.folder, "batch" + batchId + ".xml"), batchId, this.kitExpiry, false, points);
         }
 
         private TalriTroImportCompletedArgs Import(string path)
