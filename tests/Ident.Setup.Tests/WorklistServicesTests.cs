@@ -186,8 +186,7 @@ namespace Ident.Setup.Tests
 
             Assert.Empty(controller.ValidateExperimentName("Run 1"));
             Assert.Equal(Text(ErrorMessages.MessageKeys.RunCheckExperimentNameIsEmpty_msg), Assert.Single(controller.ValidateExperimentName(" ")).Message);
-            Assert.Contains("'/'", Assert.Single(controller.ValidateExperimentName("Run/1")).Message);
-            Assert.Equal(Text(ErrorMessages.MessageKeys.RunCheckExperimentNameIsNotValid_msg), Assert.Single(controller.ValidateExperimentName(new string('r', 81))).Message);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.RunCheckExperimentNameIsNotValid_msg), Assert.Single(controller.ValidateExperimentName("Run/1")).Message);
         }
     }
 }

@@ -29,8 +29,6 @@ namespace Ident.Setup.Services
     /// </summary>
     public class SetupRunController : ServiceBase, ISetupRunController
     {
-        private const int ExperimentNameMaxLength = 80;
-
         private readonly IUnityContainer _container;
         private readonly IEventAggregator _eventAggregator;
         private readonly IRalsatraLoggerFacade _logger;
@@ -128,13 +126,7 @@ namespace Ident.Setup.Services
             {
                 _container.Resolve<IObjectNameValidationService>().Validate(name, ObjectName.Experiment);
             }
-            catch (RalsatraException ex)
-            {
-                validationResults.AddResult(CreateExperimentNameValidationResult(ex.MessageWrapper));
-                return validationResults;
-            }
-
-            if (name.Length > ExperimentNameMaxLength)
+            catch (RalsatraException)
             {
                 validationResults.AddResult(CreateExperimentNameValidationResult(new RalsatraMessage(EP.RunCheckExperimentNameIsNotValid_msg)));
             }
