@@ -30,8 +30,6 @@ namespace Ident.Setup.Services
     public class SetupRunController : ServiceBase, ISetupRunController
     {
         private readonly IUnityContainer _container;
-        private readonly IEventAggregator _eventAggregator;
-        private readonly IRalsatraLoggerFacade _logger;
         private readonly List<WorklistAssaySummaryTO> _worklistAssaysSummary = new List<WorklistAssaySummaryTO>();
         private readonly List<int> _allowedOpticalConfigurationIds = new List<int>();
         private string _experimentName;
@@ -42,8 +40,6 @@ namespace Ident.Setup.Services
             : base(eventAggregator, logger)
         {
             _container = container;
-            _eventAggregator = eventAggregator;
-            _logger = logger;
         }
 
         public WorklistTO CurrentWorklist { get; private set; }
@@ -176,7 +172,7 @@ namespace Ident.Setup.Services
             catch (Exception ex)
             {
                 // the run check waits for ProcessStartedEvent or StartRunFailedEvent
-                _eventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
+                EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
             }
         }
 
