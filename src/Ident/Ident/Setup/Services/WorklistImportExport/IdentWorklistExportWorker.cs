@@ -38,7 +38,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         public override void DoWork(object data)
         {
             Tuple<int, string> exportArgs = data as Tuple<int, string>;
-            if (exportArgs == null || string.IsNullOrWhiteSpace(exportArgs.Item2))
+            if (exportArgs == null)
             {
                 SendCompletedEvent(CreateExceptionArguments(new ArgumentNullException(nameof(data))));
                 return;
