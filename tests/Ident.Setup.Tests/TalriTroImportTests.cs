@@ -1,16 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using Ident.Setup.Resources;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
-using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Unity;
-using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
@@ -92,14 +89,7 @@ namespace Ident.Setup.Tests
 
         private TalriTroImportCompletedArgs Import(string path)
         {
-            var handle = new ServiceHandle();
-            var done = new TaskCompletionSource<TalriTroImportCompletedArgs>();
-            var completed = this.container.Resolve<IEventAggregator>().GetEvent<TalriTroImportCompletedEvent>();
-            var token = completed.Subscribe(a => { if (a.Handle == handle) { done.TrySetResult(a); } }, ThreadOption.PublisherThread, true);
-            this.container.Resolve<ITalriTroImportService>().ImportTalriTroAsync(handle, Tuple.Create(path, "Operator", this.mode));
-            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "TalriTroImportCompletedEvent not published");
-            completed.Unsubscribe(token);
-            return done.Task.Result;
+            return AsyncServiceCalls.Completed<TalriTroImportCompletedEvent, TalriTroImportCompletedArgs>(this.container, h => this.container.Resolve<ITalriTroImportService>().ImportTalriTroAsync(h, Tuple.Create(path, "Operator", this.mode)));
         }
     }
 }

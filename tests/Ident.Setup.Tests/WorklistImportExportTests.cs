@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
@@ -15,10 +14,7 @@ using Ident.Setup.Services.TalriTroSPImport;
 using Ident.Setup.Services.TalriTroSPImport.Events;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
-using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Practices.Unity;
-using Ralsatra.ApplicationFramework.Foundation.AsyncServices;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Services;
 using Xunit;
@@ -88,7 +84,7 @@ namespace Ident.Setup.Tests
             repository.SaveOrUpdate(worklist);
             var path = Path.Combine(this.folder, "w.iwl");
 
-            var exported = this.Run<IdentWorklistExportCompletedEvent, IdentWorklistExportCompletedArgs>(h => this.container.Resolve<IIdentWorklistExportService>().ExportIdentWorklistAsync(h, worklist.Id, path));
+            var exported = AsyncServiceCalls.Completed<IdentWorklistExportCompletedEvent, IdentWorklistExportCompletedArgs>(this.container, h => this.container.Resolve<IIdentWorklistExportService>().ExportIdentWorklistAsync(h, worklist.Id, path));
             Assert.True(exported.Success);
             File.WriteAllText(path, File.ReadAllText(path).Replace("<Name>W1</Name>", "<Name>W2</Name>"));
             var imported = this.ImportIwl(path, false);
@@ -160,13 +156,13 @@ namespace Ident.Setup.Tests
 
         private LimsImportCompletedArgs ImportLims(string path)
         {
-            return this.Run<LimsImportCompletedEvent, LimsImportCompletedArgs>(h => this.container.Resolve<ILimsImportService>().ImportLimsAsync(h, Tuple.Create(path, "user", ApplicationModes.Closed)));
+            return AsyncServiceCalls.Completed<LimsImportCompletedEvent, LimsImportCompletedArgs>(this.container, h => this.container.Resolve<ILimsImportService>().ImportLimsAsync(h, Tuple.Create(path, "user", ApplicationModes.Closed)));
         }
 
         private IdentWorklistImportCompletedArgs ImportIwl(string path, bool replace)
         {
             var service = this.container.Resolve<IIdentWorklistImportService>();
-            return this.Run<IdentWorklistImportCompletedEvent, IdentWorklistImportCompletedArgs>(h =>
+            return AsyncServiceCalls.Completed<IdentWorklistImportCompletedEvent, IdentWorklistImportCompletedArgs>(this.container, h =>
             {
                 if (replace)
                 {
@@ -181,19 +177,7 @@ namespace Ident.Setup.Tests
 
         private TalriTroSPImportCompletedArgs ImportSp(string path)
         {
-            return this.Run<TalriTroSPImportCompletedEvent, TalriTroSPImportCompletedArgs>(h => this.container.Resolve<ITalriTroSPImportService>().ImportTalriTroSPAsync(h, new TalriTroSPImportPayload(path)));
-        }
-
-        private TArgs Run<TEvent, TArgs>(Action<ServiceHandle> start) where TEvent : AsyncServiceCompletedEvent<TArgs>, new() where TArgs : AsyncServiceCompletedArgs
-        {
-            var handle = new ServiceHandle();
-            var done = new TaskCompletionSource<TArgs>();
-            var completed = this.container.Resolve<IEventAggregator>().GetEvent<TEvent>();
-            var token = completed.Subscribe(a => { if (a.Handle == handle) { done.TrySetResult(a); } }, ThreadOption.PublisherThread, true);
-            start(handle);
-            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), typeof(TEvent).Name + " not published");
-            completed.Unsubscribe(token);
-            return done.Task.Result;
+            return AsyncServiceCalls.Completed<TalriTroSPImportCompletedEvent, TalriTroSPImportCompletedArgs>(this.container, h => this.container.Resolve<ITalriTroSPImportService>().ImportTalriTroSPAsync(h, new TalriTroSPImportPayload(path)));
         }
     }
 }
