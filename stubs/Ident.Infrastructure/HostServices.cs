@@ -315,16 +315,6 @@ namespace Ident.Infrastructure.HostServices
         }
 
         public IList<RgbColor> StandardColors { get; private set; }
-
-        public string PdfOwnerPassword
-        {
-            get { return "owner"; }
-        }
-
-        public string PdfUserPassword
-        {
-            get { return string.Empty; }
-        }
     }
 
     /// <summary>The database is full when it holds Capacity worklists.</summary>

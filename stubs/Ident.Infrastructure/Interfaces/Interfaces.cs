@@ -189,10 +189,6 @@ namespace Ident.Infrastructure.Interfaces
         int LimsImportVersion { get; }
 
         IList<RgbColor> StandardColors { get; }
-
-        string PdfOwnerPassword { get; }
-
-        string PdfUserPassword { get; }
     }
 
     /// <summary>How full the database is.</summary>
