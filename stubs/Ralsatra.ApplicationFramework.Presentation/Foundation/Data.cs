@@ -1,10 +1,8 @@
 // Stand-in for the host framework's persistence layer (Ralsatra.ApplicationFramework.Foundation.Data): units of work and transactions.
-// The repositories behind them keep their objects in memory, so a change is visible at once; a transaction only records
-// whether it was committed.
+// The repositories behind them keep their objects in memory, so a change is visible at once and a commit has nothing to do.
 using System;
 using Ralsatra.ApplicationFramework.Internationalization;
 using System.Linq;
-using System.Threading;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Data
 {
@@ -25,81 +23,39 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
         IUnitOfWork Create();
     }
 
-    /// <summary>Creates units of work and counts what happened in them.</summary>
     public class UnitOfWorkFactory : IUnitOfWorkFactory
     {
-        private int created;
-        private int committed;
-
-        /// <summary>How many units of work were created.</summary>
-        public int CreatedCount
-        {
-            get { return this.created; }
-        }
-
-        /// <summary>How many transactions were committed.</summary>
-        public int CommittedCount
-        {
-            get { return this.committed; }
-        }
-
         public IUnitOfWork Create()
         {
-            Interlocked.Increment(ref this.created);
-            return new UnitOfWork(this);
-        }
-
-        internal void OnCommitted()
-        {
-            Interlocked.Increment(ref this.committed);
+            return new UnitOfWork();
         }
     }
 
     public class UnitOfWork : IUnitOfWork
     {
-        private readonly UnitOfWorkFactory factory;
-
-        public UnitOfWork(UnitOfWorkFactory factory)
-        {
-            this.factory = factory;
-        }
-
-        public bool IsDisposed { get; private set; }
+        private bool disposed;
 
         public IGenericTransaction StartTransaction()
         {
-            if (this.IsDisposed)
+            if (this.disposed)
             {
                 throw new ObjectDisposedException("UnitOfWork");
             }
 
-            return new GenericTransaction(this.factory);
+            return new GenericTransaction();
         }
 
         public void Dispose()
         {
-            this.IsDisposed = true;
+            this.disposed = true;
         }
     }
 
+    /// <summary>A transaction: the repositories' changes are already stored, so committing has nothing left to do.</summary>
     public class GenericTransaction : IGenericTransaction
     {
-        private readonly UnitOfWorkFactory factory;
-
-        public GenericTransaction(UnitOfWorkFactory factory)
-        {
-            this.factory = factory;
-        }
-
-        public bool IsCommitted { get; private set; }
-
         public void Commit()
         {
-            if (!this.IsCommitted)
-            {
-                this.IsCommitted = true;
-                this.factory.OnCommitted();
-            }
         }
 
         public void Dispose()
