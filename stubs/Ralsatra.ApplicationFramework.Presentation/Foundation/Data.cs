@@ -81,10 +81,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
     {
         public static bool IsPersistenceExceptionThrown { get; set; }
     }
-}
 
-namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
-{
     public static class ExceptionExtensions
     {
         /// <summary>True if the exception or one of its inner exceptions is a T.</summary>

@@ -443,10 +443,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
         }
     }
-}
 
-namespace Ralsatra.ApplicationFramework.Presentation.MVVM
-{
     /// <summary>Raises PropertyChanged for several properties of a view model in one statement.</summary>
     public sealed class BatchPropertyChangeHelper<T> where T : ViewModelBase
     {

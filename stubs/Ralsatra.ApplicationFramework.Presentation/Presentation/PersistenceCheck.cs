@@ -23,10 +23,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Events
     public class PersistenceCheckEvent : CompositePresentationEvent<PersistenceCheckEventArgs>
     {
     }
-}
 
-namespace Ralsatra.ApplicationFramework.Presentation.Events
-{
     /// <summary>Asks the host to show another environment (e.g. the running instrument's, named by its serial number).</summary>
     public class EnvironmentNavigationRequestEventArgs
     {
