@@ -1,6 +1,6 @@
 // Stand-in for the host framework's dialogs (Ralsatra.ApplicationFramework.Presentation.Dialogs, .Progress, .Files,
 // .Wizard): message boxes, the busy dialog, file dialogs and the wizard view-model bases. Plain stand-ins: nothing is
-// shown; a dialog answers with the result it was given (OK unless set otherwise) and records what it was asked.
+// shown; a message box answers OK, a file dialog Cancel.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,52 +29,27 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs
         MessageBoxResult ShowConfirmation(RalsatraMessageBase message, string caption);
     }
 
-    /// <summary>A message box: records each message it is asked to show and answers with <see cref="Result"/>.</summary>
+    /// <summary>A message box: shows nothing and answers OK.</summary>
     public class MessageDialogViewModel : IErrorDialogViewModel, IInformationDialogViewModel, IConfirmationDialogViewModel
     {
-        private readonly List<Tuple<string, RalsatraMessageBase>> shown = new List<Tuple<string, RalsatraMessageBase>>();
-
-        public MessageDialogViewModel()
-        {
-            this.Result = MessageBoxResult.OK;
-        }
-
-        public MessageBoxResult Result { get; set; }
-
-        /// <summary>The captions and messages shown so far.</summary>
-        public IList<Tuple<string, RalsatraMessageBase>> Shown
-        {
-            get { return this.shown; }
-        }
-
         public MessageBoxResult ShowError(RalsatraMessageBase message, string caption)
         {
-            return this.Show(message, caption);
+            return MessageBoxResult.OK;
         }
 
         public MessageBoxResult ShowError(RalsatraMessageBase message, string caption, bool showDetails)
         {
-            return this.Show(message, caption);
+            return MessageBoxResult.OK;
         }
 
         public MessageBoxResult ShowInformation(RalsatraMessageBase message, string caption)
         {
-            return this.Show(message, caption);
+            return MessageBoxResult.OK;
         }
 
         public MessageBoxResult ShowConfirmation(RalsatraMessageBase message, string caption)
         {
-            return this.Show(message, caption);
-        }
-
-        private MessageBoxResult Show(RalsatraMessageBase message, string caption)
-        {
-            lock (this.shown)
-            {
-                this.shown.Add(Tuple.Create(caption, message));
-            }
-
-            return this.Result;
+            return MessageBoxResult.OK;
         }
     }
 }
@@ -95,11 +70,8 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
     {
         public bool IsBusy { get; private set; }
 
-        public string Message { get; private set; }
-
         public void Show(string message)
         {
-            this.Message = message;
             this.IsBusy = true;
         }
 
@@ -126,22 +98,22 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Files
         MessageBoxResult ShowDialog(string title, string initialPath, string filter, string defaultFileName);
     }
 
-    /// <summary>A file dialog that "selects" the path it was given beforehand (<see cref="PathToSelect"/>).</summary>
+    /// <summary>A file dialog: shows nothing, selects no file and answers Cancel.</summary>
     public class FileDialogViewModel : IOpenFileDialogViewModel, ISaveFileDialogViewModel
     {
-        public string PathToSelect { get; set; }
-
-        public string SelectedPath { get; private set; }
+        public string SelectedPath
+        {
+            get { return null; }
+        }
 
         public MessageBoxResult ShowDialog(string title, string initialPath, string filter)
         {
-            this.SelectedPath = this.PathToSelect;
-            return string.IsNullOrEmpty(this.SelectedPath) ? MessageBoxResult.Cancel : MessageBoxResult.OK;
+            return MessageBoxResult.Cancel;
         }
 
         public MessageBoxResult ShowDialog(string title, string initialPath, string filter, string defaultFileName)
         {
-            return this.ShowDialog(title, initialPath, filter);
+            return MessageBoxResult.Cancel;
         }
     }
 }
