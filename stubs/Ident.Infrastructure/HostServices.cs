@@ -44,38 +44,19 @@ namespace Ident.Infrastructure.HostServices
         public UserInfo CurrentUser { get; private set; }
     }
 
-    /// <summary>The logged-in user: a user in the default mode with every permission, unless told otherwise.</summary>
+    /// <summary>The logged-in user: "Operator" in the Closed mode, with every permission.</summary>
     public class SessionController : ISessionController
     {
-        public static readonly ApplicationMode DefaultMode = ApplicationModes.Closed;
-
-        private readonly HashSet<object> deniedPermissions = new HashSet<object>();
-
         public SessionController()
         {
-            this.LogIn("Operator", DefaultMode);
+            this.CurrentSession = new Session(ApplicationModes.Closed, new UserInfo("Operator"));
         }
 
         public ISession CurrentSession { get; private set; }
 
-        public void LogIn(string userName, ApplicationMode mode)
-        {
-            this.CurrentSession = new Session(mode, new UserInfo(userName));
-        }
-
         public bool CurrentUserHasPermission(object permission)
         {
-            return !this.deniedPermissions.Contains(permission);
-        }
-
-        public void Deny(object permission)
-        {
-            this.deniedPermissions.Add(permission);
-        }
-
-        public void Grant(object permission)
-        {
-            this.deniedPermissions.Remove(permission);
+            return true;
         }
     }
 
