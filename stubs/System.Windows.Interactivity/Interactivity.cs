@@ -14,17 +14,7 @@ namespace System.Windows.Interactivity
             this.OnAttached();
         }
 
-        public void Detach()
-        {
-            this.OnDetaching();
-            this.AssociatedObject = null;
-        }
-
         protected virtual void OnAttached()
-        {
-        }
-
-        protected virtual void OnDetaching()
         {
         }
     }

@@ -104,15 +104,6 @@ namespace Xceed.Wpf.DataGrid
         {
             return this.ItemContainerGenerator.ContainerFromIndex(index);
         }
-
-        protected virtual void OnSelectionChanged(DataGridSelectionChangedEventArgs e)
-        {
-            var handler = this.SelectionChanged;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
-        }
     }
 
     public class DataGridContext
@@ -172,8 +163,6 @@ namespace Xceed.Wpf.DataGrid
         public int Index { get; internal set; }
 
         public int VisiblePosition { get; set; }
-
-        public DataTemplate CellContentTemplate { get; set; }
     }
 
     public class Column : ColumnBase

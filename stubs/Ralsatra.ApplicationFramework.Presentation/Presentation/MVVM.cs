@@ -209,12 +209,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             }
         }
 
-        /// <summary>Called by the view once it has been loaded.</summary>
-        public void ViewLoaded()
-        {
-            this.OnViewLoaded();
-        }
-
         protected virtual void OnPrepare()
         {
         }
@@ -424,12 +418,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         }
 
         protected IRalsatraLoggerFacade Logger { get; set; }
-
-        /// <summary>Asks the view to commit its pending edits (e.g. of a grid) to the view model.</summary>
-        public void CommitPendingChanges()
-        {
-            this.OnCommitPendingChanges();
-        }
 
         protected virtual void OnAddAllViewModelHandlers(IViewModel newViewModel)
         {
