@@ -209,12 +209,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             }
         }
 
-        /// <summary>Called by the view once it has been loaded.</summary>
-        public void ViewLoaded()
-        {
-            this.OnViewLoaded();
-        }
-
         protected virtual void OnPrepare()
         {
         }
@@ -425,12 +419,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         protected IRalsatraLoggerFacade Logger { get; set; }
 
-        /// <summary>Asks the view to commit its pending edits (e.g. of a grid) to the view model.</summary>
-        public void CommitPendingChanges()
-        {
-            this.OnCommitPendingChanges();
-        }
-
         protected virtual void OnAddAllViewModelHandlers(IViewModel newViewModel)
         {
         }
@@ -443,10 +431,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
         }
     }
-}
 
-namespace Ralsatra.ApplicationFramework.Presentation.MVVM
-{
     /// <summary>Raises PropertyChanged for several properties of a view model in one statement.</summary>
     public sealed class BatchPropertyChangeHelper<T> where T : ViewModelBase
     {
