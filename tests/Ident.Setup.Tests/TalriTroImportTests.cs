@@ -4,7 +4,10 @@ using System.Linq;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
+using Ident.ObjectModel.Profiles.Assay;
+using Ident.ObjectModel.Profiles.Assay.Run;
 using Ident.Setup.Resources;
+using Ident.Setup.Services;
 using Ident.Setup.Services.WorklistImportExport;
 using Ident.Setup.Services.WorklistImportExport.Events;
 using Microsoft.Practices.Unity;
@@ -71,6 +74,34 @@ namespace Ident.Setup.Tests
             var expired = this.Import(this.Write(6, ("A:1", "NC-1", TT.NegativeControlSampleType, "APS-1"), ("B:1", "S1", TT.SampleSampleType, "APS-1")));
             Assert.False(expired.PlateImportSuccessful.Single());
             Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_AssayKitInvalid_msg, "APS-1").ToString(), expired.PlateErrorMessages["A1"].First().ToString());
+        }
+
+        [Fact]
+        public void AnAssayJoinsAWorklistOnlyWithTheSameThermalProfileAndNotTwice()
+        {
+            var profiles = this.container.Resolve<IAssayProfileRepository>();
+            var onWorklist = profiles.GetAllActiveAssayProfilesByApplicationMode(this.mode).Single();
+            onWorklist.RunProfile = new RunProfile();
+            onWorklist.RunProfile.CyclingSteps.Add(new CyclingStep { Temperature = 95, HoldTimeSeconds = 10, Repeats = 40 });
+            AssayProfile Add(string name, int holdTime)
+            {
+                var profile = new AssayProfile { Name = name, Version = onWorklist.Version, ApplicationMode = this.mode, RunProfile = new RunProfile() };
+                profile.RotorTypeNames.Add("4-Tube Rotor");
+                profile.ReactionVolumes.Add(25);
+                profile.RunProfile.CyclingSteps.Add(new CyclingStep { Temperature = 95, HoldTimeSeconds = holdTime, Repeats = 40 });
+                profiles.SaveOrUpdate(profile);
+                return profile;
+            }
+
+            var same = Add("AssaySame", 10);
+            var other = Add("AssayOther", 15);
+            var check = this.container.Resolve<IAssayProfileCompatibilityService>();
+            var results = check.CheckCompatibility(new[] { onWorklist.AssayProfileKey }, new[] { same.AssayProfileKey, other.AssayProfileKey }, new[] { same.Id, other.Id }).ToList();
+
+            Assert.Empty(results[0]);
+            Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AssayCompatibility_ThermoProfilesNotMergable_msg, "AssayOther").ToString(), Assert.Single(results[1]).Message);
+            var again = check.CheckCompatibility(new[] { onWorklist.AssayProfileKey }, new[] { onWorklist.AssayProfileKey }, new[] { onWorklist.Id }).Single();
+            Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AssayCompatibility_AssayAlreadyPresent_msg, "AssayT").ToString(), Assert.Single(again).Message);
         }
 
         private void AssertRejected(string path, MessageKey expected, params object[] arguments)

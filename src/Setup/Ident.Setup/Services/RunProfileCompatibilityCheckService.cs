@@ -19,7 +19,7 @@ namespace Ident.Setup.Services
 
     /// <summary>
     /// Checks whether the run profiles of several assays can run together in one run, and merges them.
-    /// Run profiles merge when their cycling steps are the same and a channel used by several of them is set up alike.
+    /// Run profiles merge when their thermal profiles (cycling steps) are the same; the merged profile has the channels of all.
     /// </summary>
     public class RunProfileCompatibilityCheckService : ServiceBase, IRunProfileCompatibilityCheckService
     {
@@ -38,9 +38,7 @@ namespace Ident.Setup.Services
             if (newProfile == null || profiles.Count == 0)
                 return true;
 
-            var channels = profiles.SelectMany(p => p.ChannelSetups).ToList();
-            return profiles.All(p => p.CyclingSteps.SequenceEqual(newProfile.CyclingSteps)) &&
-                   newProfile.ChannelSetups.All(cs => channels.Where(c => c.Name == cs.Name).All(c => AreAlike(c, cs)));
+            return profiles.All(p => p.CyclingSteps.SequenceEqual(newProfile.CyclingSteps));
         }
 
         [Tag("ServiceCall")]
@@ -56,12 +54,6 @@ namespace Ident.Setup.Services
             }
 
             return merged;
-        }
-
-        private static bool AreAlike(ChannelSetup one, ChannelSetup other)
-        {
-            return one.Source == other.Source && one.SourceUnit == other.SourceUnit &&
-                   one.Detector == other.Detector && one.DetectorUnit == other.DetectorUnit;
         }
     }
 }
