@@ -1,7 +1,8 @@
-// The host's part of the start: creates the Unity container, registers the host's stand-ins, loads the Setup module,
-// runs the host's licence check and shows the Setup environment's view in a window. The environment opens the worklist
-// manager only when it is activated, which the licence gate allows only with a valid licence (the stand-in reports the
-// licence file missing).
+// The host's part of the start: creates the Unity container, registers the host's stand-ins, its dialogs and the UI
+// thread's dispatcher, loads the Setup module, runs the host's licence check and shows the Setup environment's view (made
+// when the environment is prepared) in a window. The environment opens the worklist manager in its region MainContent
+// only when it is activated, which the licence gate allows only with a valid licence (the stand-in reports the licence
+// file missing).
 using System;
 using System.Windows;
 using System.Windows.Interop;
@@ -11,6 +12,7 @@ using Ident.Infrastructure.HostServices;
 using Ident.Setup;
 using Ident.Setup.Dialogs;
 using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Presentation.Regions;
 using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
@@ -27,8 +29,10 @@ namespace Ident.Setup.Host
         [STAThread]
         public static void Main()
         {
+            var application = new Application();
             var container = new UnityContainer();
             HostStandIns.Register(container);
+            container.RegisterInstance<IDispatcher>(new UIThreadDispatcher());
             RegisterHostDialogs(container);
             ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
 
@@ -43,9 +47,7 @@ namespace Ident.Setup.Host
                 environment.Activate();
             }
 
-            var view = container.Resolve<SetupEnvironmentView>();
-            view.ViewModel = environment;
-            new Application().Run(new Window { Title = environment.DisplayName, Content = view, Width = 1024, Height = 768 });
+            application.Run(new Window { Title = environment.DisplayName, Content = ((ViewModelBase)environment).View, Width = 1024, Height = 768 });
         }
 
         private static void RegisterHostDialogs(IUnityContainer container)

@@ -1,6 +1,6 @@
 // Stand-in for the host application's UI helpers (Ident.Controls.*, Ident.Infrastructure.AttachedBehaviors,
-// Ident.Infrastructure.Utility): icons, converters, the grid selection behaviour and the grid copy utility.
-// Plain WPF stand-ins that only have to compile.
+// Ident.Infrastructure.Utility): icons (the report logo is a blank placeholder), converters, the grid selection
+// behaviour and the grid copy utility.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,9 +57,15 @@ namespace Ident.Controls.Icons
             get { return null; }
         }
 
+        /// <summary>The logo in the report's footer: a blank placeholder (the host's art is not here).</summary>
         public static ImageSource RalsatraSmallLogo
         {
-            get { return null; }
+            get
+            {
+                var logo = System.Windows.Media.Imaging.BitmapSource.Create(1, 1, 96, 96, PixelFormats.Bgra32, null, new byte[4], 4);
+                logo.Freeze();
+                return logo;
+            }
         }
     }
 }

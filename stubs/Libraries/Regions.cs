@@ -1,5 +1,16 @@
-// Stand-in for Prism 2 regions (Microsoft.Practices.Composite.Regions): named regions that hold views.
+// Stand-in for Prism 2 regions (Microsoft.Practices.Composite.Regions, Microsoft.Practices.Composite.Presentation.Regions):
+// named regions that hold views, one of them active, and the region hosts declared in XAML with the attached property
+// RegionManager.RegionName: a ContentControl shows its region's active view, a TabControl a tab per view.
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Media;
+using Microsoft.Practices.Composite.Regions;
 
 namespace Microsoft.Practices.Composite.Regions
 {
@@ -8,6 +19,11 @@ namespace Microsoft.Practices.Composite.Regions
         string Name { get; }
 
         IList<object> Views { get; }
+
+        object ActiveView { get; }
+
+        /// <summary>Raised when another view (or none) becomes the active one.</summary>
+        event EventHandler ActiveViewChanged;
 
         void Add(object view);
 
@@ -35,12 +51,15 @@ namespace Microsoft.Practices.Composite.Regions
     /// <summary>A region: a list of views, one of them active.</summary>
     public class Region : IRegion
     {
-        private readonly List<object> views = new List<object>();
+        private readonly ObservableCollection<object> views = new ObservableCollection<object>();
+        private object activeView;
 
         public Region(string name)
         {
             this.Name = name;
         }
+
+        public event EventHandler ActiveViewChanged;
 
         public string Name { get; private set; }
 
@@ -49,50 +68,97 @@ namespace Microsoft.Practices.Composite.Regions
             get { return this.views; }
         }
 
-        public object ActiveView { get; private set; }
+        public object ActiveView
+        {
+            get
+            {
+                return this.activeView;
+            }
+
+            private set
+            {
+                if (this.activeView != value)
+                {
+                    this.activeView = value;
+                    var handler = this.ActiveViewChanged;
+                    if (handler != null)
+                    {
+                        handler(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
 
         public void Add(object view)
         {
-            this.views.Add(view);
+            if (!this.views.Contains(view))
+            {
+                this.views.Add(view);
+            }
         }
 
         public void Remove(object view)
         {
-            this.views.Remove(view);
             if (this.ActiveView == view)
             {
                 this.ActiveView = null;
             }
+
+            this.views.Remove(view);
         }
 
         public void Activate(object view)
         {
+            this.Add(view);
             this.ActiveView = view;
         }
     }
 
+    /// <summary>The regions of a region manager; a region is created when it is first asked for, by its host or its first view.</summary>
     public class RegionCollection : IRegionCollection
     {
         private readonly Dictionary<string, IRegion> regions = new Dictionary<string, IRegion>();
 
         public IRegion this[string regionName]
         {
-            get { return this.regions[regionName]; }
+            get
+            {
+                lock (this.regions)
+                {
+                    IRegion region;
+                    if (!this.regions.TryGetValue(regionName, out region))
+                    {
+                        region = new Region(regionName);
+                        this.regions.Add(regionName, region);
+                    }
+
+                    return region;
+                }
+            }
         }
 
         public bool ContainsRegionWithName(string regionName)
         {
-            return this.regions.ContainsKey(regionName);
+            lock (this.regions)
+            {
+                return this.regions.ContainsKey(regionName);
+            }
         }
 
         public void Add(IRegion region)
         {
-            this.regions[region.Name] = region;
+            lock (this.regions)
+            {
+                this.regions[region.Name] = region;
+            }
         }
 
         public IEnumerator<IRegion> GetEnumerator()
         {
-            return this.regions.Values.GetEnumerator();
+            lock (this.regions)
+            {
+                return this.regions.Values.ToList().GetEnumerator();
+            }
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
@@ -100,9 +166,23 @@ namespace Microsoft.Practices.Composite.Regions
             return this.GetEnumerator();
         }
     }
+}
 
+namespace Microsoft.Practices.Composite.Presentation.Regions
+{
+    /// <summary>
+    /// A region manager, and the attached properties that declare a region host (RegionName) and the region manager of
+    /// an element and what it contains (RegionManager). A host joins its region once it is loaded: in the region manager
+    /// found on itself or the nearest element above it.
+    /// </summary>
     public class RegionManager : IRegionManager
     {
+        public static readonly DependencyProperty RegionNameProperty =
+            DependencyProperty.RegisterAttached("RegionName", typeof(string), typeof(RegionManager), new PropertyMetadata(null, OnRegionNameChanged));
+
+        public static readonly DependencyProperty RegionManagerProperty =
+            DependencyProperty.RegisterAttached("RegionManager", typeof(IRegionManager), typeof(RegionManager), new PropertyMetadata(null));
+
         private readonly RegionCollection regions = new RegionCollection();
 
         public IRegionCollection Regions
@@ -110,9 +190,112 @@ namespace Microsoft.Practices.Composite.Regions
             get { return this.regions; }
         }
 
+        public static string GetRegionName(DependencyObject element)
+        {
+            return (string)element.GetValue(RegionNameProperty);
+        }
+
+        public static void SetRegionName(DependencyObject element, string value)
+        {
+            element.SetValue(RegionNameProperty, value);
+        }
+
+        public static IRegionManager GetRegionManager(DependencyObject element)
+        {
+            return (IRegionManager)element.GetValue(RegionManagerProperty);
+        }
+
+        public static void SetRegionManager(DependencyObject element, IRegionManager value)
+        {
+            element.SetValue(RegionManagerProperty, value);
+        }
+
         public IRegionManager CreateRegionManager()
         {
             return new RegionManager();
+        }
+
+        private static void OnRegionNameChanged(DependencyObject element, DependencyPropertyChangedEventArgs e)
+        {
+            var host = element as FrameworkElement;
+            if (host != null)
+            {
+                host.Loaded += OnHostLoaded;
+            }
+        }
+
+        private static void OnHostLoaded(object sender, RoutedEventArgs e)
+        {
+            var host = (FrameworkElement)sender;
+            var regionManager = FindRegionManager(host);
+            if (regionManager == null)
+            {
+                return;
+            }
+
+            host.Loaded -= OnHostLoaded;
+            var region = regionManager.Regions[GetRegionName(host)];
+            if (host is TabControl)
+            {
+                ShowAsTabs((TabControl)host, region);
+            }
+            else if (host is ContentControl)
+            {
+                ShowActiveView((ContentControl)host, region);
+            }
+        }
+
+        private static IRegionManager FindRegionManager(DependencyObject element)
+        {
+            for (var current = element; current != null; current = LogicalTreeHelper.GetParent(current) ?? (current is Visual ? VisualTreeHelper.GetParent(current) : null))
+            {
+                var regionManager = GetRegionManager(current);
+                if (regionManager != null)
+                {
+                    return regionManager;
+                }
+            }
+
+            return null;
+        }
+
+        private static void ShowActiveView(ContentControl host, IRegion region)
+        {
+            Action show = () => host.Content = region.ActiveView;
+            region.ActiveViewChanged += (sender, e) => host.Dispatcher.Invoke(show);
+            show();
+        }
+
+        /// <summary>A tab per view (its header the view model's DisplayName); the selected tab's view is the active one.</summary>
+        private static void ShowAsTabs(TabControl host, IRegion region)
+        {
+            Action show = () =>
+            {
+                foreach (var tab in host.Items.Cast<TabItem>().Where(t => !region.Views.Contains(t.Content)).ToList())
+                {
+                    host.Items.Remove(tab);
+                }
+
+                foreach (var view in region.Views.Where(v => !host.Items.Cast<TabItem>().Any(t => t.Content == v)).ToList())
+                {
+                    var tab = new TabItem { Content = view };
+                    tab.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("DataContext.DisplayName") { Source = view });
+                    host.Items.Add(tab);
+                }
+
+                host.SelectedItem = host.Items.Cast<TabItem>().FirstOrDefault(t => t.Content == region.ActiveView);
+            };
+            ((INotifyCollectionChanged)region.Views).CollectionChanged += (sender, e) => host.Dispatcher.Invoke(show);
+            region.ActiveViewChanged += (sender, e) => host.Dispatcher.Invoke(show);
+            host.SelectionChanged += (sender, e) =>
+            {
+                var selected = host.SelectedItem as TabItem;
+                if (e.OriginalSource == host && selected != null)
+                {
+                    region.Activate(selected.Content);
+                }
+            };
+            show();
         }
     }
 }

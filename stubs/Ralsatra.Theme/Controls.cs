@@ -1,8 +1,10 @@
-// Stand-in for the host theme's controls (Ralsatra.Theme.Controls) used in the module's XAML: plain WPF controls that
-// only have to compile.
+// Stand-in for the host theme's controls (Ralsatra.Theme.Controls) used in the module's XAML: plain WPF controls; the
+// wizard shows a step marker per page and the current page's view.
+using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ralsatra.Theme.Controls
 {
@@ -11,13 +13,63 @@ namespace Ralsatra.Theme.Controls
     {
     }
 
-    /// <summary>A wizard: shows the current page and a step marker per page.</summary>
+    /// <summary>
+    /// A wizard: a step marker per page (its DataContext the page, its label the page's StepLabel, enabled by the page's
+    /// IsPageEnabled) above the current page's view.
+    /// </summary>
     public class Wizard : ContentControl
     {
+        public static readonly DependencyProperty PagesProperty =
+            DependencyProperty.Register("Pages", typeof(IEnumerable), typeof(Wizard), new PropertyMetadata(null, OnPagesChanged));
+
+        public static readonly DependencyProperty CurrentPageProperty =
+            DependencyProperty.Register("CurrentPage", typeof(object), typeof(Wizard), new PropertyMetadata(null, OnCurrentPageChanged));
+
+        private readonly ItemsControl stepMarkers = new ItemsControl();
+        private readonly ContentControl page = new ContentControl();
+
+        public Wizard()
+        {
+            var marker = new FrameworkElementFactory(typeof(StepMarker));
+            marker.SetBinding(ContentProperty, new Binding("StepLabel"));
+            marker.SetBinding(IsEnabledProperty, new Binding("IsPageEnabled"));
+            this.stepMarkers.ItemTemplate = new DataTemplate { VisualTree = marker };
+            var markerPanel = new FrameworkElementFactory(typeof(StackPanel));
+            markerPanel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            this.stepMarkers.ItemsPanel = new ItemsPanelTemplate(markerPanel);
+            var layout = new DockPanel();
+            DockPanel.SetDock(this.stepMarkers, Dock.Top);
+            layout.Children.Add(this.stepMarkers);
+            layout.Children.Add(this.page);
+            this.Content = layout;
+        }
+
+        public IEnumerable Pages
+        {
+            get { return (IEnumerable)this.GetValue(PagesProperty); }
+            set { this.SetValue(PagesProperty, value); }
+        }
+
+        public object CurrentPage
+        {
+            get { return this.GetValue(CurrentPageProperty); }
+            set { this.SetValue(CurrentPageProperty, value); }
+        }
+
+        private static void OnPagesChanged(DependencyObject wizard, DependencyPropertyChangedEventArgs e)
+        {
+            ((Wizard)wizard).stepMarkers.ItemsSource = (IEnumerable)e.NewValue;
+        }
+
+        private static void OnCurrentPageChanged(DependencyObject wizard, DependencyPropertyChangedEventArgs e)
+        {
+            var page = e.NewValue as ViewModelBase;
+            ((Wizard)wizard).page.Content = page == null ? null : page.View;
+        }
     }
 
     /// <summary>The marker of one wizard step; clicking it moves to that step.</summary>
-    public class StepMarker : ButtonBase
+    public class StepMarker : Button
     {
     }
 

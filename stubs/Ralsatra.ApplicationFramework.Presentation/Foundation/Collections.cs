@@ -1,10 +1,12 @@
-// Stand-in for the host framework's observable collections and its AddRange extension of collections.
+// Stand-in for the host framework's observable collections and its AddRange extension of collections. The collections
+// change on the UI thread (UIThread), so that lists filled by tasks and workers reach the views bound to them.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
 {
@@ -32,35 +34,71 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
 
         public void AddRange(IEnumerable<T> items)
         {
-            foreach (var item in items.ToList())
+            var added = items.ToList();
+            UIThread.Invoke(() =>
             {
-                this.Items.Add(item);
-            }
+                foreach (var item in added)
+                {
+                    this.Items.Add(item);
+                }
 
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            });
         }
 
         public void RemoveRange(IEnumerable<T> items)
         {
-            foreach (var item in items.ToList())
+            var removed = items.ToList();
+            UIThread.Invoke(() =>
             {
-                this.Items.Remove(item);
-            }
+                foreach (var item in removed)
+                {
+                    this.Items.Remove(item);
+                }
 
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            });
         }
 
         public void Sort(Comparison<T> comparison)
         {
-            var sorted = this.Items.ToList();
-            sorted.Sort(comparison);
-            this.Items.Clear();
-            foreach (var item in sorted)
+            UIThread.Invoke(() =>
             {
-                this.Items.Add(item);
-            }
+                var sorted = this.Items.ToList();
+                sorted.Sort(comparison);
+                this.Items.Clear();
+                foreach (var item in sorted)
+                {
+                    this.Items.Add(item);
+                }
 
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            });
+        }
+
+        protected override void InsertItem(int index, T item)
+        {
+            UIThread.Invoke(() => base.InsertItem(index, item));
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            UIThread.Invoke(() => base.SetItem(index, item));
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            UIThread.Invoke(() => base.RemoveItem(index));
+        }
+
+        protected override void MoveItem(int oldIndex, int newIndex)
+        {
+            UIThread.Invoke(() => base.MoveItem(oldIndex, newIndex));
+        }
+
+        protected override void ClearItems()
+        {
+            UIThread.Invoke(() => base.ClearItems());
         }
     }
 

@@ -1,4 +1,5 @@
 // Stand-in for the host framework's wrappers of the dispatcher and the clock (Ralsatra.ApplicationFramework.Foundation.Utility[.Wrappers]).
+// The host registers the UI thread's dispatcher; without one (the tests), delegates run on the calling thread.
 using System;
 
 namespace Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers
@@ -22,6 +23,47 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers
         public void Invoke(Delegate method, params object[] args)
         {
             method.DynamicInvoke(args);
+        }
+    }
+
+    /// <summary>The dispatcher of the WPF UI thread it is created on; the framework's lists, commands and views change on it.</summary>
+    public class UIThreadDispatcher : IDispatcher
+    {
+        private readonly System.Windows.Threading.Dispatcher dispatcher;
+
+        public UIThreadDispatcher()
+        {
+            this.dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+            UIThread.Dispatcher = this;
+        }
+
+        public void BeginInvoke(Delegate method, params object[] args)
+        {
+            this.dispatcher.BeginInvoke(method, args);
+        }
+
+        public void Invoke(Delegate method, params object[] args)
+        {
+            this.dispatcher.Invoke(method, args);
+        }
+    }
+
+    /// <summary>Runs a change on the UI thread once the host has created its dispatcher, else on the calling thread.</summary>
+    public static class UIThread
+    {
+        public static IDispatcher Dispatcher { get; internal set; }
+
+        public static void Invoke(Action action)
+        {
+            var current = Dispatcher;
+            if (current == null)
+            {
+                action();
+            }
+            else
+            {
+                current.Invoke(action);
+            }
         }
     }
 }

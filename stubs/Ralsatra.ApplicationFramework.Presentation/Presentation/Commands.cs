@@ -1,7 +1,9 @@
 // Stand-in for the host framework's commands (Ralsatra.ApplicationFramework.Presentation.Commands): ICommand
-// implementations that call the view model's execute and can-execute methods. Plain classes (ICommand lives in System.dll).
+// implementations that call the view model's execute and can-execute methods. Plain classes (ICommand lives in System.dll);
+// CanExecuteChanged is raised on the UI thread (UIThread), where the controls bound to a command listen.
 using System;
 using System.Windows.Input;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 
 namespace Ralsatra.ApplicationFramework.Presentation.Commands
 {
@@ -49,7 +51,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Commands
             var handler = this.CanExecuteChanged;
             if (handler != null)
             {
-                handler(this, EventArgs.Empty);
+                UIThread.Invoke(() => handler(this, EventArgs.Empty));
             }
         }
 

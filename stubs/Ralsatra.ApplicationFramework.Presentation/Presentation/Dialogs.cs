@@ -1,11 +1,12 @@
 // Stand-in for the host framework's dialogs (Ralsatra.ApplicationFramework.Presentation.Dialogs, .Progress, .Files,
-// .Wizard): message boxes, the busy dialog, file dialogs and the wizard view-model bases. Plain stand-ins: nothing is
-// shown; a message box answers OK, a file dialog Cancel.
+// .Wizard): message boxes (WPF's MessageBox), the busy dialog, file dialogs (Microsoft.Win32's) and the wizard view-model
+// bases. The host registers the dialogs; they are shown on the UI thread, owned by the application's main window.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation.Commands;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
@@ -29,27 +30,39 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs
         MessageBoxResult ShowConfirmation(RalsatraMessageBase message, string caption);
     }
 
-    /// <summary>A message box: shows nothing and answers OK.</summary>
+    /// <summary>A message box with the message's text and the caption: an error or information is acknowledged (OK), a confirmation answered OK or Cancel.</summary>
     public class MessageDialogViewModel : IErrorDialogViewModel, IInformationDialogViewModel, IConfirmationDialogViewModel
     {
         public MessageBoxResult ShowError(RalsatraMessageBase message, string caption)
         {
-            return MessageBoxResult.OK;
+            return Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         public MessageBoxResult ShowError(RalsatraMessageBase message, string caption, bool showDetails)
         {
-            return MessageBoxResult.OK;
+            return Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         public MessageBoxResult ShowInformation(RalsatraMessageBase message, string caption)
         {
-            return MessageBoxResult.OK;
+            return Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         public MessageBoxResult ShowConfirmation(RalsatraMessageBase message, string caption)
         {
-            return MessageBoxResult.OK;
+            return Show(message, caption, MessageBoxButton.OKCancel, MessageBoxImage.Question);
+        }
+
+        private static MessageBoxResult Show(RalsatraMessageBase message, string caption, MessageBoxButton buttons, MessageBoxImage image)
+        {
+            var result = MessageBoxResult.None;
+            UIThread.Invoke(() =>
+            {
+                var owner = Application.Current == null ? null : Application.Current.MainWindow;
+                var text = message == null ? string.Empty : message.ToStringUI();
+                result = owner != null && owner.IsVisible ? MessageBox.Show(owner, text, caption, buttons, image) : MessageBox.Show(text, caption, buttons, image);
+            });
+            return result;
         }
     }
 }
@@ -98,22 +111,37 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Files
         MessageBoxResult ShowDialog(string title, string initialPath, string filter, string defaultFileName);
     }
 
-    /// <summary>A file dialog: shows nothing, selects no file and answers Cancel.</summary>
+    /// <summary>
+    /// A file dialog (Microsoft.Win32's) with the title, initial folder and filter (a filter that names only the kind of
+    /// file lists all files): OK with the chosen SelectedPath, else Cancel.
+    /// </summary>
     public class FileDialogViewModel : IOpenFileDialogViewModel, ISaveFileDialogViewModel
     {
-        public string SelectedPath
-        {
-            get { return null; }
-        }
+        public string SelectedPath { get; private set; }
 
         public MessageBoxResult ShowDialog(string title, string initialPath, string filter)
         {
-            return MessageBoxResult.Cancel;
+            return this.Show(new Microsoft.Win32.OpenFileDialog(), title, initialPath, filter);
         }
 
         public MessageBoxResult ShowDialog(string title, string initialPath, string filter, string defaultFileName)
         {
-            return MessageBoxResult.Cancel;
+            return this.Show(new Microsoft.Win32.SaveFileDialog { FileName = defaultFileName }, title, initialPath, filter);
+        }
+
+        private MessageBoxResult Show(Microsoft.Win32.FileDialog dialog, string title, string initialPath, string filter)
+        {
+            dialog.Title = title;
+            dialog.InitialDirectory = initialPath;
+            dialog.Filter = filter == null || filter.Contains("|") ? filter : filter + "|*.*";
+            var chosen = false;
+            UIThread.Invoke(() =>
+            {
+                var owner = Application.Current == null ? null : Application.Current.MainWindow;
+                chosen = (owner != null && owner.IsVisible ? dialog.ShowDialog(owner) : dialog.ShowDialog()) == true;
+            });
+            this.SelectedPath = chosen ? dialog.FileName : null;
+            return chosen ? MessageBoxResult.OK : MessageBoxResult.Cancel;
         }
     }
 }
@@ -203,7 +231,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
         }
     }
 
-    /// <summary>A wizard: a list of pages, one of them current.</summary>
+    /// <summary>A wizard: a list of pages, one of them current; the current page is active while the wizard is.</summary>
     public abstract class WizardViewModelBase : ViewModelBase
     {
         private readonly List<IWizardPageViewModel> pages = new List<IWizardPageViewModel>();
@@ -239,6 +267,25 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
             }
         }
 
+        protected override void OnActivate()
+        {
+            base.OnActivate();
+            if (this.currentPage != null && this.currentPage.CanActivate)
+            {
+                this.currentPage.Activate();
+            }
+        }
+
+        protected override void OnDeactivate()
+        {
+            if (this.currentPage != null)
+            {
+                this.currentPage.Deactivate();
+            }
+
+            base.OnDeactivate();
+        }
+
         protected void AddPage(IWizardPageViewModel page)
         {
             this.pages.Add(page);
@@ -268,7 +315,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
         }
     }
 
-    /// <summary>A wizard whose pages are registered once, when it is prepared.</summary>
+    /// <summary>A wizard whose pages are registered once, when it is prepared; their views are shown inside the wizard's view.</summary>
     public abstract class FixedWizardViewModelBase : WizardViewModelBase
     {
         protected FixedWizardViewModelBase(IUnityContainer container)
@@ -282,7 +329,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
             this.OnRegisterFixedPageViewModels();
             foreach (var page in this.Pages)
             {
-                page.Prepare(this.ScopedRegionManager, this.RegionName);
+                page.Prepare(this.ScopedRegionManager, null);
             }
         }
 

@@ -1,6 +1,9 @@
 // Stand-in for the host framework's MVVM layer (Ralsatra.ApplicationFramework.Presentation.MVVM): the view-model life
 // cycle (prepare, activate, deactivate, release, dispose), modal dialogs, tab controllers and the WPF view base.
-// The view-model bases are plain classes; only MitavikViewBase is a WPF control.
+// Preparing a view model creates the view associated with its type (InjectAssociatedViewType) and adds it to the region
+// it is prepared in; activating it makes the view the region's active view; releasing it takes the view out. A modal
+// dialog shows its view in a modal window; a tab controller shows its child view models as tabs.
+// The view-model bases are plain classes (no view is associated in the tests); MitavikViewBase is a WPF control.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,6 +17,7 @@ using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.Utility;
 
 namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 {
@@ -59,12 +63,13 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         void Release();
     }
 
-    /// <summary>Base of the view models: property change notification and the life cycle; the view is not created here.</summary>
+    /// <summary>Base of the view models: property change notification and the life cycle of the view model and its view.</summary>
     public abstract class ViewModelBase : IViewModel
     {
         private string displayName;
         private ViewModelState state;
         private bool disposed;
+        private IRegion region;
 
         protected ViewModelBase(IUnityContainer container)
         {
@@ -120,7 +125,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             get { return this.State == ViewModelState.Active; }
         }
 
-        /// <summary>Whether the view model has been prepared (it has left the Created state).</summary>
+        /// <summary>Whether the view model is being or has been prepared (it has left the Created state).</summary>
         public bool IsCreated
         {
             get { return this.State != ViewModelState.Created; }
@@ -158,6 +163,9 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         public string RegionName { get; private set; }
 
+        /// <summary>The view that shows the view model, created when it is first prepared; null when no view type is associated.</summary>
+        public object View { get; private set; }
+
         public void Prepare(IRegionManager regionManager, string regionName)
         {
             this.Prepare(regionManager, regionName, false);
@@ -165,8 +173,16 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         public void Prepare(IRegionManager regionManager, string regionName, bool createScopedRegionManager)
         {
+            this.State = ViewModelState.Loading;
             this.ScopedRegionManager = createScopedRegionManager && regionManager != null ? regionManager.CreateRegionManager() : regionManager;
             this.RegionName = regionName;
+            this.View = ViewAssociations.GetView(this.Container, this, this.View);
+            this.region = this.View != null && regionManager != null && regionName != null ? regionManager.Regions[regionName] : null;
+            if (this.region != null)
+            {
+                this.region.Add(this.View);
+            }
+
             this.OnPrepare();
             this.State = ViewModelState.Prepared;
         }
@@ -174,6 +190,11 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         public void Activate()
         {
             this.State = ViewModelState.Active;
+            if (this.region != null)
+            {
+                this.region.Activate(this.View);
+            }
+
             this.OnActivate();
             this.ReevaluateCommandsCanExecute();
         }
@@ -191,6 +212,12 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
             this.Deactivate();
             this.OnRelease();
+            if (this.region != null)
+            {
+                this.region.Remove(this.View);
+                this.region = null;
+            }
+
             this.State = ViewModelState.Released;
         }
 
@@ -231,6 +258,11 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         protected virtual void OnViewLoaded()
         {
+        }
+
+        internal void RaiseViewLoaded()
+        {
+            this.OnViewLoaded();
         }
 
         /// <summary>Re-evaluates the commands' CanExecute; derived view models raise their commands' CanExecuteChanged.</summary>
@@ -285,7 +317,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         }
     }
 
-    /// <summary>A view model shown as a modal dialog; here ShowModal activates it and returns the result it was closed with.</summary>
+    /// <summary>A view model shown as a modal dialog: ShowModal shows its view in a modal window and returns the result it was closed with.</summary>
     public abstract class ModalDialogViewModelBase : ViewModelBase
     {
         private MessageBoxResult result = MessageBoxResult.None;
@@ -313,13 +345,26 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             }
 
             this.Activate();
+            if (this.View != null)
+            {
+                UIThread.Invoke(() => ViewPresenter.ShowModal(this));
+            }
+
             return this.result;
         }
 
         public void Close()
         {
             this.Deactivate();
+            var window = this.Window;
+            if (window != null)
+            {
+                UIThread.Invoke(() => ViewPresenter.Close(window));
+            }
         }
+
+        /// <summary>The modal window the dialog is shown in (null while it is not shown).</summary>
+        internal object Window { get; set; }
 
         protected virtual void OnCloseCommandExecute(MessageBoxResult result)
         {
@@ -338,7 +383,10 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         }
     }
 
-    /// <summary>A view model that shows child view models as tabs, grouped by tab region name.</summary>
+    /// <summary>
+    /// A view model that shows child view models as tabs, grouped by tab region name: when it is activated, its children
+    /// are prepared into their tab region; the selected tab's view model is the active one.
+    /// </summary>
     public abstract class TabControllerViewModelBase : ViewModelBase
     {
         private readonly Dictionary<string, List<IViewModel>> children = new Dictionary<string, List<IViewModel>>();
@@ -355,6 +403,28 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             this.RegisterChildViewModels();
         }
 
+        protected override void OnActivate()
+        {
+            base.OnActivate();
+            foreach (var tab in this.children)
+            {
+                foreach (var viewModel in tab.Value.Where(v => v.CanPrepare))
+                {
+                    viewModel.Prepare(this.ScopedRegionManager, tab.Key);
+                }
+            }
+        }
+
+        protected override void OnDeactivate()
+        {
+            foreach (var viewModel in this.active.Values.Where(v => v != null))
+            {
+                viewModel.Deactivate();
+            }
+
+            base.OnDeactivate();
+        }
+
         protected virtual void RegisterChildViewModels()
         {
         }
@@ -366,6 +436,10 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             {
                 list = new List<IViewModel>();
                 this.children.Add(tabName, list);
+                if (this.ScopedRegionManager != null)
+                {
+                    this.ScopedRegionManager.Regions[tabName].ActiveViewChanged += (sender, e) => this.OnTabSelected(tabName, ((IRegion)sender).ActiveView);
+                }
             }
 
             list.Add(viewModel);
@@ -385,7 +459,26 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         protected void SetActiveViewModel(string tabName, IViewModel viewModel)
         {
+            IViewModel previous = this.GetActiveViewModel(tabName);
             this.active[tabName] = viewModel;
+            if (previous != null && previous != viewModel)
+            {
+                previous.Deactivate();
+            }
+
+            if (viewModel != null && viewModel.CanActivate)
+            {
+                viewModel.Activate();
+            }
+        }
+
+        private void OnTabSelected(string tabName, object view)
+        {
+            var selected = this.GetAllRegisteredViewModels(tabName).OfType<ViewModelBase>().FirstOrDefault(v => v.View == view);
+            if (selected != null && this.IsActive)
+            {
+                this.SetActiveViewModel(tabName, selected);
+            }
         }
     }
 
@@ -429,6 +522,57 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
 
         protected virtual void OnCommitPendingChanges()
         {
+        }
+    }
+
+    /// <summary>Puts views on screen: a view shows its view model; a modal dialog's view is shown in a modal window.</summary>
+    internal static class ViewPresenter
+    {
+        /// <summary>Sets the view's view model (and its handler of the view's Loaded event) and the region manager of the regions it holds.</summary>
+        internal static object Show(object view, ViewModelBase viewModel)
+        {
+            var element = (MitavikViewBase)view;
+            if (element.ViewModel != viewModel)
+            {
+                element.ViewModel = viewModel;
+                element.Loaded += (sender, e) => viewModel.RaiseViewLoaded();
+            }
+
+            Microsoft.Practices.Composite.Presentation.Regions.RegionManager.SetRegionManager(element, viewModel.ScopedRegionManager);
+            return element;
+        }
+
+        /// <summary>Shows the dialog's view in a modal window owned by the application's main window, until it is closed.</summary>
+        internal static void ShowModal(ModalDialogViewModelBase dialog)
+        {
+            var window = new Window
+            {
+                Title = dialog.DisplayName,
+                Content = dialog.View,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ShowInTaskbar = false,
+                WindowStartupLocation = WindowStartupLocation.CenterScreen
+            };
+            var owner = Application.Current == null ? null : Application.Current.MainWindow;
+            if (owner != null && owner.IsVisible)
+            {
+                window.Owner = owner;
+                window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+
+            dialog.Window = window;
+            window.ShowDialog();
+            dialog.Window = null;
+            window.Content = null;
+            if (dialog.IsActive)
+            {
+                dialog.Deactivate();
+            }
+        }
+
+        internal static void Close(object window)
+        {
+            ((Window)window).Close();
         }
     }
 
