@@ -462,7 +462,7 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<IRalsatraLoggerFacade>(logger);
             container.RegisterInstance<IDispatcher>(new DirectDispatcher());
             container.RegisterInstance<IDateTime>(new SystemDateTime());
-            container.RegisterInstance<IUnitOfWorkFactory>(new UnitOfWorkFactory());
+            container.RegisterInstance<IUnitOfWorkFactory>(database);
             container.RegisterInstance<ISessionController>(session);
             container.RegisterInstance<IApplicationIdService>(applicationId);
             container.RegisterInstance<IWorklistRepository>(new WorklistRepository(database));

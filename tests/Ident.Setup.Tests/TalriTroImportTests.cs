@@ -83,6 +83,7 @@ namespace Ident.Setup.Tests
             var onWorklist = profiles.GetAllActiveAssayProfilesByApplicationMode(this.mode).Single();
             onWorklist.RunProfile = new RunProfile();
             onWorklist.RunProfile.CyclingSteps.Add(new CyclingStep { Temperature = 95, HoldTimeSeconds = 10, Repeats = 40 });
+            profiles.SaveOrUpdate(onWorklist);
             AssayProfile Add(string name, int holdTime)
             {
                 var profile = new AssayProfile { Name = name, Version = onWorklist.Version, ApplicationMode = this.mode, RunProfile = new RunProfile() };

@@ -1,9 +1,13 @@
-// Stand-in for the host's database and repositories: an in-memory database (one per application, registered as a
-// singleton) and the repositories over it, which really store, find and delete.
+// Stand-in for the host's database, its units of work and repositories: an in-memory database (one per application,
+// registered as a singleton and as the unit of work factory) and the repositories over it, which really store, find and delete.
 //
 // Conventions of this stand-in (the host's database decides them; the module relies on them):
-// - SaveOrUpdate gives an object without an id (0) the next id, and its assays and samples too; it stores the object
-//   itself (like a session's identity map: what a caller changes on a loaded object is the stored object).
+// - What a unit of work loads is its own deep copy; the same row loaded twice in it gives the same object (unless another
+//   unit of work has written the row in between). Outside any unit of work each call loads fresh copies.
+// - SaveOrUpdate stores a copy of the object at once (an object without an id (0) gets the next id first, and its assays
+//   and samples too); Delete removes the row at once; a committed transaction writes what the unit of work loaded back
+//   to the store (a row another unit of work has written since keeps that write). A unit of work that ends without them
+//   leaves the store as it was.
 // - Worklists "made by the automatic import" are those with Source QS (the TalriTro import's); all others are manual.
 // - GetManualWorklistsByStatus(Completed) returns the processed worklists (marked as finished, or run status Completed
 //   or Aborted); (Enabled) the unprocessed ones (all others); any other status the worklists with exactly that status.
@@ -11,8 +15,11 @@
 //   is Error, Aborted, RejectedCustomer, RejectedOperator or SelectedAssayProfileInvalid, and unclear if it is Warning,
 //   Haemolytic, Icteric, Lipemic, NoUpstreamResult or SelectedAssayProfileUnclear.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Ident.Infrastructure;
 using Ident.Infrastructure.Events;
 using Ident.Infrastructure.Interfaces;
@@ -22,12 +29,13 @@ using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.OverallApplicationVariables;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Worklists;
+using Ralsatra.ApplicationFramework.Foundation.Data;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 
 namespace Ident.ObjectModel.Persistence
 {
-    /// <summary>The host's database, in memory: its tables and the object locks.</summary>
-    public class InMemoryDatabase
+    /// <summary>The host's database, in memory: its tables, the object locks and the units of work over it.</summary>
+    public class InMemoryDatabase : IUnitOfWorkFactory
     {
         private readonly object sync = new object();
         private readonly List<ObjectLock> locks = new List<ObjectLock>();
@@ -46,6 +54,7 @@ namespace Ident.ObjectModel.Persistence
             };
             this.nextId = 4;
             this.TalriTroAutoImportErrors = new List<TalriTroAutoImportError>();
+            this.ApplicationVariables = new List<ApplicationVariables>();
         }
 
         /// <summary>Guards every access to the tables (repositories are used from worker threads).</summary>
@@ -62,7 +71,8 @@ namespace Ident.ObjectModel.Persistence
 
         public List<TalriTroAutoImportError> TalriTroAutoImportErrors { get; private set; }
 
-        public ApplicationVariables ApplicationVariables { get; set; }
+        /// <summary>One row at most.</summary>
+        public List<ApplicationVariables> ApplicationVariables { get; private set; }
 
         /// <summary>The database's clock (UTC).</summary>
         public DateTime Now
@@ -75,6 +85,64 @@ namespace Ident.ObjectModel.Persistence
             lock (this.sync)
             {
                 return this.nextId++;
+            }
+        }
+
+        public IUnitOfWork Create()
+        {
+            return new UnitOfWork(this);
+        }
+
+        /// <summary>The rows the predicate selects, as the caller gets them: in a unit of work its own copies, else fresh ones.</summary>
+        internal List<T> Load<T>(List<T> table, Func<T, bool> predicate) where T : class
+        {
+            lock (this.sync)
+            {
+                var unitOfWork = UnitOfWork.Current(this);
+                return table.Where(predicate).Select(row => unitOfWork == null ? ObjectCopy.Of(row) : (T)unitOfWork.Get(table, row)).ToList();
+            }
+        }
+
+        /// <summary>Stores a copy of the object in place of the row sameRow finds, or as a new row.</summary>
+        internal void Write<T>(List<T> table, T item, Predicate<T> sameRow) where T : class
+        {
+            lock (this.sync)
+            {
+                var index = table.FindIndex(sameRow);
+                var replaced = index < 0 ? null : table[index];
+                var row = ObjectCopy.Of(item);
+                if (index < 0)
+                {
+                    table.Add(row);
+                }
+                else
+                {
+                    table[index] = row;
+                }
+
+                var unitOfWork = UnitOfWork.Current(this);
+                if (unitOfWork != null)
+                {
+                    unitOfWork.Stored(table, replaced, row, item);
+                }
+            }
+        }
+
+        /// <summary>Removes the rows sameRow finds.</summary>
+        internal void Remove<T>(List<T> table, Predicate<T> sameRow) where T : class
+        {
+            lock (this.sync)
+            {
+                var unitOfWork = UnitOfWork.Current(this);
+                foreach (var row in table.FindAll(sameRow))
+                {
+                    if (unitOfWork != null)
+                    {
+                        unitOfWork.Stored(table, row, null, null);
+                    }
+                }
+
+                table.RemoveAll(sameRow);
             }
         }
 
@@ -204,6 +272,189 @@ namespace Ident.ObjectModel.Persistence
         }
     }
 
+    /// <summary>
+    /// A unit of work: a session with the database on the thread that opened it, until it is disposed (one opened inside
+    /// it is the current one until it is disposed). It holds its own copy of each row it loads or stores.
+    /// </summary>
+    internal class UnitOfWork : IUnitOfWork
+    {
+        [ThreadStatic]
+        private static UnitOfWork current;
+
+        private readonly InMemoryDatabase database;
+        private readonly UnitOfWork outer;
+        private readonly List<Held> held = new List<Held>();
+        private bool disposed;
+
+        public UnitOfWork(InMemoryDatabase database)
+        {
+            this.database = database;
+            this.outer = current;
+            current = this;
+        }
+
+        public IGenericTransaction StartTransaction()
+        {
+            if (this.disposed)
+            {
+                throw new ObjectDisposedException("UnitOfWork");
+            }
+
+            return new Transaction(this);
+        }
+
+        public void Dispose()
+        {
+            this.disposed = true;
+            if (current == this)
+            {
+                current = this.outer;
+            }
+        }
+
+        /// <summary>The unit of work open over the database on this thread, or null.</summary>
+        internal static UnitOfWork Current(InMemoryDatabase database)
+        {
+            return current != null && current.database == database ? current : null;
+        }
+
+        /// <summary>This unit of work's object for a stored row: the one it holds, else a new copy.</summary>
+        internal object Get(IList table, object row)
+        {
+            var entry = this.held.FirstOrDefault(h => h.Row == row);
+            if (entry == null)
+            {
+                entry = new Held { Table = table, Row = row, Item = ObjectCopy.Of(row) };
+                this.held.Add(entry);
+            }
+
+            return entry.Item;
+        }
+
+        /// <summary>The row replaced is now row, stored from item (both null: the row was removed).</summary>
+        internal void Stored(IList table, object replaced, object row, object item)
+        {
+            this.held.RemoveAll(h => h.Row == replaced || h.Item == item);
+            if (row != null)
+            {
+                this.held.Add(new Held { Table = table, Row = row, Item = item });
+            }
+        }
+
+        /// <summary>Writes each object held back to its row, unless another unit of work has written the row since.</summary>
+        private void Commit()
+        {
+            lock (this.database.SyncRoot)
+            {
+                foreach (var entry in this.held)
+                {
+                    var index = entry.Table.IndexOf(entry.Row);
+                    if (index >= 0)
+                    {
+                        entry.Row = ObjectCopy.Of(entry.Item);
+                        entry.Table[index] = entry.Row;
+                    }
+                }
+            }
+        }
+
+        private class Held
+        {
+            public IList Table;
+            public object Row;
+            public object Item;
+        }
+
+        private class Transaction : IGenericTransaction
+        {
+            private readonly UnitOfWork unitOfWork;
+
+            public Transaction(UnitOfWork unitOfWork)
+            {
+                this.unitOfWork = unitOfWork;
+            }
+
+            public void Commit()
+            {
+                this.unitOfWork.Commit();
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+    }
+
+    /// <summary>Deep copies of stored objects: every object of the graph is copied once; strings and values are shared, event handlers left out.</summary>
+    internal static class ObjectCopy
+    {
+        private static readonly MethodInfo ShallowCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        public static T Of<T>(T source) where T : class
+        {
+            return (T)Copy(source, new Dictionary<object, object>(new ByReference()));
+        }
+
+        private static object Copy(object source, Dictionary<object, object> copies)
+        {
+            if (source == null || source is Delegate)
+            {
+                return null;
+            }
+
+            var type = source.GetType();
+            if (type.IsValueType || source is string || source is Type)
+            {
+                return source;
+            }
+
+            object copy;
+            if (copies.TryGetValue(source, out copy))
+            {
+                return copy;
+            }
+
+            copy = ShallowCopy.Invoke(source, null);
+            copies.Add(source, copy);
+            var array = copy as Array;
+            if (array != null)
+            {
+                for (var i = 0; !type.GetElementType().IsValueType && i < array.Length; i++)
+                {
+                    array.SetValue(Copy(array.GetValue(i), copies), i);
+                }
+
+                return copy;
+            }
+
+            for (; type != null; type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!field.FieldType.IsValueType)
+                    {
+                        field.SetValue(copy, Copy(field.GetValue(source), copies));
+                    }
+                }
+            }
+
+            return copy;
+        }
+
+        private sealed class ByReference : IEqualityComparer<object>
+        {
+            bool IEqualityComparer<object>.Equals(object x, object y)
+            {
+                return ReferenceEquals(x, y);
+            }
+
+            public int GetHashCode(object obj)
+            {
+                return RuntimeHelpers.GetHashCode(obj);
+            }
+        }
+    }
+
     public class WorklistRepository : IWorklistRepository
     {
         private static readonly UpstreamStatus[] InvalidStatuses =
@@ -276,13 +527,13 @@ namespace Ident.ObjectModel.Persistence
 
         public IList<ObjectLock> GetLockedWorklists(ApplicationMode mode)
         {
-            var ids = new HashSet<int>(this.Query(w => w.ApplicationMode == mode).Select(w => w.Id));
+            var ids = new HashSet<int>(this.Rows(w => w.ApplicationMode == mode).Select(w => w.Id));
             return this.database.GetLocks(InfrastructureConstants.LIMS_LOCK_GROUP).Where(l => ids.Contains(l.ObjectId)).ToList();
         }
 
         public IList<WorklistSampleAndTubeSummaryTO> GetAllWorklistsSampleAndTubeSummary(ApplicationMode mode)
         {
-            return this.Query(w => w.ApplicationMode == mode).Select(w =>
+            return this.Rows(w => w.ApplicationMode == mode).Select(w =>
             {
                 var samples = w.WorklistAssays.SelectMany(a => a.WorklistSamples)
                     .Where(s => s.SampleType != SampleType.Control && s.SampleType != SampleType.EmptyTube).ToList();
@@ -323,15 +574,7 @@ namespace Ident.ObjectModel.Persistence
                     }
                 }
 
-                var stored = this.database.Worklists.FindIndex(w => w.Id == worklist.Id);
-                if (stored < 0)
-                {
-                    this.database.Worklists.Add(worklist);
-                }
-                else
-                {
-                    this.database.Worklists[stored] = worklist;
-                }
+                this.database.Write(this.database.Worklists, worklist, w => w.Id == worklist.Id);
             }
         }
 
@@ -342,10 +585,7 @@ namespace Ident.ObjectModel.Persistence
                 throw new ArgumentNullException("worklist");
             }
 
-            lock (this.database.SyncRoot)
-            {
-                this.database.Worklists.RemoveAll(w => ReferenceEquals(w, worklist) || (worklist.Id != 0 && w.Id == worklist.Id));
-            }
+            this.database.Remove(this.database.Worklists, w => worklist.Id != 0 && w.Id == worklist.Id);
         }
 
         private static bool IsAutoGenerated(Worklist worklist)
@@ -360,6 +600,12 @@ namespace Ident.ObjectModel.Persistence
         }
 
         private IList<Worklist> Query(Func<Worklist, bool> predicate)
+        {
+            return this.database.Load(this.database.Worklists, predicate);
+        }
+
+        /// <summary>The stored rows themselves, for the summaries (no object leaves the repository).</summary>
+        private IList<Worklist> Rows(Func<Worklist, bool> predicate)
         {
             lock (this.database.SyncRoot)
             {
@@ -427,25 +673,18 @@ namespace Ident.ObjectModel.Persistence
                     assayProfile.Id = this.database.NextId();
                 }
 
-                this.database.AssayProfiles.RemoveAll(p => p.Id == assayProfile.Id);
-                this.database.AssayProfiles.Add(assayProfile);
+                this.database.Write(this.database.AssayProfiles, assayProfile, p => p.Id == assayProfile.Id);
             }
         }
 
         public void Delete(AssayProfile assayProfile)
         {
-            lock (this.database.SyncRoot)
-            {
-                this.database.AssayProfiles.RemoveAll(p => ReferenceEquals(p, assayProfile) || (assayProfile.Id != 0 && p.Id == assayProfile.Id));
-            }
+            this.database.Remove(this.database.AssayProfiles, p => assayProfile.Id != 0 && p.Id == assayProfile.Id);
         }
 
         private IList<AssayProfile> Query(Func<AssayProfile, bool> predicate)
         {
-            lock (this.database.SyncRoot)
-            {
-                return this.database.AssayProfiles.Where(predicate).ToList();
-            }
+            return this.database.Load(this.database.AssayProfiles, predicate);
         }
     }
 
@@ -460,10 +699,7 @@ namespace Ident.ObjectModel.Persistence
 
         public IList<RotorType> GetAll()
         {
-            lock (this.database.SyncRoot)
-            {
-                return this.database.RotorTypes.ToList();
-            }
+            return this.database.Load(this.database.RotorTypes, r => true);
         }
     }
 
@@ -483,10 +719,7 @@ namespace Ident.ObjectModel.Persistence
             get
             {
                 var applicationId = this.applicationIdService.GetApplicationId();
-                lock (this.database.SyncRoot)
-                {
-                    return this.database.TalriTroAutoImportErrors.Where(e => e.ApplicationId == applicationId).ToList();
-                }
+                return this.database.Load(this.database.TalriTroAutoImportErrors, e => e.ApplicationId == applicationId);
             }
         }
 
@@ -499,8 +732,7 @@ namespace Ident.ObjectModel.Persistence
                     error.Id = this.database.NextId();
                 }
 
-                this.database.TalriTroAutoImportErrors.RemoveAll(e => e.Id == error.Id);
-                this.database.TalriTroAutoImportErrors.Add(error);
+                this.database.Write(this.database.TalriTroAutoImportErrors, error, e => e.Id == error.Id);
             }
         }
 
@@ -516,10 +748,7 @@ namespace Ident.ObjectModel.Persistence
                 throw new ArgumentNullException("error");
             }
 
-            lock (this.database.SyncRoot)
-            {
-                this.database.TalriTroAutoImportErrors.RemoveAll(e => ReferenceEquals(e, error) || (error.Id != 0 && e.Id == error.Id));
-            }
+            this.database.Remove(this.database.TalriTroAutoImportErrors, e => error.Id != 0 && e.Id == error.Id);
         }
     }
 
@@ -534,13 +763,7 @@ namespace Ident.ObjectModel.Persistence
 
         public ApplicationVariables ApplicationVariables
         {
-            get
-            {
-                lock (this.database.SyncRoot)
-                {
-                    return this.database.ApplicationVariables;
-                }
-            }
+            get { return this.database.Load(this.database.ApplicationVariables, v => true).FirstOrDefault(); }
         }
 
         public void SaveOrUpdate(ApplicationVariables applicationVariables)
@@ -552,7 +775,7 @@ namespace Ident.ObjectModel.Persistence
                     applicationVariables.Id = this.database.NextId();
                 }
 
-                this.database.ApplicationVariables = applicationVariables;
+                this.database.Write(this.database.ApplicationVariables, applicationVariables, v => true);
             }
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for the host framework's persistence layer (Ralsatra.ApplicationFramework.Foundation.Data): units of work and transactions.
-// The repositories behind them keep their objects in memory, so a change is visible at once and a commit has nothing to do.
+// Stand-in for the host framework's persistence layer (Ralsatra.ApplicationFramework.Foundation.Data): the unit of work and
+// transaction interfaces (the host's database stand-in, Ident.Infrastructure's ObjectModel/Persistence.cs, implements them),
+// and PersistenceException with the helpers that find it among exceptions.
 using System;
 using Ralsatra.ApplicationFramework.Internationalization;
 using System.Linq;
@@ -21,46 +22,6 @@ namespace Ralsatra.ApplicationFramework.Foundation.Data
     public interface IUnitOfWorkFactory
     {
         IUnitOfWork Create();
-    }
-
-    public class UnitOfWorkFactory : IUnitOfWorkFactory
-    {
-        public IUnitOfWork Create()
-        {
-            return new UnitOfWork();
-        }
-    }
-
-    public class UnitOfWork : IUnitOfWork
-    {
-        private bool disposed;
-
-        public IGenericTransaction StartTransaction()
-        {
-            if (this.disposed)
-            {
-                throw new ObjectDisposedException("UnitOfWork");
-            }
-
-            return new GenericTransaction();
-        }
-
-        public void Dispose()
-        {
-            this.disposed = true;
-        }
-    }
-
-    /// <summary>A transaction: the repositories' changes are already stored, so committing has nothing left to do.</summary>
-    public class GenericTransaction : IGenericTransaction
-    {
-        public void Commit()
-        {
-        }
-
-        public void Dispose()
-        {
-        }
     }
 }
 
