@@ -15,6 +15,7 @@ using Ident.Setup.Utility;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Foundation.Data;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
@@ -83,6 +84,39 @@ namespace Ident.Setup.Tests
             Assert.Null(c.Resolve<IWorklistRepository>().GetById(worklist.Id));
             var entry = ((IdentAuditTrailLogger)c.Resolve<IIdentAuditTrailLogger>()).Entries.Single();
             Assert.Equal(Text(LogMessages.MessageKeys.WorklistViewModel_WorklistDeleted_adt, "WL delete"), entry.Text);
+        }
+
+        [Fact]
+        public void AWorklistChangedInAUnitOfWorkIsStoredOnlyBySaveOrUpdate()
+        {
+            var id = Store("WL original", DateTime.Today.AddMonths(6)).Id;
+            var worklists = c.Resolve<IWorklistRepository>();
+            var unitsOfWork = c.Resolve<IUnitOfWorkFactory>();
+            using (unitsOfWork.Create())
+            {
+                // what opening the duplicate editor does to the loaded worklist (WorklistEditorController.DuplicateWorklist)
+                var loaded = worklists.GetByIdPrefetched(id);
+                loaded.IsMarkedAsFinished = false;
+                loaded.WorklistAssays.Single().AssayKit = null;
+            }
+
+            using (unitsOfWork.Create())
+            {
+                var listed = c.Resolve<IWorklistValidationService>().GetValidatedWorklists(worklists.GetManualWorklistsByStatus(WorklistRunStatus.Completed, Mode));
+                Assert.Equal(WorklistState.Valid, Assert.Single(listed).WorklistState);
+            }
+
+            // the run check's status update
+            using (var unitOfWork = unitsOfWork.Create())
+            using (var transaction = unitOfWork.StartTransaction())
+            {
+                var loaded = worklists.GetByIdPrefetched(id);
+                loaded.WorklistRunStatus = WorklistRunStatus.Active;
+                worklists.SaveOrUpdate(loaded);
+                transaction.Commit();
+            }
+
+            Assert.Equal(WorklistRunStatus.Active, worklists.GetById(id).WorklistRunStatus);
         }
 
         [Fact]
