@@ -307,6 +307,8 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard
             {
                 page.Activate();
             }
+
+            this.ReevaluateCommandsCanExecute();
         }
 
         /// <summary>Called when all pages have been completed.</summary>

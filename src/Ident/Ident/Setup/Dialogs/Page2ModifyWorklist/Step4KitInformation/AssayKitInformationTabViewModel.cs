@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ident.Infrastructure.Interfaces.Plugins;
+using Ident.Infrastructure.TransferObjects;
 using Ident.Setup.Services;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
@@ -26,6 +27,12 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step4KitInformation
         public RalsatraObservableCollection<MessageItem> ValidationErrorMessages
         {
             get { return this.validationErrorMessages; }
+        }
+
+        /// <summary>The kit information of the worklist's assays, a tab each.</summary>
+        public IRalsatraObservableList<WorklistAssayKitInformationTO> KitInformation
+        {
+            get { return this.worklistEditorController.WorklistAssayKitInformationList; }
         }
 
         /// <summary>
