@@ -1,7 +1,8 @@
 // Stand-in for the host framework's MVVM layer (Ralsatra.ApplicationFramework.Presentation.MVVM): the view-model life
 // cycle (prepare, activate, deactivate, release, dispose), modal dialogs, tab controllers and the WPF view base.
 // Preparing a view model creates the view associated with its type (InjectAssociatedViewType) and adds it to the region
-// it is prepared in; activating it makes the view the region's active view; releasing it takes the view out. A modal
+// it is prepared in; activating it makes the view the region's active view, deactivating it ends the view's edit in
+// progress (OnCommitPendingChanges); releasing it takes the view out. A modal
 // dialog shows its view in a modal window; a tab controller shows its child view models as tabs.
 // The view-model bases are plain classes (no view is associated in the tests); MitavikViewBase is a WPF control.
 using System;
@@ -203,6 +204,12 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
             if (this.State == ViewModelState.Active)
             {
+                if (this.View != null)
+                {
+                    var view = this.View;
+                    UIThread.Invoke(() => ViewPresenter.CommitPendingChanges(view));
+                }
+
                 this.OnDeactivate();
                 this.State = ViewModelState.Inactive;
             }
@@ -520,6 +527,12 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
         }
 
+        /// <summary>Ends an edit in progress in the view (its view model is being deactivated).</summary>
+        internal void CommitPendingChanges()
+        {
+            this.OnCommitPendingChanges();
+        }
+
         protected virtual void OnCommitPendingChanges()
         {
         }
@@ -568,6 +581,11 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             {
                 dialog.Deactivate();
             }
+        }
+
+        internal static void CommitPendingChanges(object view)
+        {
+            ((MitavikViewBase)view).CommitPendingChanges();
         }
 
         internal static void Close(object window)
