@@ -2,8 +2,8 @@
 // cycle (prepare, activate, deactivate, release, dispose), modal dialogs, tab controllers and the WPF view base.
 // Preparing a view model creates the view associated with its type (InjectAssociatedViewType) and adds it to the region
 // it is prepared in; activating it makes the view the region's active view, deactivating it ends the view's edit in
-// progress (OnCommitPendingChanges); releasing it takes the view out. A modal
-// dialog shows its view in a modal window; a tab controller shows its child view models as tabs.
+// progress (OnCommitPendingChanges); releasing it takes the view out. A modal dialog shows its view in a modal window;
+// a tab controller shows its child view models as tabs.
 // The view-model bases are plain classes (no view is associated in the tests); MitavikViewBase is a WPF control.
 using System;
 using System.Collections.Generic;
