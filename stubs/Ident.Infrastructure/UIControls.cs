@@ -1,6 +1,6 @@
 // Stand-in for the host application's UI helpers (Ident.Controls.*, Ident.Infrastructure.AttachedBehaviors,
-// Ident.Infrastructure.Utility): icons (the report logo is a blank placeholder), converters, the grid selection
-// behaviour and the grid copy utility.
+// Ident.Infrastructure.Utility): icons (the report logo is a blank placeholder, the curve line styles are drawn lines),
+// converters, the grid selection behaviour and the grid copy utility.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,32 +29,41 @@ namespace Ident.Controls.Icons
 
         public static ImageSource LineStyleThickSolid
         {
-            get { return null; }
+            get { return LineStyle(3, DashStyles.Solid); }
         }
 
         public static ImageSource LineStyleThinSolid
         {
-            get { return null; }
+            get { return LineStyle(1, DashStyles.Solid); }
         }
 
         public static ImageSource LineStyleThickDashed
         {
-            get { return null; }
+            get { return LineStyle(3, DashStyles.Dash); }
         }
 
         public static ImageSource LineStyleThinDashed
         {
-            get { return null; }
+            get { return LineStyle(1, DashStyles.Dash); }
         }
 
         public static ImageSource LineStyleThickDotted
         {
-            get { return null; }
+            get { return LineStyle(3, DashStyles.Dot); }
         }
 
         public static ImageSource LineStyleThinDotted
         {
-            get { return null; }
+            get { return LineStyle(1, DashStyles.Dot); }
+        }
+
+        /// <summary>The image of a curve line style: a horizontal line of that thickness and dash style.</summary>
+        private static ImageSource LineStyle(double thickness, DashStyle dashStyle)
+        {
+            var line = new GeometryDrawing(null, new Pen(Brushes.Black, thickness) { DashStyle = dashStyle }, new LineGeometry(new System.Windows.Point(0, 6), new System.Windows.Point(40, 6)));
+            var image = new DrawingImage(line);
+            image.Freeze();
+            return image;
         }
 
         /// <summary>The logo in the report's footer: a blank placeholder (the host's art is not here).</summary>

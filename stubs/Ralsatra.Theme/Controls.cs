@@ -4,6 +4,7 @@ using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ralsatra.Theme.Controls
@@ -88,10 +89,28 @@ namespace Ralsatra.Theme.Controls
         public static readonly RoutedEvent SelectionMaintainedEvent =
             EventManager.RegisterRoutedEvent("SelectionMaintained", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(PickerPalette));
 
+        private object selectedAtPress;
+
         public event RoutedEventHandler SelectionMaintained
         {
             add { this.AddHandler(SelectionMaintainedEvent, value); }
             remove { this.RemoveHandler(SelectionMaintainedEvent, value); }
+        }
+
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            this.selectedAtPress = this.SelectedItem;
+            base.OnPreviewMouseLeftButtonDown(e);
+        }
+
+        protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonUp(e);
+            var picked = ContainerFromElement(this, e.OriginalSource as DependencyObject) as ListBoxItem;
+            if (picked != null && this.selectedAtPress != null && this.ItemContainerGenerator.ItemFromContainer(picked) == this.selectedAtPress)
+            {
+                this.RaiseEvent(new RoutedEventArgs(SelectionMaintainedEvent, this));
+            }
         }
     }
 }
