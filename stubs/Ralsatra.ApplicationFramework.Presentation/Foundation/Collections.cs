@@ -1,5 +1,6 @@
-// Stand-in for the host framework's observable collections and its AddRange extension of collections. The collections
-// change on the UI thread (UIThread), so that lists filled by tasks and workers reach the views bound to them.
+// Stand-in for the host framework's observable collections and its AddRange extension of collections. A collection
+// that is watched changes on the UI thread (UIThread), so that lists filled by tasks and workers reach the views bound
+// to them.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,10 +20,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
         void Sort(Comparison<T> comparison);
     }
 
-    /// <summary>An observable collection that can add, remove and sort many items at once.</summary>
+    /// <summary>An observable collection that can add, remove and sort many items at once; watched (bound to a view), it changes on the UI thread.</summary>
     [Serializable]
     public class RalsatraObservableCollection<T> : ObservableCollection<T>
     {
+        [NonSerialized]
+        private int listeners;
         public RalsatraObservableCollection()
         {
         }
@@ -35,7 +38,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
         public void AddRange(IEnumerable<T> items)
         {
             var added = items.ToList();
-            UIThread.Invoke(() =>
+            this.Change(() =>
             {
                 foreach (var item in added)
                 {
@@ -49,7 +52,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
         public void RemoveRange(IEnumerable<T> items)
         {
             var removed = items.ToList();
-            UIThread.Invoke(() =>
+            this.Change(() =>
             {
                 foreach (var item in removed)
                 {
@@ -62,7 +65,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
 
         public void Sort(Comparison<T> comparison)
         {
-            UIThread.Invoke(() =>
+            this.Change(() =>
             {
                 var sorted = this.Items.ToList();
                 sorted.Sort(comparison);
@@ -76,29 +79,56 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
             });
         }
 
+        public override event NotifyCollectionChangedEventHandler CollectionChanged
+        {
+            add
+            {
+                base.CollectionChanged += value;
+                this.listeners++;
+            }
+
+            remove
+            {
+                base.CollectionChanged -= value;
+                this.listeners--;
+            }
+        }
+
         protected override void InsertItem(int index, T item)
         {
-            UIThread.Invoke(() => base.InsertItem(index, item));
+            this.Change(() => base.InsertItem(index, item));
         }
 
         protected override void SetItem(int index, T item)
         {
-            UIThread.Invoke(() => base.SetItem(index, item));
+            this.Change(() => base.SetItem(index, item));
         }
 
         protected override void RemoveItem(int index)
         {
-            UIThread.Invoke(() => base.RemoveItem(index));
+            this.Change(() => base.RemoveItem(index));
         }
 
         protected override void MoveItem(int oldIndex, int newIndex)
         {
-            UIThread.Invoke(() => base.MoveItem(oldIndex, newIndex));
+            this.Change(() => base.MoveItem(oldIndex, newIndex));
         }
 
         protected override void ClearItems()
         {
-            UIThread.Invoke(() => base.ClearItems());
+            this.Change(() => base.ClearItems());
+        }
+
+        private void Change(Action change)
+        {
+            if (this.listeners == 0)
+            {
+                change();
+            }
+            else
+            {
+                UIThread.Invoke(change);
+            }
         }
     }
 
