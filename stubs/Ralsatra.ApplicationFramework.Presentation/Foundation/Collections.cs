@@ -26,6 +26,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
     {
         [NonSerialized]
         private int listeners;
+
         public RalsatraObservableCollection()
         {
         }

@@ -58,9 +58,9 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs
             var result = MessageBoxResult.None;
             UIThread.Invoke(() =>
             {
-                var owner = Application.Current == null ? null : Application.Current.MainWindow;
+                var owner = ViewPresenter.ShownMainWindow();
                 var text = message == null ? string.Empty : message.ToStringUI();
-                result = owner != null && owner.IsVisible ? MessageBox.Show(owner, text, caption, buttons, image) : MessageBox.Show(text, caption, buttons, image);
+                result = owner != null ? MessageBox.Show(owner, text, caption, buttons, image) : MessageBox.Show(text, caption, buttons, image);
             });
             return result;
         }
@@ -137,8 +137,8 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Files
             var chosen = false;
             UIThread.Invoke(() =>
             {
-                var owner = Application.Current == null ? null : Application.Current.MainWindow;
-                chosen = (owner != null && owner.IsVisible ? dialog.ShowDialog(owner) : dialog.ShowDialog()) == true;
+                var owner = ViewPresenter.ShownMainWindow();
+                chosen = (owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog()) == true;
             });
             this.SelectedPath = chosen ? dialog.FileName : null;
             return chosen ? MessageBoxResult.OK : MessageBoxResult.Cancel;

@@ -566,8 +566,8 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
                 ShowInTaskbar = false,
                 WindowStartupLocation = WindowStartupLocation.CenterScreen
             };
-            var owner = Application.Current == null ? null : Application.Current.MainWindow;
-            if (owner != null && owner.IsVisible)
+            var owner = ShownMainWindow();
+            if (owner != null)
             {
                 window.Owner = owner;
                 window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
@@ -581,6 +581,13 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             {
                 dialog.Deactivate();
             }
+        }
+
+        /// <summary>The application's main window while it is shown (the owner of dialogs), else null.</summary>
+        internal static Window ShownMainWindow()
+        {
+            var mainWindow = Application.Current == null ? null : Application.Current.MainWindow;
+            return mainWindow != null && mainWindow.IsVisible ? mainWindow : null;
         }
 
         internal static void CommitPendingChanges(object view)
