@@ -102,7 +102,7 @@ namespace Ident.Setup.Tests
 
             using (unitsOfWork.Create())
             {
-                var listed = c.Resolve<IWorklistValidationService>().GetValidatedWorklists(worklists.GetManualWorklistsByStatus(WorklistRunStatus.Completed, Mode));
+                var listed = c.Resolve<IWorklistValidationService>().GetValidatedWorklists(worklists.GetManualWorklistsByStatus(WorklistRunStatus.Enabled, Mode));
                 Assert.Equal(WorklistState.Valid, Assert.Single(listed).WorklistState);
             }
 
