@@ -1,9 +1,9 @@
 // Stand-in for the host framework's MVVM layer (Ralsatra.ApplicationFramework.Presentation.MVVM): the view-model life
 // cycle (prepare, activate, deactivate, release, dispose), modal dialogs, tab controllers and the WPF view base.
-// Preparing a view model creates the view associated with its type (InjectAssociatedViewType) and adds it to the region
-// it is prepared in; activating it makes the view the region's active view, deactivating it ends the view's edit in
-// progress (OnCommitPendingChanges); releasing it takes the view out. A modal dialog shows its view in a modal window;
-// a tab controller shows its child view models as tabs.
+// Preparing a view model runs its OnPrepare, then creates the view associated with its type (InjectAssociatedViewType),
+// bound to the prepared view model, and adds it to the region it is prepared in; activating it makes the view the
+// region's active view, deactivating it ends the view's edit in progress (OnCommitPendingChanges); releasing it takes
+// the view out. A modal dialog shows its view in a modal window; a tab controller shows its child view models as tabs.
 // The view-model bases are plain classes (no view is associated in the tests); MitavikViewBase is a WPF control.
 using System;
 using System.Collections.Generic;
@@ -177,6 +177,9 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             this.State = ViewModelState.Loading;
             this.ScopedRegionManager = createScopedRegionManager && regionManager != null ? regionManager.CreateRegionManager() : regionManager;
             this.RegionName = regionName;
+
+            // the view model is ready (its pages, children and fields set up) before its view binds to it
+            this.OnPrepare();
             this.View = ViewAssociations.GetView(this.Container, this, this.View);
             this.region = this.View != null && regionManager != null && regionName != null ? regionManager.Regions[regionName] : null;
             if (this.region != null)
@@ -184,7 +187,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
                 this.region.Add(this.View);
             }
 
-            this.OnPrepare();
             this.State = ViewModelState.Prepared;
         }
 
