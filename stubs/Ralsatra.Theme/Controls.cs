@@ -1,5 +1,7 @@
 // Stand-in for the host theme's controls (Ralsatra.Theme.Controls) used in the module's XAML: plain WPF controls; the
-// wizard shows a step marker per page and the current page's view.
+// wizard shows a step marker per page and the current page's view (also when that view is made after the page became
+// current).
+using System;
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
@@ -62,10 +64,34 @@ namespace Ralsatra.Theme.Controls
             ((Wizard)wizard).stepMarkers.ItemsSource = (IEnumerable)e.NewValue;
         }
 
+        /// <summary>Shows the current page's view, again whenever the page's state changes (a page may become current before it is prepared).</summary>
         private static void OnCurrentPageChanged(DependencyObject wizard, DependencyPropertyChangedEventArgs e)
         {
-            var page = e.NewValue as ViewModelBase;
-            ((Wizard)wizard).page.Content = page == null ? null : page.View;
+            var control = (Wizard)wizard;
+            var previous = e.OldValue as ViewModelBase;
+            if (previous != null)
+            {
+                previous.ViewModelStateChanged -= control.OnCurrentPageStateChanged;
+            }
+
+            var current = e.NewValue as ViewModelBase;
+            if (current != null)
+            {
+                current.ViewModelStateChanged += control.OnCurrentPageStateChanged;
+            }
+
+            control.ShowCurrentPageView();
+        }
+
+        private void OnCurrentPageStateChanged(object sender, EventArgs e)
+        {
+            this.Dispatcher.Invoke(new Action(this.ShowCurrentPageView));
+        }
+
+        private void ShowCurrentPageView()
+        {
+            var current = this.CurrentPage as ViewModelBase;
+            this.page.Content = current == null ? null : current.View;
         }
     }
 
