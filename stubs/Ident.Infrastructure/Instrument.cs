@@ -1,12 +1,14 @@
 // Stand-in for the host's process service, which hands a run to an instrument (cycler), and its events
 // (Ident.Infrastructure.Interfaces, Ident.Infrastructure.Events.Process). A plain device stand-in: it keeps the runs
-// it was given and reports ProcessStartedEvent, or StartRunFailedEvent when no instrument is named.
+// it was given and reports ProcessStartedEvent, or StartRunFailedEvent when no instrument is named, on the UI thread
+// (through the host's dispatcher, UIThread; without one, on the calling thread).
 using System;
 using System.Collections.Generic;
 using Ident.Infrastructure.Events.Process;
 using Ident.ObjectModel.DataTypes;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 
 namespace Ident.Infrastructure.Events.Process
 {
@@ -75,8 +77,8 @@ namespace Ident.Infrastructure.Interfaces
         {
             if (string.IsNullOrEmpty(request.InstrumentSerialNumber))
             {
-                this.eventAggregator.GetEvent<StartRunFailedEvent>().Publish(
-                    Tuple.Create(request.InstrumentSerialNumber, (Exception)new InvalidOperationException("No instrument selected.")));
+                var failure = Tuple.Create(request.InstrumentSerialNumber, (Exception)new InvalidOperationException("No instrument selected."));
+                UIThread.Invoke(() => this.eventAggregator.GetEvent<StartRunFailedEvent>().Publish(failure));
                 return;
             }
 
@@ -85,8 +87,8 @@ namespace Ident.Infrastructure.Interfaces
                 this.StartedRuns.Add(request);
             }
 
-            this.eventAggregator.GetEvent<ProcessStartedEvent>().Publish(
-                new ProcessStartedArguments(request.InstrumentSerialNumber, request.ExperimentName));
+            var started = new ProcessStartedArguments(request.InstrumentSerialNumber, request.ExperimentName);
+            UIThread.Invoke(() => this.eventAggregator.GetEvent<ProcessStartedEvent>().Publish(started));
         }
     }
 }

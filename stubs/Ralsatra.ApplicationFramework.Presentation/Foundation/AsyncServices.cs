@@ -1,5 +1,6 @@
 // Stand-in for the host framework's asynchronous services: a service starts a worker per handle, the worker runs DoWork
-// on a thread and publishes its progress and completed events through the event aggregator.
+// on a thread and publishes its progress and completed events through the event aggregator; the completed event is
+// published through the worker's dispatcher (the registered IDispatcher: on the UI thread in the host).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -148,9 +149,18 @@ namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
 
         protected abstract TCompletedArgs CreateExceptionArguments(Exception ex);
 
+        /// <summary>Publishes the completed event through the dispatcher (on the UI thread, where its handlers change what is shown).</summary>
         protected void SendCompletedEvent(TCompletedArgs args)
         {
-            this.EventAggregator.GetEvent<TCompletedEvent>().Publish(args);
+            Action publish = () => this.EventAggregator.GetEvent<TCompletedEvent>().Publish(args);
+            if (this.Dispatcher == null)
+            {
+                publish();
+            }
+            else
+            {
+                this.Dispatcher.Invoke(publish);
+            }
         }
 
         protected void Log(RalsatraLogLevel level, RalsatraLogCategory category, RalsatraMessageBase message)

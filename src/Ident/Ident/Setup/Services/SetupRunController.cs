@@ -171,8 +171,17 @@ namespace Ident.Setup.Services
             }
             catch (Exception ex)
             {
-                // the run check waits for ProcessStartedEvent or StartRunFailedEvent
-                EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
+                // the run check waits for ProcessStartedEvent or StartRunFailedEvent; its handlers change the screen, so the
+                // event is published through the registered dispatcher (on the UI thread in the host)
+                Action publish = () => EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
+                if (_container.IsRegistered(typeof(Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers.IDispatcher), null))
+                {
+                    _container.Resolve<Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers.IDispatcher>().Invoke(publish);
+                }
+                else
+                {
+                    publish();
+                }
             }
         }
 
