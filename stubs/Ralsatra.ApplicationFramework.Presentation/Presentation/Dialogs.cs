@@ -1,6 +1,7 @@
 // Stand-in for the host framework's dialogs (Ralsatra.ApplicationFramework.Presentation.Dialogs, .Progress, .Files,
-// .Wizard): message boxes (WPF's MessageBox), the busy dialog, file dialogs (Microsoft.Win32's) and the wizard view-model
-// bases. The host registers the dialogs; they are shown on the UI thread, owned by the application's main window.
+// .Wizard): message boxes (WPF's MessageBox), the busy dialog (a window with its message that keeps the user from the
+// main window until it is closed), file dialogs (Microsoft.Win32's) and the wizard view-model bases. The host registers
+// the dialogs; they are shown on the UI thread, owned by the application's main window.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,18 +80,105 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
         void Close();
     }
 
+    /// <summary>
+    /// Shows its message in a window owned by the main window, which keeps the user from the window beneath until Close;
+    /// Show returns at once (the operation goes on). Without the host's UI thread (the tests) it only records IsBusy.
+    /// </summary>
     public class BusyDialogViewModel : IBusyDialogViewModel
     {
+        private object window;
+
         public bool IsBusy { get; private set; }
 
         public void Show(string message)
         {
             this.IsBusy = true;
+            if (UIThread.Dispatcher != null)
+            {
+                UIThread.Invoke(() => this.window = BusyWindow.Show(this.window, message));
+            }
         }
 
         public void Close()
         {
             this.IsBusy = false;
+            var shown = this.window;
+            this.window = null;
+            if (shown != null)
+            {
+                UIThread.Invoke(() => BusyWindow.Close(shown));
+            }
+        }
+    }
+
+    /// <summary>The busy dialog's window: its message, owned by the main window, which stays disabled while it is shown.</summary>
+    internal sealed class BusyWindow : Window
+    {
+        private readonly Window owner;
+        private readonly System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock { Margin = new Thickness(24, 16, 24, 16) };
+        private bool closing;
+
+        private BusyWindow()
+        {
+            this.Content = this.text;
+            this.SizeToContent = SizeToContent.WidthAndHeight;
+            this.ResizeMode = ResizeMode.NoResize;
+            this.WindowStyle = WindowStyle.ToolWindow;
+            this.ShowInTaskbar = false;
+            this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            this.owner = ViewPresenter.ShownMainWindow();
+            if (this.owner != null)
+            {
+                this.Owner = this.owner;
+                this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+        }
+
+        /// <summary>Shows the message in the window shown already, else in a new one; returns the window.</summary>
+        internal static object Show(object shown, string message)
+        {
+            var window = shown as BusyWindow ?? new BusyWindow();
+            window.text.Text = message;
+            if (!window.IsVisible)
+            {
+                if (window.owner != null)
+                {
+                    window.owner.IsEnabled = false;
+                }
+
+                window.Show();
+            }
+
+            return window;
+        }
+
+        internal static void Close(object shown)
+        {
+            var window = (BusyWindow)shown;
+            window.closing = true;
+            window.EnableOwner();
+            window.Close();
+        }
+
+        /// <summary>Only Close closes the window: the user waits for the operation.</summary>
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = !this.closing;
+            base.OnClosing(e);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            this.EnableOwner();
+            base.OnClosed(e);
+        }
+
+        private void EnableOwner()
+        {
+            if (this.owner != null)
+            {
+                this.owner.IsEnabled = true;
+            }
         }
     }
 }
