@@ -42,12 +42,23 @@ namespace Ralsatra.ApplicationFramework.Foundation.Exceptions
 
 namespace Ralsatra.ApplicationFramework.Foundation.Model
 {
-    /// <summary>Base of bindable objects: property change notification and validation of their attributes.</summary>
+    /// <summary>
+    /// Base of bindable objects: property change notification and validation of their attributes. A change of a property
+    /// may change the object's validity: after it, the object also reports a change of IsValid.
+    /// </summary>
     [Serializable]
     public abstract class ObjectModelBase : INotifyPropertyChanged
     {
+        private const string IsValidPropertyName = "IsValid";
+
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Whether the object's validation finds nothing.</summary>
+        public bool IsValid
+        {
+            get { return this.Validate().IsValid; }
+        }
 
         protected virtual void OnPropertyChanged(string propertyName)
         {
@@ -55,6 +66,12 @@ namespace Ralsatra.ApplicationFramework.Foundation.Model
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+
+            handler = this.PropertyChanged;
+            if (handler != null && propertyName != IsValidPropertyName)
+            {
+                handler(this, new PropertyChangedEventArgs(IsValidPropertyName));
             }
         }
 
