@@ -1,8 +1,8 @@
 // Stand-in for the Xceed WPF DataGrid (Xceed.Wpf.DataGrid): the grid control, its columns, rows, cells, selection ranges
 // and collection view, as far as the module's XAML and code-behind use them. A small working grid on screen: a header
 // row with the columns' titles, a row per item with a cell per visible column showing the item's field, cells edited
-// in a text box, and the user's selection (rows or cells, by mouse) kept in step with the selection properties.
-// No sorting, grouping or virtualization.
+// in a text box, and the user's selection (rows or cells, by mouse) kept in step with the selection properties; an item
+// no longer among the items is no longer selected or current. No sorting, grouping or virtualization.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -260,10 +260,20 @@ namespace Xceed.Wpf.DataGrid
             base.ClearContainerForItemOverride(element, item);
         }
 
-        /// <summary>The items changed: the selected items keep their selected cells at their new indexes.</summary>
+        /// <summary>
+        /// The items changed: the selected items keep their selected cells at their new indexes; a selected or current item
+        /// that is no longer among the items is no longer selected or current.
+        /// </summary>
         protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
         {
             base.OnItemsChanged(e);
+            bool selectedItemGone = this.SelectedItem != null && this.selectedItems.Contains(this.SelectedItem) && this.Items.IndexOf(this.SelectedItem) < 0;
+            bool currentItemGone = this.CurrentItem != null && this.CurrentContext.CurrentItemIndex >= 0 && this.Items.IndexOf(this.CurrentItem) < 0;
+            if (currentItemGone)
+            {
+                this.SetCurrentValue(CurrentItemProperty, null);
+            }
+
             var ranges = new List<SelectionCellRange>();
             foreach (var entry in this.selectedCellsByItem)
             {
@@ -284,6 +294,11 @@ namespace Xceed.Wpf.DataGrid
 
             // the rows are generated after this call: the selection is shown on them once they are
             this.ReplaceSelection(ranges, false);
+            if (selectedItemGone && this.SelectedItem != null && this.Items.IndexOf(this.SelectedItem) < 0)
+            {
+                this.SetCurrentValue(SelectedItemProperty, null);
+            }
+
             this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(this.ShowSelectionOnRows));
         }
 
