@@ -1,9 +1,13 @@
 // Stand-in for the host framework's commands (Ralsatra.ApplicationFramework.Presentation.Commands): ICommand
 // implementations that call the view model's execute and can-execute methods. Plain classes (ICommand lives in System.dll);
-// CanExecuteChanged is raised on the UI thread (UIThread), where the controls bound to a command listen.
+// CanExecuteChanged is raised on the UI thread (UIThread), where the controls bound to a command listen, and also when
+// WPF's CommandManager suggests a requery, as the framework's commands do (WPF is touched only when a handler subscribes,
+// so the tests that build view models run without it).
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ralsatra.ApplicationFramework.Presentation.Commands
 {
@@ -18,6 +22,10 @@ namespace Ralsatra.ApplicationFramework.Presentation.Commands
     {
         private readonly Action<T> execute;
         private readonly Func<T, bool> canExecute;
+        private EventHandler canExecuteChanged;
+
+        // the handler of WPF's CommandManager.RequerySuggested, kept here: the CommandManager holds its handlers weakly
+        private EventHandler requerySuggested;
 
         public RalsatraParameterCommand(object owner, Action<T> execute, Func<T, bool> canExecute)
         {
@@ -26,7 +34,28 @@ namespace Ralsatra.ApplicationFramework.Presentation.Commands
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// Raised when CanExecute may answer otherwise: by RaiseCanExecuteChanged, and when WPF's CommandManager suggests a
+        /// requery (after the user's input, e.g. when a control's command parameter may have changed). WPF is reached only
+        /// once a handler (a control) subscribes.
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                this.canExecuteChanged += value;
+                if (this.requerySuggested == null)
+                {
+                    this.requerySuggested = (sender, e) => this.OnRequerySuggested();
+                    SubscribeToRequerySuggested(this.requerySuggested);
+                }
+            }
+
+            remove
+            {
+                this.canExecuteChanged -= value;
+            }
+        }
 
         public object Owner { get; private set; }
 
@@ -48,7 +77,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Commands
 
         public void RaiseCanExecuteChanged()
         {
-            var handler = this.CanExecuteChanged;
+            var handler = this.canExecuteChanged;
             if (handler != null)
             {
                 UIThread.Invoke(() => handler(this, EventArgs.Empty));
@@ -68,6 +97,26 @@ namespace Ralsatra.ApplicationFramework.Presentation.Commands
         private static T ConvertParameter(object parameter)
         {
             return parameter is T ? (T)parameter : default(T);
+        }
+
+        /// <summary>
+        /// WPF suggests a requery: CanExecuteChanged is raised, unless the owner is a view model that was released or
+        /// disposed (its view is out, and what its can-execute methods read may be gone).
+        /// </summary>
+        private void OnRequerySuggested()
+        {
+            var viewModel = this.Owner as ViewModelBase;
+            if (viewModel == null || (viewModel.State != ViewModelState.Released && viewModel.State != ViewModelState.Disposed))
+            {
+                this.RaiseCanExecuteChanged();
+            }
+        }
+
+        /// <summary>The only method that names WPF's CommandManager (PresentationCore), compiled only when a control subscribes.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SubscribeToRequerySuggested(EventHandler handler)
+        {
+            CommandManager.RequerySuggested += handler;
         }
     }
 
