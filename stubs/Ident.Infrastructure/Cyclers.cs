@@ -3,9 +3,11 @@
 // ISystemSettingsRepository, Ident.Infrastructure.Events InstrumentStateChangedEvent and RunCheckStartRunNotifyEvent,
 // Ident.Infrastructure.Interfaces.Plugins ICyclerSelectionHintService and IPluginAssayKitInformationDialog,
 // Ident.ObjectModel.Plugin.PluginKey). A plain device stand-in: one connected cycler, ready for a run; confirming or
-// revoking its loading changes its state and reports InstrumentStateChangedEvent, as the instrument does.
+// revoking its loading changes its state and reports InstrumentStateChangedEvent, as the instrument does. A CyclerTO
+// reports changes of the members the run check shows (name, next verification, state).
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using Ident.Infrastructure.Events;
 using Ident.Infrastructure.TransferObjects;
@@ -28,10 +30,31 @@ namespace Ident.Infrastructure.TransferObjects
         InstrumentBusy
     }
 
-    /// <summary>A cycler position as the run check lists it.</summary>
-    public class CyclerTO
+    /// <summary>A cycler position as the run check lists it; reports changes of what the run check shows (name, next verification, state).</summary>
+    public class CyclerTO : INotifyPropertyChanged
     {
-        public string CyclerName { get; set; }
+        private string cyclerName;
+        private DateTime? nextVerification;
+        private InstrumentState? cyclerState;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string CyclerName
+        {
+            get
+            {
+                return this.cyclerName;
+            }
+
+            set
+            {
+                if (this.cyclerName != value)
+                {
+                    this.cyclerName = value;
+                    this.OnPropertyChanged("CyclerName");
+                }
+            }
+        }
 
         public string SerialNumber { get; set; }
 
@@ -49,9 +72,39 @@ namespace Ident.Infrastructure.TransferObjects
 
         public int DistributionChannel { get; set; }
 
-        public DateTime? NextVerification { get; set; }
+        public DateTime? NextVerification
+        {
+            get
+            {
+                return this.nextVerification;
+            }
 
-        public InstrumentState? CyclerState { get; set; }
+            set
+            {
+                if (this.nextVerification != value)
+                {
+                    this.nextVerification = value;
+                    this.OnPropertyChanged("NextVerification");
+                }
+            }
+        }
+
+        public InstrumentState? CyclerState
+        {
+            get
+            {
+                return this.cyclerState;
+            }
+
+            set
+            {
+                if (this.cyclerState != value)
+                {
+                    this.cyclerState = value;
+                    this.OnPropertyChanged("CyclerState");
+                }
+            }
+        }
 
         /// <summary>Ready for a run: the instrument can act, or its ring is attached.</summary>
         public bool IsSelectable
@@ -70,6 +123,15 @@ namespace Ident.Infrastructure.TransferObjects
         public bool CyclerDistributionChannelCompatibility { get; set; }
 
         public bool CyclerTypeCompatibility { get; set; }
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            var handler = this.PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
     }
 }
 
