@@ -1,14 +1,18 @@
 // The host's part of the start: creates the Unity container, registers the host's stand-ins, its dialogs and the UI
-// thread's dispatcher, loads the Setup module, runs the host's licence check and shows the Setup environment's view (made
-// when the environment is prepared) in a window. The environment opens the worklist manager in its region MainContent
-// only when it is activated, which the licence gate allows only with a valid licence (the stand-in reports the licence
-// file missing).
+// thread's dispatcher, takes the workstation's local settings from App.config (appSettings), loads the Setup module, runs
+// the host's licence check and shows the Setup environment's view (made when the environment is prepared) in a window.
+// The environment opens the worklist manager in its region MainContent only when it is activated, which the licence gate
+// allows only with a valid licence (the stand-in reports the licence file missing).
 using System;
+using System.Configuration;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Interop;
 using Ident.Infrastructure.Environments;
 using Ident.Infrastructure.Events.License;
 using Ident.Infrastructure.HostServices;
+using Ident.Infrastructure.Interfaces;
+using Ident.ObjectModel.ApplicationSettings;
 using Ident.Setup;
 using Ident.Setup.Dialogs;
 using Microsoft.Practices.Composite.Events;
@@ -34,6 +38,7 @@ namespace Ident.Setup.Host
             HostStandIns.Register(container);
             container.RegisterInstance<IDispatcher>(new UIThreadDispatcher());
             RegisterHostDialogs(container);
+            ReadLocalSettings(container.Resolve<ISettingsManager>().GetLocalSettings());
             ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
 
             new SetupModule(container).Initialize();
@@ -62,6 +67,24 @@ namespace Ident.Setup.Host
             container.RegisterInstance<ISaveFileDialogViewModel>(fileDialog);
             container.RegisterInstance<IComponentDispatcher>(new ThreadComponentDispatcher());
             container.RegisterInstance<IRegionManager>(new RegionManager());
+        }
+
+        /// <summary>The workstation's local settings from appSettings; a key that is absent (or empty) keeps today's value.</summary>
+        private static void ReadLocalSettings(LocalSettings settings)
+        {
+            settings.ImportIdentWorklists = Setting("ImportIdentWorklists", settings.ImportIdentWorklists);
+            settings.ImportLimsWorklists = Setting("ImportLimsWorklists", settings.ImportLimsWorklists);
+            settings.ImportTalriTroWorklists = Setting("ImportTalriTroWorklists", settings.ImportTalriTroWorklists);
+            settings.ImportTalriTroSP = Setting("ImportTalriTroSP", settings.ImportTalriTroSP);
+            settings.AutoImportTalriTroWorklists = Setting("AutoImportTalriTroWorklists", settings.AutoImportTalriTroWorklists);
+            settings.PathForTalriTroWorklistsForAutoImport = Setting("PathForTalriTroWorklistsForAutoImport", settings.PathForTalriTroWorklistsForAutoImport);
+            settings.IntervalCheckAutoImportMs = Setting("IntervalCheckAutoImportMs", settings.IntervalCheckAutoImportMs);
+        }
+
+        private static T Setting<T>(string key, T defaultValue)
+        {
+            var value = ConfigurationManager.AppSettings[key];
+            return string.IsNullOrEmpty(value) ? defaultValue : (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         /// <summary>The service locator the views use: the container.</summary>

@@ -2,7 +2,6 @@
 // data, plugins, XML serialization, database usage), and a helper that registers all host stand-ins in a container.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -208,7 +207,7 @@ namespace Ident.Infrastructure.HostServices
         }
     }
 
-    /// <summary>The workstation's settings, held in memory and settable.</summary>
+    /// <summary>The workstation's local settings, held in memory and settable (the host sets them at its start).</summary>
     public class SettingsManager : ISettingsManager
     {
         public SettingsManager()
@@ -224,20 +223,38 @@ namespace Ident.Infrastructure.HostServices
         }
     }
 
-    /// <summary>The automatic import's settings: off, the temp folder, every 30 seconds, until set otherwise.</summary>
+    /// <summary>The automatic import's settings: those of the local settings the settings manager holds (one set for both).</summary>
     public class LocalSettingsService : ILocalSettingsService
     {
-        public LocalSettingsService()
+        private readonly ISettingsManager settingsManager;
+
+        public LocalSettingsService(ISettingsManager settingsManager)
         {
-            this.PathForTalriTroWorklistsForAutoImport = Path.GetTempPath();
-            this.IntervalCheckAutoImportMs = 30000;
+            this.settingsManager = settingsManager;
         }
 
-        public bool AutoImportTalriTroWorklists { get; set; }
+        public bool AutoImportTalriTroWorklists
+        {
+            get { return this.Settings.AutoImportTalriTroWorklists; }
+            set { this.Settings.AutoImportTalriTroWorklists = value; }
+        }
 
-        public string PathForTalriTroWorklistsForAutoImport { get; set; }
+        public string PathForTalriTroWorklistsForAutoImport
+        {
+            get { return this.Settings.PathForTalriTroWorklistsForAutoImport; }
+            set { this.Settings.PathForTalriTroWorklistsForAutoImport = value; }
+        }
 
-        public int IntervalCheckAutoImportMs { get; set; }
+        public int IntervalCheckAutoImportMs
+        {
+            get { return this.Settings.IntervalCheckAutoImportMs; }
+            set { this.Settings.IntervalCheckAutoImportMs = value; }
+        }
+
+        private LocalSettings Settings
+        {
+            get { return this.settingsManager.GetLocalSettings(); }
+        }
     }
 
     /// <summary>The administrator's worklist settings: nothing required, until set otherwise.</summary>
@@ -473,8 +490,9 @@ namespace Ident.Infrastructure.HostServices
             container.RegisterInstance<IObjectLockService>(new ObjectLockService(database, session));
             container.RegisterInstance<IIdentAuditTrailLogger>(new IdentAuditTrailLogger(session));
             container.RegisterInstance<IMasterDataService>(new MasterDataService(rotorTypes));
-            container.RegisterInstance<ISettingsManager>(new SettingsManager());
-            container.RegisterInstance<ILocalSettingsService>(new LocalSettingsService());
+            var settings = new SettingsManager();
+            container.RegisterInstance<ISettingsManager>(settings);
+            container.RegisterInstance<ILocalSettingsService>(new LocalSettingsService(settings));
             container.RegisterInstance<IWorklistSettingsService>(new WorklistSettingsService());
             container.RegisterInstance<ISystemConstantsService>(new SystemConstantsService());
             container.RegisterInstance<IDatabaseUsageService>(new DatabaseUsageService(database));

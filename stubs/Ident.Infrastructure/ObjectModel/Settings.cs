@@ -1,10 +1,15 @@
 // Stand-in for the host's object model: settings, application variables, rotor types, locks and audit trail contexts.
 using System;
+using System.IO;
 using Ident.ObjectModel.DataTypes;
 
 namespace Ident.ObjectModel.ApplicationSettings
 {
-    /// <summary>The settings of this workstation: which imports are offered and where the automatic import looks.</summary>
+    /// <summary>
+    /// The settings of this workstation: which imports are offered, and the automatic TalriTro import (on or off, the folder
+    /// it looks in, how often). Until set otherwise: every import offered, the automatic import off, the temp folder, every
+    /// 30 seconds.
+    /// </summary>
     [Serializable]
     public class LocalSettings
     {
@@ -14,6 +19,8 @@ namespace Ident.ObjectModel.ApplicationSettings
             this.ImportLimsWorklists = true;
             this.ImportTalriTroWorklists = true;
             this.ImportTalriTroSP = true;
+            this.PathForTalriTroWorklistsForAutoImport = Path.GetTempPath();
+            this.IntervalCheckAutoImportMs = 30000;
         }
 
         public bool ImportIdentWorklists { get; set; }
@@ -25,6 +32,12 @@ namespace Ident.ObjectModel.ApplicationSettings
         public bool ImportTalriTroSP { get; set; }
 
         public bool AutoImportTalriTroWorklists { get; set; }
+
+        /// <summary>The folder the automatic import looks in.</summary>
+        public string PathForTalriTroWorklistsForAutoImport { get; set; }
+
+        /// <summary>How often the automatic import looks, in milliseconds.</summary>
+        public int IntervalCheckAutoImportMs { get; set; }
 
         public bool EnableImportForUnclearSamplesIds { get; set; }
 
