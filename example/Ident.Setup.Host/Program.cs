@@ -1,11 +1,14 @@
 // The host's part of the start: creates the Unity container, registers the host's stand-ins, its dialogs and the UI
-// thread's dispatcher, takes the workstation's local settings from App.config (appSettings), loads the Setup module, runs
-// the host's licence check and shows the Setup environment's view (made when the environment is prepared) in a window.
-// The environment opens the worklist manager in its region MainContent only when it is activated, which the licence gate
-// allows only with a valid licence (the stand-in reports the licence file missing).
+// thread's dispatcher, takes the workstation's local settings from App.config (appSettings), installs the assay profiles
+// of AssayProfiles.xml (beside the program) in the database stand-in, loads the Setup module, runs the host's licence
+// check and shows the Setup environment's view (made when the environment is prepared) in a window. The environment opens
+// the worklist manager in its region MainContent only when it is activated, which the licence gate allows only with a
+// valid licence (the stand-in reports the licence file missing).
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
+using System.IO;
 using System.Windows;
 using System.Windows.Interop;
 using Ident.Infrastructure.Environments;
@@ -13,6 +16,7 @@ using Ident.Infrastructure.Events.License;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.ObjectModel.ApplicationSettings;
+using Ident.ObjectModel.Profiles.Assay;
 using Ident.Setup;
 using Ident.Setup.Dialogs;
 using Microsoft.Practices.Composite.Events;
@@ -39,6 +43,7 @@ namespace Ident.Setup.Host
             container.RegisterInstance<IDispatcher>(new UIThreadDispatcher());
             RegisterHostDialogs(container);
             ReadLocalSettings(container.Resolve<ISettingsManager>().GetLocalSettings());
+            InstallAssayProfiles(container);
             ServiceLocator.SetLocatorProvider(() => new ContainerServiceLocator(container));
 
             new SetupModule(container).Initialize();
@@ -85,6 +90,17 @@ namespace Ident.Setup.Host
         {
             var value = ConfigurationManager.AppSettings[key];
             return string.IsNullOrEmpty(value) ? defaultValue : (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Stores the assay profiles of AssayProfiles.xml, as a host's installation holds them.</summary>
+        private static void InstallAssayProfiles(IUnityContainer container)
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AssayProfiles.xml");
+            var repository = container.Resolve<IAssayProfileRepository>();
+            foreach (var profile in container.Resolve<IXmlSerializationService>().Deserialize<List<AssayProfile>>(path, true, true))
+            {
+                repository.SaveOrUpdate(profile);
+            }
         }
 
         /// <summary>The service locator the views use: the container.</summary>

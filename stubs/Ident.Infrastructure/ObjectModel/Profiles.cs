@@ -1,6 +1,7 @@
 // Stand-in for the host's object model: assay profiles and their sample profiles (Ident.ObjectModel.Profiles.Assay).
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay.Run;
 using Ralsatra.ApplicationFramework.Foundation.Security;
@@ -13,7 +14,7 @@ namespace Ident.ObjectModel.Profiles.Assay
     {
         public AssayProfile()
         {
-            this.SampleProfiles = new List<SampleProfile>();
+            this.SampleProfiles = new Collection<SampleProfile>();
             this.RotorTypeNames = new List<string>();
             this.ReactionVolumes = new List<double>();
             this.AllowedKitMaterialNumbers = new List<AllowedKitMaterialNumber>();
@@ -45,7 +46,10 @@ namespace Ident.ObjectModel.Profiles.Assay
             get { return new AssayProfileKey(this.Name, this.Version, this.ApplicationMode); }
         }
 
-        public IList<SampleProfile> SampleProfiles { get; private set; }
+        /// <summary>
+        /// In their order on the rotor. A class, not an interface: XmlSerializer reads profiles (the example host's file).
+        /// </summary>
+        public Collection<SampleProfile> SampleProfiles { get; private set; }
 
         public List<string> RotorTypeNames { get; private set; }
 
