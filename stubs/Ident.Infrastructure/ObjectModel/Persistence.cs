@@ -8,9 +8,10 @@
 //   and samples too); Delete removes the row at once; a committed transaction writes what the unit of work loaded back
 //   to the store (a row another unit of work has written since keeps that write). A unit of work that ends without them
 //   leaves the store as it was.
-// - Worklists "made by the automatic import" are those with Source QS (the TalriTro import's); all others are manual.
-// - GetManualWorklistsByStatus(Completed) returns the processed worklists (marked as finished, or run status Completed
-//   or Aborted); (Enabled) the unprocessed ones (all others); any other status the worklists with exactly that status.
+// - Worklists "made by the automatic import" are those with Source QS (the TalriTro import's) or Imported (LIMS); all
+//   others are manual.
+// - GetManualWorklistsByStatus(Completed) returns the processed worklists (run status Completed or Aborted); (Enabled)
+//   the unprocessed ones (all others); any other status the worklists with exactly that status.
 // - A sample counts in a worklist's summary if it is not a control or empty tube; it is invalid if its upstream status
 //   is Error, Aborted, RejectedCustomer, RejectedOperator or SelectedAssayProfileInvalid, and unclear if it is Warning,
 //   Haemolytic, Icteric, Lipemic, NoUpstreamResult or SelectedAssayProfileUnclear.
