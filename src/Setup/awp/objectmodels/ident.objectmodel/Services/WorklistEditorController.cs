@@ -1112,7 +1112,7 @@ namespace Ident.Setup.Services
 
                     if (sampleValidationResult.Count > 0)
                     {
-                        if (sampleValidationResult.Count(sv => sv.Key == "SampleId") > 0)
+                        if (sampleValidationResult.Count(sv => sv.Key == "SampleIdentifier") > 0)
                         {
                             var samplesIdError = new RalsatraMessage(EP.WorklistSample_Validation_SampleId);
                             validationResults.AddResult(new ValidationResult(samplesIdError, null, string.Empty,
