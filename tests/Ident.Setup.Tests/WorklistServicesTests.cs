@@ -38,8 +38,17 @@ namespace Ident.Setup.Tests
             c.RegisterType<IWorklistValidationService, WorklistValidationService>();
             c.RegisterType<ICommonWorklistService, CommonWorklistService>();
             c.RegisterType<ISetupRunController, SetupRunController>();
+            c.RegisterType<IWorklistEditorController, WorklistEditorController>();
 
+            // assay "Assay A": a negative control and test samples, one tube each
             profile = new AssayProfile { Name = "Assay A", ShortName = "A", Version = new RalsatraVersion("1.0.0"), ApplicationMode = Mode, ActivationState = ActivationState.Activated };
+            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
+            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, NumberOfTubes = 1 });
+            foreach (var sampleProfile in profile.SampleProfiles)
+            {
+                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
+            }
+
             profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = Material });
             c.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
         }
@@ -168,6 +177,43 @@ namespace Ident.Setup.Tests
             var run = Assert.Single(((ProcessService)c.Resolve<IProcessService>()).StartedRuns);
             Assert.Equal(worklist.Id, run.WorklistId);
             Assert.Equal("A", controller.WorklistAssaysSummary.Single().ShortName);
+        }
+
+        [Fact]
+        public void EditorCreatesAWorklistWithAnAssayAndNamedTestSamples()
+        {
+            var editor = c.Resolve<IWorklistEditorController>();
+            editor.Initialize(WorklistEditorAction.Create, 0);
+
+            var properties = new ValidationResults();
+            editor.GetPropertiesValidationResults(properties);
+            Assert.Equal(Text(LogMessages.MessageKeys.WorklistProperties_WorklistNameValidation_Empty), Assert.Single(properties).Message);
+            Assert.False(editor.IsCurrentWorklistValid);
+
+            editor.WorklistName = "WL editor";
+            editor.SelectedRotorType = "36-Well Rotor";
+            editor.AddAssayToWorklist(profile.AssayProfileKey);
+            editor.ChangeNumberOfTestSamples(profile.AssayProfileKey, 3);
+            var testSamples = editor.WorklistSampleList.Where(s => s.SampleType == SampleType.NormalSample).ToList();
+            for (var i = 0; i < testSamples.Count; i++)
+            {
+                testSamples[i].SampleIdentifier = "S" + (i + 1);
+            }
+
+            editor.ValidateWorklist();
+            Assert.True(editor.IsCurrentWorklistValid);
+
+            editor.IsWorklistReadyToBeExecuted = true;
+            editor.SaveChangedWorklist();
+            var stored = Assert.Single(c.Resolve<IWorklistRepository>().GetManualWorklistsByStatus(WorklistRunStatus.Enabled, Mode));
+            Assert.Equal("WL editor", stored.Name);
+            Assert.Equal(new[] { "NC", "S1", "S2", "S3" }, stored.WorklistAssays.Single().WorklistSamples.Select(s => s.SampleId));
+
+            // the saved worklist, modified: a test sample without an id
+            editor.WorklistSampleList.First(s => s.SampleType == SampleType.NormalSample).SampleIdentifier = string.Empty;
+            var samples = new ValidationResults();
+            editor.GetSamplesValidationResults(samples);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId), Assert.Single(samples).Message);
         }
 
         public static TheoryData<string, string, string> BarcodeCases => new TheoryData<string, string, string>
