@@ -59,10 +59,11 @@ namespace Ident.Setup.Tests
 
         private Worklist Store(string name, DateTime? kitExpiry)
         {
-            var worklist = new Worklist { Name = name, ApplicationMode = Mode, IsMarkedAsFinished = true };
+            var worklist = new Worklist { Name = name, ApplicationMode = Mode, IsMarkedAsFinished = true, RotorTypeName = "36-Well Rotor" };
             var assay = new WorklistAssay { AssayProfileKey = profile.AssayProfileKey, AssayProfileName = profile.Name, AssayProfileShortName = profile.ShortName };
             assay.AssayKit = new Kit { MaterialNumber = Material, LotNumber = "12345", ExpiryDate = kitExpiry };
-            assay.WorklistSamples.Add(new WorklistSample { SampleId = "S1", SampleType = SampleType.NormalSample });
+            assay.WorklistSamples.Add(new WorklistSample { SampleId = "NC", SampleProfileName = "NC", SampleType = SampleType.Control });
+            assay.WorklistSamples.Add(new WorklistSample { SampleId = "S1", SampleProfileName = "Sample", SampleType = SampleType.NormalSample });
             worklist.WorklistAssays.Add(assay);
             c.Resolve<IWorklistRepository>().SaveOrUpdate(worklist);
             return worklist;
@@ -177,6 +178,10 @@ namespace Ident.Setup.Tests
             var run = Assert.Single(((ProcessService)c.Resolve<IProcessService>()).StartedRuns);
             Assert.Equal(worklist.Id, run.WorklistId);
             Assert.Equal("A", controller.WorklistAssaysSummary.Single().ShortName);
+
+            // the run check's figures: one test sample (the control is not one), 36 positions less the two tubes taken
+            Assert.Equal(1, controller.WorklistAssaysSummary.Single().NumberOfSamples);
+            Assert.Equal(34, controller.CurrentWorklist.NumberOfFreeTubePositions);
         }
 
         [Fact]

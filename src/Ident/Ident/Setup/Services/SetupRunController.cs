@@ -71,10 +71,12 @@ namespace Ident.Setup.Services
 
                 CurrentWorklist = WorklistTO.Create(worklist);
 
-                // the cyclers allowed are those whose optical configuration every restricting assay profile allows
                 var assayProfileRepository = _container.Resolve<IAssayProfileRepository>();
-                var restrictingProfiles = worklist.WorklistAssays
-                    .Select(assay => assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey))
+                var assayProfiles = worklist.WorklistAssays
+                    .Select(assay => assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey)).ToList();
+
+                // the cyclers allowed are those whose optical configuration every restricting assay profile allows
+                var restrictingProfiles = assayProfiles
                     .Where(profile => profile != null && profile.RestrictOpticalConfiguration).ToList();
                 CurrentWorklist.IsOpticalConfigurationRestricted = restrictingProfiles.Count > 0;
                 _allowedOpticalConfigurationIds.Clear();
@@ -90,8 +92,14 @@ namespace Ident.Setup.Services
                 {
                     Name = assay.AssayProfileName,
                     ShortName = assay.AssayProfileShortName,
-                    NumberOfSamples = assay.WorklistSamples.Count
+                    NumberOfSamples = assay.WorklistSamples.Count(sample => sample.SampleType == SampleType.NormalSample)
                 }));
+
+                // the rotor's positions that the samples' tubes (as many as their sample profiles have) leave free
+                var rotorType = _container.Resolve<IMasterDataService>().GetRotorTypeByName(worklist.RotorTypeName);
+                var numberOfSampleTubes = worklist.WorklistAssays.Zip(assayProfiles, (assay, profile) => profile == null ? 0 : assay.WorklistSamples
+                    .Sum(sample => profile.SampleProfiles.First(sp => sp.Name == sample.SampleProfileName).NumberOfTubes.Value)).Sum();
+                CurrentWorklist.NumberOfFreeTubePositions = rotorType == null ? 0 : rotorType.NumberOfTubes - numberOfSampleTubes;
             }
 
             _experimentName = null;
