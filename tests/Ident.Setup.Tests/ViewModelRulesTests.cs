@@ -5,9 +5,11 @@ using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Profiles.Assay.Run;
 using Ident.ObjectModel.Worklists;
+using Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays;
 using Ident.Setup.Dialogs.Page3RunCheck;
 using Ident.Setup.Resources;
 using Ident.Setup.Services;
+using Ident.Setup.Utility;
 using Microsoft.Practices.Unity;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Internationalization;
@@ -16,7 +18,10 @@ using Xunit;
 
 namespace Ident.Setup.Tests
 {
-    /// <summary>The run check's own rules (RunCheckViewModel names no WPF type on these paths), over the host stand-ins.</summary>
+    /// <summary>
+    /// The run check's and the wizard's assays page's own rules (RunCheckViewModel and AssaysViewModel name no WPF type on
+    /// these paths), over the host stand-ins.
+    /// </summary>
     public class ViewModelRulesTests
     {
         private readonly UnityContainer c = new UnityContainer();
@@ -30,6 +35,9 @@ namespace Ident.Setup.Tests
             c.RegisterType<IWorklistValidationService, WorklistValidationService>();
             c.RegisterType<ISetupRunController, SetupRunController>();
             c.RegisterType<IRunCheckViewModel, RunCheckViewModel>();
+            c.RegisterType<IWorklistEditorController, WorklistEditorController>();
+            c.RegisterType<IAssayProfileCompatibilityService, AssayProfileCompatibilityService>();
+            c.RegisterType<IAssaysViewModel, AssaysViewModel>();
         }
 
         private RunCheckViewModel Activated(string emitter)
@@ -69,6 +77,34 @@ namespace Ident.Setup.Tests
             Assert.Equal(0, incompatible.CheckNumberOfAvailableCyclers());
             Assert.Null(incompatible.SelectedCycler);
             Assert.True(Shows(incompatible, ErrorMessages.MessageKeys.RunCheckInfoMessage_NoAvailableCyclers_msg));
+        }
+
+        [Fact]
+        public void AssaysPageListsTheProfilesCompatibleWithTheWorklistsAssaysAndOffersTheirReactionVolumes()
+        {
+            var mode = c.Resolve<ISessionController>().CurrentSession.Mode;
+            foreach (var (name, rotorType) in new[] { ("A", "36-Well Rotor"), ("B", "36-Well Rotor"), ("C", "72-Well Rotor") })
+            {
+                var profile = new AssayProfile { Name = name, ShortName = name, Version = new RalsatraVersion("1.0.0"), ApplicationMode = mode, ActivationState = ActivationState.Activated, RunProfile = new RunProfile() };
+                profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, NumberOfTubes = 1 });
+                profile.RotorTypeNames.Add(rotorType);
+                profile.ReactionVolumes.AddRange(name == "A" ? new[] { 20.0, 25.0 } : new[] { 25.0 });
+                c.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+            }
+
+            var editor = c.Resolve<IWorklistEditorController>();
+            editor.Initialize(WorklistEditorAction.Create, 0);
+            var page = (AssaysViewModel)c.Resolve<IAssaysViewModel>();
+            page.Initialize(editor);
+            page.Activate();
+
+            page.SelectedAssayProfile = page.AssayProfileList.Single(p => p.Name == "A");
+            page.AddAssayCommand.Execute(null);
+            page.ShowOnlyCompatibleAssayProfiles = true;
+
+            // B shares A's rotor type and a reaction volume; C does not; A is on the worklist already
+            Assert.Equal(new[] { "B" }, page.AssayProfileList.Where(p => p.IsVisible).Select(p => p.Name));
+            Assert.Equal(new[] { 20.0, 25.0 }, page.TubeVolumeList);
         }
     }
 }

@@ -14,24 +14,30 @@ using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation.Commands;
 using Ralsatra.ApplicationFramework.Presentation.Dialogs.Wizard;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.Theme.Utility;
 
 namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
 {
     /// <summary>
-    /// Step 2 of the worklist wizard: the assays of the worklist, chosen from the available assay profiles,
-    /// their order and numbers of samples, the rotor type and the reaction volume.
+    /// Step 2 of the worklist wizard: the assays of the worklist, chosen from the available assay profiles (all, or only
+    /// those compatible with the worklist's assays), their order and numbers of samples, the rotor type and the reaction
+    /// volume, and the messages on the worklist's assays.
     /// </summary>
     public class AssaysViewModel : WizardPageViewModelBase, IAssaysViewModel
     {
+        private readonly IAssayProfileCompatibilityService assayProfileCompatibilityService;
+        private readonly RalsatraObservableCollection<MessageItem> validationErrorMessages = new RalsatraObservableCollection<MessageItem>();
         private IWorklistEditorController worklistEditorController;
         private AssayProfileTO selectedAssayProfile;
         private WorklistAssayTO selectedWorklistAssay;
+        private bool showOnlyCompatibleAssayProfiles;
 
         public AssaysViewModel(IUnityContainer container)
             : base(container)
         {
             this.DisplayName = Labels.WorklistAssays_Headline_New;
             this.TubeVolumeList = new List<double>();
+            this.assayProfileCompatibilityService = container.Resolve<IAssayProfileCompatibilityService>();
             this.CreateLocalCommands();
         }
 
@@ -61,7 +67,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
 
         public IRalsatraObservableList<string> RotorTypeList => this.worklistEditorController.RotorTypeList;
 
-        /// <summary>The reaction volumes to choose from.</summary>
+        /// <summary>The reaction volumes to choose from: those all the worklist's assay profiles allow.</summary>
         public List<double> TubeVolumeList { get; private set; }
 
         public int NumberOfFreePositions => this.worklistEditorController.NumberOfFreePositions;
@@ -77,6 +83,12 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
                 {
                     this.worklistEditorController.SelectedRotorType = value;
                     this.OnPropertyChanged("SelectedRotorType");
+
+                    // null comes from the combo box while the editor fills the rotor type list anew, not from the user
+                    if (value != null)
+                    {
+                        this.OnRotorTypeOrReactionVolumeChanged();
+                    }
                 }
             }
         }
@@ -86,10 +98,11 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
             get { return this.TubeVolumeList.IndexOf(this.worklistEditorController.ReactionVolume); }
             set
             {
-                if (value >= 0 && value < this.TubeVolumeList.Count)
+                if (value >= 0 && value < this.TubeVolumeList.Count && this.TubeVolumeList[value] != this.worklistEditorController.ReactionVolume)
                 {
                     this.worklistEditorController.ReactionVolume = this.TubeVolumeList[value];
                     this.OnPropertyChanged("SelectedTubeVolumeIndex");
+                    this.OnRotorTypeOrReactionVolumeChanged();
                 }
             }
         }
@@ -115,6 +128,21 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
                 this.ReevaluateCommandsCanExecute();
             }
         }
+
+        /// <summary>Whether the available assay profiles list only those compatible with the worklist's assays.</summary>
+        public bool ShowOnlyCompatibleAssayProfiles
+        {
+            get { return this.showOnlyCompatibleAssayProfiles; }
+            set
+            {
+                this.showOnlyCompatibleAssayProfiles = value;
+                this.UpdateAssayProfileVisibility();
+                this.OnPropertyChanged("ShowOnlyCompatibleAssayProfiles");
+            }
+        }
+
+        /// <summary>The errors and warnings on the worklist's assays.</summary>
+        public RalsatraObservableCollection<MessageItem> ValidationErrorMessages => this.validationErrorMessages;
 
         public void Initialize(IWorklistEditorController currentWorklistEditorController)
         {
@@ -152,11 +180,16 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
             this.worklistEditorController.WorklistValidationChanged += this.OnForegroundControllerEvent;
             this.worklistEditorController.WorklistContentChangedEvent += this.OnForegroundControllerEvent;
             this.worklistEditorController.ResetAndSaveEventTriggered += this.OnForegroundControllerEvent;
+            this.worklistEditorController.SampleListContentChanged += this.OnWorklistAssaysChanged;
+            this.worklistEditorController.ResetAndSaveEventTriggered += this.OnWorklistAssaysChanged;
+            this.UpdateAssayProfileCompatibility();
             this.UpdateView();
         }
 
         protected override void OnDeactivate()
         {
+            this.worklistEditorController.ResetAndSaveEventTriggered -= this.OnWorklistAssaysChanged;
+            this.worklistEditorController.SampleListContentChanged -= this.OnWorklistAssaysChanged;
             this.worklistEditorController.ResetAndSaveEventTriggered -= this.OnForegroundControllerEvent;
             this.worklistEditorController.WorklistContentChangedEvent -= this.OnForegroundControllerEvent;
             this.worklistEditorController.WorklistValidationChanged -= this.OnForegroundControllerEvent;
@@ -227,14 +260,80 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
             this.UpdatePageValidationState();
         }
 
+        /// <summary>
+        /// The worklist's assays were added, removed, moved or reloaded (reset, save).
+        /// </summary>
+        private void OnWorklistAssaysChanged(object sender, EventArgs eventArguments)
+        {
+            this.UpdateAssayProfileCompatibility();
+        }
+
+        /// <summary>
+        /// A new rotor type or reaction volume is an unsaved change that takes the worklist's readiness to be executed
+        /// (the editor's IsWorklistReadyToBeExecuted does both); the editor validates the worklist again, and its events
+        /// show the free positions here and the unsaved changes in the wizard's commands.
+        /// </summary>
+        private void OnRotorTypeOrReactionVolumeChanged()
+        {
+            this.worklistEditorController.IsWorklistReadyToBeExecuted = false;
+            this.worklistEditorController.ValidateWorklist();
+        }
+
+        /// <summary>
+        /// Marks each available assay profile compatible or not with the worklist's assays, through the compatibility
+        /// service; a profile already on the worklist cannot join it again.
+        /// </summary>
+        private void UpdateAssayProfileCompatibility()
+        {
+            var worklistKeys = this.WorklistAssayList.Select(worklistAssay => worklistAssay.AssayProfileKey).ToList();
+            var profilesToBeChecked = this.AssayProfileList.Where(profile => !worklistKeys.Contains(profile.AssayProfileKey)).ToList();
+            var results = this.assayProfileCompatibilityService.CheckCompatibility(
+                worklistKeys,
+                profilesToBeChecked.Select(profile => profile.AssayProfileKey).ToList(),
+                profilesToBeChecked.Select(profile => profile.Id).ToList()).ToList();
+
+            foreach (var profile in this.AssayProfileList)
+            {
+                var index = profilesToBeChecked.IndexOf(profile);
+                profile.IsAssayCompatible = index >= 0 && results[index].Count == 0;
+            }
+
+            this.UpdateAssayProfileVisibility();
+        }
+
+        private void UpdateAssayProfileVisibility()
+        {
+            foreach (var profile in this.AssayProfileList)
+            {
+                profile.IsVisible = !this.showOnlyCompatibleAssayProfiles || profile.IsAssayCompatible;
+            }
+        }
+
+        /// <summary>
+        /// The reaction volumes all the worklist's assay profiles allow, and the worklist's own volume once it has one.
+        /// </summary>
+        private void UpdateTubeVolumeList()
+        {
+            var worklistProfiles = this.AssayProfileList
+                .Where(profile => this.WorklistAssayList.Any(worklistAssay => worklistAssay.AssayProfileKey == profile.AssayProfileKey)).ToList();
+            var tubeVolumes = worklistProfiles.Count == 0
+                ? new List<double>()
+                : worklistProfiles.Select(profile => (IEnumerable<double>)profile.TubeVolumes).Aggregate((allowed, next) => allowed.Intersect(next)).ToList();
+            if (this.worklistEditorController.ReactionVolume > 0 && !tubeVolumes.Contains(this.worklistEditorController.ReactionVolume))
+            {
+                tubeVolumes.Add(this.worklistEditorController.ReactionVolume);
+            }
+
+            if (!tubeVolumes.SequenceEqual(this.TubeVolumeList))
+            {
+                this.TubeVolumeList = tubeVolumes;
+            }
+        }
+
         private void UpdateView()
         {
             this.UpdateHeadline();
-            if (!this.TubeVolumeList.Contains(this.worklistEditorController.ReactionVolume))
-            {
-                this.TubeVolumeList.Add(this.worklistEditorController.ReactionVolume);
-            }
-
+            this.UpdateTubeVolumeList();
             this.OnPropertyChanged(string.Empty);
             this.UpdatePageValidationState();
             this.RefreshComboBoxSelectionRequested?.Invoke(this, EventArgs.Empty);
@@ -242,12 +341,18 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
         }
 
         /// <summary>
-        /// The page is valid when the worklist editor reports no error on the assays.
+        /// The page lists the worklist editor's messages on the assays, and is valid when none of them is an error.
         /// </summary>
         private void UpdatePageValidationState()
         {
             var results = new ValidationResults();
             this.worklistEditorController.GetAssaysValidationResults(results);
+            this.validationErrorMessages.Clear();
+            foreach (var result in results)
+            {
+                this.validationErrorMessages.Add(ValidationResultConverter.ConvertToMessageItem(result));
+            }
+
             this.IsPageValid = results.Count(r => r.Tag == Constants.ErrorTag) == 0;
         }
 
