@@ -205,7 +205,6 @@ namespace Ident.Setup.Tests
                 testSamples[i].SampleIdentifier = "S" + (i + 1);
             }
 
-            editor.ValidateWorklist();
             Assert.True(editor.IsCurrentWorklistValid);
 
             editor.IsWorklistReadyToBeExecuted = true;
