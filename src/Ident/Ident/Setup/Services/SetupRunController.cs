@@ -17,6 +17,7 @@ using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation.Services.ObjectNameValidation;
 using EP = Ident.Setup.Resources.ErrorMessages.MessageKeys;
@@ -182,9 +183,9 @@ namespace Ident.Setup.Services
                 // the run check waits for ProcessStartedEvent or StartRunFailedEvent; its handlers change the screen, so the
                 // event is published through the registered dispatcher (on the UI thread in the host)
                 Action publish = () => EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
-                if (_container.IsRegistered(typeof(Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers.IDispatcher), null))
+                if (_container.IsRegistered(typeof(IDispatcher), null))
                 {
-                    _container.Resolve<Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers.IDispatcher>().Invoke(publish);
+                    _container.Resolve<IDispatcher>().Invoke(publish);
                 }
                 else
                 {
