@@ -267,11 +267,14 @@ namespace Xceed.Wpf.DataGrid
         protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
         {
             base.OnItemsChanged(e);
-            bool selectedItemGone = this.SelectedItem != null && this.selectedItems.Contains(this.SelectedItem) && this.Items.IndexOf(this.SelectedItem) < 0;
-            bool currentItemGone = this.CurrentItem != null && this.CurrentContext.CurrentItemIndex >= 0 && this.Items.IndexOf(this.CurrentItem) < 0;
-            if (currentItemGone)
+
+            // a selected or current item that was among the items and is no longer is forgotten once the change is over
+            // (moving an item removes it and inserts it again)
+            object selectedItemGone = this.SelectedItem != null && this.selectedItems.Contains(this.SelectedItem) && this.Items.IndexOf(this.SelectedItem) < 0 ? this.SelectedItem : null;
+            object currentItemGone = this.CurrentItem != null && this.CurrentContext.CurrentItemIndex >= 0 && this.Items.IndexOf(this.CurrentItem) < 0 ? this.CurrentItem : null;
+            if (selectedItemGone != null || currentItemGone != null)
             {
-                this.SetCurrentValue(CurrentItemProperty, null);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new Action(() => this.ForgetItemsGone(selectedItemGone, currentItemGone)));
             }
 
             var ranges = new List<SelectionCellRange>();
@@ -294,12 +297,20 @@ namespace Xceed.Wpf.DataGrid
 
             // the rows are generated after this call: the selection is shown on them once they are
             this.ReplaceSelection(ranges, false);
-            if (selectedItemGone && this.SelectedItem != null && this.Items.IndexOf(this.SelectedItem) < 0)
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(this.ShowSelectionOnRows));
+        }
+
+        private void ForgetItemsGone(object selectedItem, object currentItem)
+        {
+            if (currentItem != null && this.CurrentItem == currentItem && this.Items.IndexOf(currentItem) < 0)
+            {
+                this.SetCurrentValue(CurrentItemProperty, null);
+            }
+
+            if (selectedItem != null && this.SelectedItem == selectedItem && this.Items.IndexOf(selectedItem) < 0)
             {
                 this.SetCurrentValue(SelectedItemProperty, null);
             }
-
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(this.ShowSelectionOnRows));
         }
 
         private static ControlTemplate CreateTemplate()
