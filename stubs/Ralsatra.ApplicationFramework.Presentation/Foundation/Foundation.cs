@@ -68,8 +68,9 @@ namespace Ralsatra.ApplicationFramework.Foundation.Model
                 handler(this, new PropertyChangedEventArgs(propertyName));
             }
 
+            // IsValid is the object's own validation: results another object found for it (ExternalValidationResults) leave it
             handler = this.PropertyChanged;
-            if (handler != null && propertyName != IsValidPropertyName)
+            if (handler != null && propertyName != IsValidPropertyName && propertyName != "ExternalValidationResults")
             {
                 handler(this, new PropertyChangedEventArgs(IsValidPropertyName));
             }
