@@ -1,6 +1,6 @@
 // Stand-in for the host framework's dialogs (Ralsatra.ApplicationFramework.Presentation.Dialogs, .Progress, .Files,
 // .Wizard): message boxes (WPF's MessageBox), the busy dialog (a window with its message that keeps the user from the
-// main window until it is closed), file dialogs (Microsoft.Win32's) and the wizard view-model bases. The host registers
+// window beneath until it is closed), file dialogs (Microsoft.Win32's) and the wizard view-model bases. The host registers
 // the dialogs; they are shown on the UI thread, owned by the application's main window.
 using System;
 using System.Collections.Generic;
@@ -111,10 +111,14 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
         }
     }
 
-    /// <summary>The busy dialog's window: its message, owned by the main window, which stays disabled while it is shown.</summary>
+    /// <summary>
+    /// The busy dialog's window: its message, owned by the window the user works in (a modal dialog's, else the main
+    /// window), which stays disabled while it is shown.
+    /// </summary>
     internal sealed class BusyWindow : Window
     {
         private readonly Window owner;
+        private bool ownerWasEnabled;
         private readonly System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock { Margin = new Thickness(24, 16, 24, 16) };
         private bool closing;
 
@@ -126,7 +130,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
             this.WindowStyle = WindowStyle.ToolWindow;
             this.ShowInTaskbar = false;
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            this.owner = ViewPresenter.ShownMainWindow();
+            this.owner = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive) ?? ViewPresenter.ShownMainWindow();
             if (this.owner != null)
             {
                 this.Owner = this.owner;
@@ -143,6 +147,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
             {
                 if (window.owner != null)
                 {
+                    window.ownerWasEnabled = window.owner.IsEnabled;
                     window.owner.IsEnabled = false;
                 }
 
@@ -177,7 +182,7 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs.Progress
         {
             if (this.owner != null)
             {
-                this.owner.IsEnabled = true;
+                this.owner.IsEnabled = this.ownerWasEnabled;
             }
         }
     }
