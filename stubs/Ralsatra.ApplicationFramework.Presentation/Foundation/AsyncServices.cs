@@ -152,15 +152,7 @@ namespace Ralsatra.ApplicationFramework.Foundation.AsyncServices
         /// <summary>Publishes the completed event through the dispatcher (on the UI thread, where its handlers change what is shown).</summary>
         protected void SendCompletedEvent(TCompletedArgs args)
         {
-            Action publish = () => this.EventAggregator.GetEvent<TCompletedEvent>().Publish(args);
-            if (this.Dispatcher == null)
-            {
-                publish();
-            }
-            else
-            {
-                this.Dispatcher.Invoke(publish);
-            }
+            this.Dispatcher.Invoke(new Action(() => this.EventAggregator.GetEvent<TCompletedEvent>().Publish(args)));
         }
 
         protected void Log(RalsatraLogLevel level, RalsatraLogCategory category, RalsatraMessageBase message)

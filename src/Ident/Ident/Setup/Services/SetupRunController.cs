@@ -182,15 +182,8 @@ namespace Ident.Setup.Services
             {
                 // the run check waits for ProcessStartedEvent or StartRunFailedEvent; its handlers change the screen, so the
                 // event is published through the registered dispatcher (on the UI thread in the host)
-                Action publish = () => EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex));
-                if (_container.IsRegistered(typeof(IDispatcher), null))
-                {
-                    _container.Resolve<IDispatcher>().Invoke(publish);
-                }
-                else
-                {
-                    publish();
-                }
+                _container.Resolve<IDispatcher>().Invoke(new Action(() =>
+                    EventAggregator.GetEvent<StartRunFailedEvent>().Publish(Tuple.Create(_instrumentSerialNumber, ex))));
             }
         }
 
