@@ -172,8 +172,8 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
 {
     /// <summary>
     /// A region manager, and the attached properties that declare a region host (RegionName) and the region manager of
-    /// an element and what it contains (RegionManager). A host joins its region once it is loaded: in the region manager
-    /// found on itself or the nearest element above it.
+    /// an element and what it contains (RegionManager). A host shows its region while it is loaded (on screen): the region
+    /// of that name in the region manager found on itself or the nearest element above it.
     /// </summary>
     public class RegionManager : IRegionManager
     {
@@ -182,6 +182,10 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
 
         public static readonly DependencyProperty RegionManagerProperty =
             DependencyProperty.RegisterAttached("RegionManager", typeof(IRegionManager), typeof(RegionManager), new PropertyMetadata(null));
+
+        /// <summary>What a host that shows its region does to stop showing it.</summary>
+        private static readonly DependencyProperty StopShowingProperty =
+            DependencyProperty.RegisterAttached("StopShowing", typeof(Action), typeof(RegionManager), new PropertyMetadata(null));
 
         private readonly RegionCollection regions = new RegionCollection();
 
@@ -221,27 +225,40 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
             if (host != null)
             {
                 host.Loaded += OnHostLoaded;
+                host.Unloaded += OnHostUnloaded;
             }
         }
 
+        /// <summary>A host on screen shows its region and follows it (once: WPF may raise Loaded again).</summary>
         private static void OnHostLoaded(object sender, RoutedEventArgs e)
         {
             var host = (FrameworkElement)sender;
             var regionManager = FindRegionManager(host);
-            if (regionManager == null)
+            if (regionManager == null || host.GetValue(StopShowingProperty) != null)
             {
                 return;
             }
 
-            host.Loaded -= OnHostLoaded;
             var region = regionManager.Regions[GetRegionName(host)];
             if (host is TabControl)
             {
-                ShowAsTabs((TabControl)host, region);
+                host.SetValue(StopShowingProperty, ShowAsTabs((TabControl)host, region));
             }
             else if (host is ContentControl)
             {
-                ShowActiveView((ContentControl)host, region);
+                host.SetValue(StopShowingProperty, ShowActiveView((ContentControl)host, region));
+            }
+        }
+
+        /// <summary>A host off screen stops following its region and lets go of the views it showed.</summary>
+        private static void OnHostUnloaded(object sender, RoutedEventArgs e)
+        {
+            var host = (FrameworkElement)sender;
+            var stopShowing = (Action)host.GetValue(StopShowingProperty);
+            if (stopShowing != null)
+            {
+                host.ClearValue(StopShowingProperty);
+                stopShowing();
             }
         }
 
@@ -259,20 +276,27 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
             return null;
         }
 
-        private static void ShowActiveView(ContentControl host, IRegion region)
+        private static Action ShowActiveView(ContentControl host, IRegion region)
         {
             Action show = () => host.Content = region.ActiveView;
-            region.ActiveViewChanged += (sender, e) => host.Dispatcher.Invoke(show);
+            EventHandler onActiveViewChanged = (sender, e) => host.Dispatcher.Invoke(show);
+            region.ActiveViewChanged += onActiveViewChanged;
             show();
+            return () =>
+            {
+                region.ActiveViewChanged -= onActiveViewChanged;
+                host.Content = null;
+            };
         }
 
         /// <summary>A tab per view (its header the view model's DisplayName); the selected tab's view is the active one.</summary>
-        private static void ShowAsTabs(TabControl host, IRegion region)
+        private static Action ShowAsTabs(TabControl host, IRegion region)
         {
             Action show = () =>
             {
                 foreach (var tab in host.Items.Cast<TabItem>().Where(t => !region.Views.Contains(t.Content)).ToList())
                 {
+                    tab.Content = null;
                     host.Items.Remove(tab);
                 }
 
@@ -285,9 +309,9 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
 
                 host.SelectedItem = host.Items.Cast<TabItem>().FirstOrDefault(t => t.Content == region.ActiveView);
             };
-            ((INotifyCollectionChanged)region.Views).CollectionChanged += (sender, e) => host.Dispatcher.Invoke(show);
-            region.ActiveViewChanged += (sender, e) => host.Dispatcher.Invoke(show);
-            host.SelectionChanged += (sender, e) =>
+            NotifyCollectionChangedEventHandler onViewsChanged = (sender, e) => host.Dispatcher.Invoke(show);
+            EventHandler onActiveViewChanged = (sender, e) => host.Dispatcher.Invoke(show);
+            SelectionChangedEventHandler onSelectionChanged = (sender, e) =>
             {
                 var selected = host.SelectedItem as TabItem;
                 if (e.OriginalSource == host && selected != null)
@@ -295,7 +319,22 @@ namespace Microsoft.Practices.Composite.Presentation.Regions
                     region.Activate(selected.Content);
                 }
             };
+            ((INotifyCollectionChanged)region.Views).CollectionChanged += onViewsChanged;
+            region.ActiveViewChanged += onActiveViewChanged;
+            host.SelectionChanged += onSelectionChanged;
             show();
+            return () =>
+            {
+                ((INotifyCollectionChanged)region.Views).CollectionChanged -= onViewsChanged;
+                region.ActiveViewChanged -= onActiveViewChanged;
+                host.SelectionChanged -= onSelectionChanged;
+                foreach (var tab in host.Items.Cast<TabItem>())
+                {
+                    tab.Content = null;
+                }
+
+                host.Items.Clear();
+            };
         }
     }
 }

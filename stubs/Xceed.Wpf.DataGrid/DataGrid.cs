@@ -166,7 +166,10 @@ namespace Xceed.Wpf.DataGrid
             }
         }
 
-        /// <summary>A click on a data cell (before the cell's content sees it): selects, makes the cell current, starts an edit.</summary>
+        /// <summary>
+        /// A click on a data cell (before the cell's content sees it): selects, makes the cell current, starts an edit; the
+        /// grid holds the mouse while the button is down (a drag over cells).
+        /// </summary>
         internal void OnCellMouseDown(DataCell cell, MouseButtonEventArgs e)
         {
             if (cell == this.editingCell)
@@ -183,6 +186,7 @@ namespace Xceed.Wpf.DataGrid
             }
 
             bool clickOnCurrentCell = cell.IsSelected && Equals(item, this.CurrentItem) && cell.ParentColumn == this.CurrentColumn;
+            this.CaptureMouse();
             this.EndEdit();
             if (!this.IsKeyboardFocusWithin)
             {
@@ -209,6 +213,16 @@ namespace Xceed.Wpf.DataGrid
             if (clickOnCurrentCell && !control && !shift && this.BeginEdit(cell))
             {
                 e.Handled = true;
+            }
+        }
+
+        /// <summary>The button that pressed a cell (and dragged over cells) is up: the grid releases the mouse.</summary>
+        protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonUp(e);
+            if (this.IsMouseCaptured)
+            {
+                this.ReleaseMouseCapture();
             }
         }
 

@@ -366,13 +366,14 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
             this.Deactivate();
             var window = this.Window;
+            this.Window = null;
             if (window != null)
             {
                 UIThread.Invoke(() => ViewPresenter.Close(window));
             }
         }
 
-        /// <summary>The modal window the dialog is shown in (null while it is not shown).</summary>
+        /// <summary>The modal window the dialog is shown in (null while it is not shown and once Close closes it).</summary>
         internal object Window { get; set; }
 
         protected virtual void OnCloseCommandExecute(MessageBoxResult result)
@@ -557,7 +558,10 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             return element;
         }
 
-        /// <summary>Shows the dialog's view in a modal window owned by the application's main window, until it is closed.</summary>
+        /// <summary>
+        /// Shows the dialog's view in a modal window owned by the application's main window, until it is closed; the window's
+        /// close box does what the dialog's Cancel button does (its CloseCommand with MessageBoxResult.Cancel).
+        /// </summary>
         internal static void ShowModal(ModalDialogViewModelBase dialog)
         {
             var window = new Window
@@ -576,6 +580,20 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
             }
 
             dialog.Window = window;
+            window.Closing += (sender, e) =>
+            {
+                if (dialog.Window == window)
+                {
+                    e.Cancel = true;
+                    window.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        if (dialog.Window == window)
+                        {
+                            dialog.CloseCommand.Execute(MessageBoxResult.Cancel);
+                        }
+                    }));
+                }
+            };
             window.ShowDialog();
             dialog.Window = null;
             window.Content = null;
