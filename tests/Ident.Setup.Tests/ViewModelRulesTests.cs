@@ -105,6 +105,11 @@ namespace Ident.Setup.Tests
             // B shares A's rotor type and a reaction volume; C does not; A is on the worklist already
             Assert.Equal(new[] { "B" }, page.AssayProfileList.Where(p => p.IsVisible).Select(p => p.Name));
             Assert.Equal(new[] { 20.0, 25.0 }, page.TubeVolumeList);
+            Assert.Equal(new[] { false, true, false }, new[] { "A", "B", "C" }.Select(name =>
+            {
+                page.SelectedAssayProfile = page.AssayProfileList.Single(p => p.Name == name);
+                return page.AddAssayCommand.CanExecute(null);
+            }));
         }
     }
 }

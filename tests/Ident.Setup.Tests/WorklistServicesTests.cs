@@ -212,10 +212,18 @@ namespace Ident.Setup.Tests
             var stored = Assert.Single(c.Resolve<IWorklistRepository>().GetManualWorklistsByStatus(WorklistRunStatus.Enabled, Mode));
             Assert.Equal("WL editor", stored.Name);
             Assert.Equal(new[] { "NC", "S1", "S2", "S3" }, stored.WorklistAssays.Single().WorklistSamples.Select(s => s.SampleId));
+            Assert.False(editor.AreUnsavedChangesPresent);
 
-            // the saved worklist, modified: a test sample without an id
-            editor.WorklistSampleList.First(s => s.SampleType == SampleType.NormalSample).SampleIdentifier = string.Empty;
+            // the saved worklist, modified: a test sample without an id, then with another's id (the assay allows no replicates)
+            var firstTestSample = editor.WorklistSampleList.First(s => s.SampleType == SampleType.NormalSample);
+            firstTestSample.SampleIdentifier = string.Empty;
+            Assert.True(editor.AreUnsavedChangesPresent);
             var samples = new ValidationResults();
+            editor.GetSamplesValidationResults(samples);
+            Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId), Assert.Single(samples).Message);
+
+            firstTestSample.SampleIdentifier = "S2";
+            samples = new ValidationResults();
             editor.GetSamplesValidationResults(samples);
             Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId), Assert.Single(samples).Message);
         }

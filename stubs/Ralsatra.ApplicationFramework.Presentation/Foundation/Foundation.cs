@@ -98,6 +98,18 @@ namespace Ralsatra.ApplicationFramework.Foundation.Model
             this.ExternalValidationResults = results;
             this.OnPropertyChanged("ExternalValidationResults");
         }
+
+        /// <summary>The object's own validation and the results another object's validation set on it.</summary>
+        public override ValidationResults Validate()
+        {
+            var results = base.Validate();
+            if (this.ExternalValidationResults != null)
+            {
+                results.AddAllResults(this.ExternalValidationResults);
+            }
+
+            return results;
+        }
     }
 }
 

@@ -1176,7 +1176,9 @@ namespace Ident.Setup.Services
             }
 
             if (e.PropertyName == "ShortName" || e.PropertyName == "NumberOfSamples" ||
-                e.PropertyName == "StripTubeColor" || e.PropertyName == "StraightTubeColor")
+                e.PropertyName == "StripTubeColor" || e.PropertyName == "StraightTubeColor" ||
+                e.PropertyName == "SampleIdentifier" || e.PropertyName == "Comment" ||
+                e.PropertyName == "SampleColor" || e.PropertyName == "LineStyle")
             {
                 AreUnsavedChangesPresent = true;
 
@@ -1954,7 +1956,7 @@ namespace Ident.Setup.Services
                             var samplesDuplicateIdentifier =
                                 new RalsatraMessage(EP.WorklistEditorController_Duplicate_Samples_NotAllowed);
                             samplesIdError.AddResult(new ValidationResult(samplesDuplicateIdentifier, null,
-                                "SampleId",
+                                "SampleIdentifier",
                                 Constants.ErrorTag, null));
                             sample.SetExternalValidationResult(this, samplesIdError);
                         }

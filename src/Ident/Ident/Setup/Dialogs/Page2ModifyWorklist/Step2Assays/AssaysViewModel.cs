@@ -227,7 +227,8 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
 
         private bool OnAddAssayCommandCanExecute(EmptyCommandArgument argument)
         {
-            return this.worklistEditorController != null && this.worklistEditorController.IsWorklistEditable && this.SelectedAssayProfile != null;
+            return this.worklistEditorController != null && this.worklistEditorController.IsWorklistEditable
+                && this.SelectedAssayProfile != null && this.SelectedAssayProfile.IsAssayCompatible;
         }
 
         private void OnRemoveAssayCommand(EmptyCommandArgument argument)
@@ -281,7 +282,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
 
         /// <summary>
         /// Marks each available assay profile compatible or not with the worklist's assays, through the compatibility
-        /// service; a profile already on the worklist cannot join it again.
+        /// service; a profile already on the worklist cannot join it again. Add takes only a compatible profile.
         /// </summary>
         private void UpdateAssayProfileCompatibility()
         {
@@ -299,6 +300,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step2Assays
             }
 
             this.UpdateAssayProfileVisibility();
+            this.AddAssayCommand.RaiseCanExecuteChanged();
         }
 
         private void UpdateAssayProfileVisibility()
