@@ -186,6 +186,7 @@ namespace Xceed.Wpf.DataGrid
             }
 
             bool clickOnCurrentCell = cell.IsSelected && Equals(item, this.CurrentItem) && cell.ParentColumn == this.CurrentColumn;
+            bool wasSelected = this.IsCellSelected(itemIndex, columnPosition);
             this.CaptureMouse();
             this.EndEdit();
             if (!this.IsKeyboardFocusWithin)
@@ -195,7 +196,7 @@ namespace Xceed.Wpf.DataGrid
 
             bool control = (Keyboard.Modifiers & ModifierKeys.Control) != 0;
             bool shift = (Keyboard.Modifiers & ModifierKeys.Shift) != 0;
-            this.SelectByUser(itemIndex, columnPosition, control, shift);
+            this.SelectByUser(itemIndex, columnPosition, control, shift, wasSelected);
             this.CurrentColumn = cell.ParentColumn;
             this.SetCurrentValue(CurrentItemProperty, item);
             if (!shift)
@@ -403,8 +404,11 @@ namespace Xceed.Wpf.DataGrid
             return new SelectionCellRange(itemIndex, 0, itemIndex, Math.Max(this.VisibleColumns.Count - 1, 0));
         }
 
-        /// <summary>The user's click on a cell: selects it (or its row), toggles with Ctrl, extends from the current cell with Shift.</summary>
-        private void SelectByUser(int itemIndex, int columnPosition, bool control, bool shift)
+        /// <summary>
+        /// The user's click on a cell: selects it (or its row), toggles with Ctrl (by whether it was selected when it was
+        /// pressed, before the grid took the mouse), extends from the current cell with Shift.
+        /// </summary>
+        private void SelectByUser(int itemIndex, int columnPosition, bool control, bool shift, bool wasSelected)
         {
             bool rowUnit = this.SelectionUnit == SelectionUnit.Row;
             int lastColumn = Math.Max(this.VisibleColumns.Count - 1, 0);
@@ -423,7 +427,7 @@ namespace Xceed.Wpf.DataGrid
             }
             else if (this.SelectionMode == SelectionMode.Multiple || (this.SelectionMode == SelectionMode.Extended && control))
             {
-                if (this.IsCellSelected(itemIndex, columnPosition))
+                if (wasSelected)
                 {
                     ranges = this.RangesWithout(clicked);
                 }
