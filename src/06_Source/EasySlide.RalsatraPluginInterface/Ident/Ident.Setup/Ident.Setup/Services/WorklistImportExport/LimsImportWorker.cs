@@ -57,7 +57,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         readonly List<AssayProfile> assayProfiles = new List<AssayProfile>();
         readonly List<RalsatraMessageBase> workflowMessages = new List<RalsatraMessageBase>();
         readonly List<RalsatraMessageBase> analysisMessages = new List<RalsatraMessageBase>();
-        readonly string[] sampleTypes = new[] { "ExternalPatientSample", "Calibrator", "Control" };
+        readonly string[] sampleTypes = new[] { "ExternalPatientSample", "Calibrator", "Positive", "High", "Low", "Negative", "NonTemplateControl", "CountingControl" };
         readonly string[] upstreamstatuses = new[] { "Haemolytic", "Icteric", "Lipemic" };
         string limsFileName;
         ApplicationMode applicationMode;
