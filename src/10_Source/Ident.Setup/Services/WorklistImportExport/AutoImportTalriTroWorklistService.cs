@@ -298,7 +298,8 @@ namespace Ident.Setup.Services.WorklistImportExport
             catch (DirectoryNotFoundException directoryNotFoundException)
             {
                 Regex regex = new Regex(@"'([^']*)");
-                string failedPath = regex.Matches(directoryNotFoundException.Message)[1].Value;
+                Match pathMatch = regex.Match(directoryNotFoundException.Message);
+                string failedPath = pathMatch.Success ? pathMatch.Groups[1].Value : path;
                 this.errorMessageGenerated = new RalsatraMessage(MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, failedPath);
 
                 var isDuplicate = this.autoImportErrorMessagesForLogFile
@@ -313,7 +314,8 @@ namespace Ident.Setup.Services.WorklistImportExport
             catch(UnauthorizedAccessException exception)
             {
                 Regex regex = new Regex(@"'([^']*)");
-                string failedPath = regex.Matches(exception.Message)[1].Value;
+                Match pathMatch = regex.Match(exception.Message);
+                string failedPath = pathMatch.Success ? pathMatch.Groups[1].Value : path;
 
                 this.errorMessageGenerated = new RalsatraMessage(MessageKeys.AutoImportTalriTroWorklistService_DirectoryNotAccessible, failedPath);
                 var isDuplicate = this.autoImportErrorMessagesForLogFile
@@ -426,6 +428,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             {
                 if (arguments.Error.IsOrContainsExceptionOfType<PersistenceException>())
                 {
+                    this.waitHandle.Set();
                     throw new PersistenceException(new FixedValueRalsatraMessage(Resources.TechnicalMessages.Persistence_Error), arguments.Error);
                 }
                 else
