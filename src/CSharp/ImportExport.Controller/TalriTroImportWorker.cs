@@ -247,7 +247,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             var foundControl = true;
             for (int i = 0; i < sampleProfile.NumberOfTubes.Value; i++)
             {
-                AssayPointTrackNode expectedAssayPointTrack = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == updatedTubeIndex + i);
+                AssayPointTrackNode expectedAssayPointTrack = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == updatedTubeIndex - i);
                 foundControl = this.CheckIfExpectedAssayPointTrackExist(sampleProfile, expectedAssayPointTrack);
 
                 if (!foundControl)
