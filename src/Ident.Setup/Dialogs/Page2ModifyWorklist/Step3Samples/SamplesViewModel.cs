@@ -434,9 +434,9 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                     bool shouldProceed = true;
 
                     var selectedSamplesInAssayCount = talritroSPResultFileTO.TalriTroSPSampleTrackList.Where(s => s.IsSampleSelected).Count();
-                    for (int selectedSampleIndex = selRowIndex; selectedSampleIndex < (selRowIndex + selectedSamplesInAssayCount); selectedSampleIndex++)
+                    foreach (var targetSample in WorklistSampleList.Skip(selRowIndex).Where(s => s.SampleType == SampleType.NormalSample && s.AssayTooltip == assayTooltip).Take(selectedSamplesInAssayCount))
                     {
-                        if (!string.IsNullOrEmpty(WorklistSampleList[selectedSampleIndex].SampleIdentifier))
+                        if (!string.IsNullOrEmpty(targetSample.SampleIdentifier))
                         {
                             targetHasSampleIds = true;
                             break;
@@ -459,6 +459,16 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                         {
                             if (qiasympohnySPSampleTrack.IsSampleSelected)
                             {
+                                while (selRowIndex < sampleCount && (WorklistSampleList[selRowIndex].SampleType != SampleType.NormalSample || WorklistSampleList[selRowIndex].AssayTooltip != assayTooltip))
+                                {
+                                    selRowIndex++;
+                                }
+
+                                if (selRowIndex >= sampleCount)
+                                {
+                                    break;
+                                }
+
                                 WorklistSampleList[selRowIndex].SampleIdentifier = qiasympohnySPSampleTrack.SampleID;
 
                                 // EluateRackID_SamplePos_Status
