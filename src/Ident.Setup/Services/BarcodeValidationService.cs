@@ -122,7 +122,7 @@ namespace Ident.Setup.Services
                             expiryDate = firstOfMonth.AddSeconds(-1);
                         }
                     }
-                    catch (FormatException)
+                    catch (Exception ex) when (ex is FormatException || ex is ArgumentOutOfRangeException)
                     {
                         var message = new RalsatraMessage(MessageKeys.ScanKitBarcode_BarcodeHasInvalidDate_msg);
                         validationResults.AddResult(new ValidationResult(message, null, CheckBarcodeValidationName, "GlobalResources:Error", null));
