@@ -236,6 +236,12 @@ namespace Ident.Setup.Services.WorklistImportExport
                     MajorVersion = apsInfoTrack.MajorVersion
                 };
                 var theAssayProfile = FindTheReferencedAssayByMatchingVolumes(profiles, thePlate, apsNames);
+                if (theAssayProfile == null)
+                {
+                    _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ReactionVolumeNotFound_msg, aps, Messages.TalriTroNAReason_msg));
+                    return 0;
+                }
+
                 if ((theAssayProfile.ReactionVolumes.Count()) == 1)
                 {
                     volumesFromReactionAssayProfile.Add(theAssayProfile.ReactionVolumes.First());
