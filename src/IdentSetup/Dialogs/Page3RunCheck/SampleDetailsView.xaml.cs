@@ -117,6 +117,11 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
             }
 
             string stringBuilderData = sbRows.ToString();
+            if (stringBuilderData.Length == 0)
+            {
+                return stringBuilderData;
+            }
+
             return stringBuilderData.Remove(stringBuilderData.Length - 1, 1);
         }
         #endregion
@@ -143,6 +148,10 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
             for (int worklistSampleCounter = 0; worklistSampleCounter < dgWorklistSamples.Items.Count; worklistSampleCounter++)
             {
                 DataRow sampleDataRow = dgWorklistSamples.GetContainerFromIndex(worklistSampleCounter) as DataRow;
+                if (sampleDataRow == null)
+                {
+                    continue;
+                }
                 WorklistSampleTO actualDataSource = sampleDataRow.DataContext as WorklistSampleTO;
                 this.FillSampleTubePosition(sampleDataRow, actualDataSource);
                 this.SetFourStripBorder(sampleDataRow, actualDataSource);
