@@ -90,9 +90,15 @@ namespace Ident.Setup.Services.WorklistImportExport
                     {
                         if (overwrite)
                         {
-                            DeleteWorklist(existingWorklist, unitOfWork, worklistRepository);
-                            AdaptWorklist(worklist);
-                            OverwriteWorklist(worklist, unitOfWork, worklistRepository);
+                            using (IGenericTransaction transaction = unitOfWork.StartTransaction())
+                            {
+                                DeleteWorklist(existingWorklist, unitOfWork, worklistRepository);
+                                AdaptWorklist(worklist);
+                                worklistRepository.SaveOrUpdate(worklist);
+                                this.IdentAuditTrailLogger.Log(AuditTrailContext.Worklists,
+                                    new RalsatraMessage(LogMessages.MessageKeys.WorklistOverwritten_adt, worklist.Name));
+                                transaction.Commit();
+                            }
                             SendCompletedEvent(new IdentWorklistImportCompletedArgs(null, ShouldStop(), Handle, true, this.worklistPath, worklist.Name, false));
                         }
                         else
@@ -119,12 +125,6 @@ namespace Ident.Setup.Services.WorklistImportExport
                 new RalsatraMessage(LogMessages.MessageKeys.WorklistImported_adt, worklist.Name));
         }
 
-        private void OverwriteWorklist(Worklist worklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository)
-        {
-            SaveWorklist(worklist, unitOfWork, worklistRepository,
-                new RalsatraMessage(LogMessages.MessageKeys.WorklistOverwritten_adt, worklist.Name));
-        }
-
         private void SaveWorklist(Worklist worklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository, RalsatraMessage auditTrailMessage)
         {
             using (IGenericTransaction transaction = unitOfWork.StartTransaction())
@@ -138,11 +138,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
         private static void DeleteWorklist(Worklist existingWorklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository)
         {
-            using (IGenericTransaction transaction = unitOfWork.StartTransaction())
-            {
-                worklistRepository.Delete(existingWorklist);
-                transaction.Commit();
-            }
+            worklistRepository.Delete(existingWorklist);
         }
 
         private void CheckRotorType(ICollection<RalsatraMessageBase> errorMessages, Worklist worklist)
