@@ -233,7 +233,7 @@ namespace Ident.Setup.Dialogs.ScanKitBarcodeDialog
         {
             this.validationErrorMessages.Clear();
             this.numberOfValidationErrors = 0;
-            this.isBarcodeValid = false;
+            this.IsBarcodeValid = false;
 
             ValidationResults validationResults = new ValidationResults();
             ValidationResults results = this.barcodeValidationService.CheckBarcode(this.KitBarcode, out this.materialNumber, out this.kitLotNumber, out this.kitExpiryDateAsDateTime);
