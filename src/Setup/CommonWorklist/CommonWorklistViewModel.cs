@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using System.Windows;
 using Ident.Infrastructure;
@@ -31,6 +32,7 @@ using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
 using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation.Commands;
 using Ralsatra.ApplicationFramework.Presentation.Dialogs;
@@ -123,7 +125,10 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
                 {
                     refreshRequiredOnViewActivation = false;
 
-                    Task.Factory.StartNew(RefreshWorklists);
+                    Task.Factory.StartNew(RefreshWorklists)
+                        .ContinueWith(
+                            t => Container.Resolve<IDispatcher>().BeginInvoke(new Action(() => ExceptionDispatchInfo.Capture(t.Exception.InnerException).Throw())),
+                            TaskContinuationOptions.OnlyOnFaulted);
                 }
             }
         }
@@ -736,6 +741,9 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
             }
             else
             {
+                this.SelectedWorklist.IsDatabaseLocked = false;
+                worklistLockingService.ReleaseLockAndFinalizeLockService(SelectedWorklist.WorklistId);
+                IsWorklistSelfLocked = false;
                 RefreshWorklistTable();
             }
         }
