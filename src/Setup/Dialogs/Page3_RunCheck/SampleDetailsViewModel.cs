@@ -288,6 +288,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
 
                 _busyService.Close();
                 Container.Resolve<IErrorDialogViewModel>().ShowError(ex.MessageWrapper, Resources.Messages.Error);
+                return;
             }
 
             try
