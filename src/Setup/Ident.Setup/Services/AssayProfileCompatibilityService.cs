@@ -174,9 +174,9 @@ namespace Ident.Setup.Services
 
         private void CheckMasterCompatibility()
         {
-            CheckRotorTypes(null, new AssayProfile());
-            CheckReactionVolumes(null, new AssayProfile());
-            CheckOpticalConfiguration(null, new AssayProfile());
+            CheckRotorTypes(null, _allSelectedAssayProfiles[0]);
+            CheckReactionVolumes(null, _allSelectedAssayProfiles[0]);
+            CheckOpticalConfiguration(null, _allSelectedAssayProfiles[0]);
 
             _allSelectedRunProfiles.AddRange(_allSelectedAssayProfiles.Select(
                 allSelectedRunProfiles => allSelectedRunProfiles.RunProfile));
