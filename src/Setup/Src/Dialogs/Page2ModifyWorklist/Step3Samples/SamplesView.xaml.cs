@@ -130,7 +130,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                 string finalResult = string.Empty;
                 if (i != 0)
                 {
-                    sampleArray = new string[] { "\t", "\t", "\t", "\t", "\t", "\t" };
+                    sampleArray = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
                 }
 
                 foreach (Xceed.Wpf.DataGrid.Cell cell in dataRow.Cells)
@@ -1327,7 +1327,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             bool isSelectionContainsEmptyTube = false;
 
             int clipboardRowCount = this.ParseClipBoardData().Count();
-            int startIndex = this.LocalViewModel.WorklistSampleList.IndexOf(this.LocalViewModel.SelectedCells[0]);
+            int startIndex = this.rowIndexSelectedCells.Where(v => v.Value.Count > 0).Min(k => k.Key);
             if (this.IsSelectionWithInRegion(startIndex, clipboardRowCount))
             {
                 for (int index = 0; index < clipboardRowCount; index++)
@@ -1463,6 +1463,11 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
             for (int i = 0; i < this.dgWorklistSamples.Items.Count; i++)
             {
                 var dataRow = this.dgWorklistSamples.GetContainerFromIndex(i) as Xceed.Wpf.DataGrid.DataRow;
+                if (dataRow == null)
+                {
+                    continue;
+                }
+
                 var rowItem = dataRow.DataContext as WorklistSampleTO;
                 dataRow.ReadOnly = false;
                 if (!rowItem.IsNotEmptyTubeBetweenAssay)
