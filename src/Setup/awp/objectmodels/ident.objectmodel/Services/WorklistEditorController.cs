@@ -109,6 +109,7 @@ namespace Ident.Setup.Services
             this._worklistSettingsService = unityContainer.Resolve<IWorklistSettingsService>();
             this._objectNameValidationService = unityContainer.Resolve<IObjectNameValidationService>();
             this._systemConstantsService = unityContainer.Resolve<ISystemConstantsService>();
+            this.EventAggregator.GetEvent<PersistenceCheckEvent>().Subscribe(this.OnPersistenceCheck);
         }
 
         #endregion Constructor
