@@ -169,7 +169,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 					{
 						if (enumerable.Where((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId == assayPointTrackNode.SPBatchId).Select((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId).Count() != 0)
 						{
-							break;
+							continue;
 						}
 						_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_SPBatchIdMismatch_msg, assayPointTrackNode.SPBatchId, assayPointTrackNode.SampleType));
 						return false;
