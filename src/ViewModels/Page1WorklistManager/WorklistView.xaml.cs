@@ -204,7 +204,7 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
                 var height = this.DockPanelForWorklistContent.ActualHeight;
                 height -= 17;
                 height -= 17;
-                if(height > 0 && this.WorklistViewModel.ManualWorklistExpansionState == true)
+                if(height > 8 && this.WorklistViewModel.ManualWorklistExpansionState == true)
                 {
                     height -= 8;
                     var manualContent = this.Manual_Worklist.Content as System.Windows.Controls.ContentControl;
