@@ -947,6 +947,7 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist
                     }
 
                     Container.Resolve<IErrorDialogViewModel>().ShowError(ex.MessageWrapper, Messages.Error);
+                    return;
                 }
                 
                 try

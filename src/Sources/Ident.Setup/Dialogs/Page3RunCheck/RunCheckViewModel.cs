@@ -1142,6 +1142,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
                         throw;
                     }
                     Container.Resolve<IErrorDialogViewModel>().ShowError(e.MessageWrapper, Messages.Error);
+                    return;
                 }
                 try
 				{
