@@ -83,6 +83,19 @@ namespace Ident.Setup.Tests
             Assert.True(this.container.Resolve<IApplicationVariablesRepository>().ApplicationVariables.LastTalritroAutoImportRuntime > File.GetLastWriteTimeUtc(good));
         }
 
+        [Fact]
+        public void AMissingFolderIsAnErrorRowWithItsPath()
+        {
+            var missing = Path.Combine(this.folder, "missing");
+            ((LocalSettingsService)this.container.Resolve<ILocalSettingsService>()).PathForTalriTroWorklistsForAutoImport = missing;
+            this.container.Resolve<IAutoImportTalriTroWorklistService>().StartHeartbeat();
+            this.Next();
+
+            var error = this.container.Resolve<ITalriTroAutoImportErrorRepository>().GetAllByApplicationId.Single();
+            Assert.Equal(missing, error.FailedFilePath);
+            Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, missing).ToString(), error.ErrorMessage);
+        }
+
         private AutoImportTalriTroFileNotificationEventArguments Next()
         {
             Assert.True(this.notifications.TryTake(out var notification, TimeSpan.FromSeconds(20)), "AutoImportTalriTroFileNotificationEvent not published");

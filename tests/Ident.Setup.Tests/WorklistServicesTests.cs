@@ -233,6 +233,7 @@ namespace Ident.Setup.Tests
             { Material + "2612FF" + "12345", "2026-12-31", null },    // expiry given as month: end of month
             { Material + "261015" + "12345", "2026-10-15", null },    // expiry given as day
             { Material + "26AB15" + "12345", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidDate_msg) },
+            { Material + "2613FF" + "12345", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidDate_msg) },   // month 13
             { Material + "2612", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidChars_msg) },
             { Material + "261015-1234", null, nameof(ErrorMessages.MessageKeys.ScanKitBarcode_BarcodeHasInvalidChars_msg) },
         };
