@@ -27,18 +27,25 @@ namespace Ident.Setup.Tests
 
             // assay "AssayT" (parameter set APS-1): a negative control and samples, one tube each, on a 4-tube rotor
             container.Resolve<InMemoryDatabase>().RotorTypes.Add(new RotorType("4-Tube Rotor", 4));
-            var profile = new AssayProfile { Name = "AssayT", ShortName = "T", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = mode ?? container.Resolve<ISessionController>().CurrentSession.Mode, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
-            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
-            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
-            foreach (var sampleProfile in profile.SampleProfiles)
+            AddProfile(container, "AssayT", "APS-1", mode ?? container.Resolve<ISessionController>().CurrentSession.Mode,
+                new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 },
+                new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
+        }
+
+        /// <summary>Stores an assay profile of the 4-tube rotor, reaction volume 25 and kit 1234567 with the given parameter set and sample profiles.</summary>
+        public static void AddProfile(UnityContainer container, string name, string aps, ApplicationMode mode, params SampleProfile[] sampleProfiles)
+        {
+            var profile = new AssayProfile { Name = name, ShortName = name.Substring(name.Length - 1), Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = mode, ActivationState = ActivationState.Activated, WorkflowType = WorkflowType.SampleToResult };
+            foreach (var sampleProfile in sampleProfiles)
             {
+                profile.SampleProfiles.Add(sampleProfile);
                 sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
             }
 
             profile.RotorTypeNames.Add("4-Tube Rotor");
             profile.ReactionVolumes.Add(25);
             profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = "1234567" });
-            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = "APS-1", IsRalsatraOriginal = true, MajorVersion = 1 });
+            profile.AssayParameterSetNames.Add(new AssayParameterSetName { Name = aps, IsRalsatraOriginal = true, MajorVersion = 1 });
             container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Ident.Infrastructure.HostServices;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Interfaces.ApplicationSettings;
+using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay;
 using Ident.ObjectModel.Profiles.Assay.Run;
 using Ident.Setup.Resources;
@@ -51,6 +52,15 @@ namespace Ident.Setup.Tests
             Assert.Equal(new[] { 1, 2, 3 }, assay.WorklistSamples.SelectMany(s => s.WorklistTargets).SelectMany(t => t.TubePositions));
             Assert.Equal("4-Tube Rotor", worklist.RotorTypeName);
             Assert.Contains(((IdentAuditTrailLogger)this.container.Resolve<IIdentAuditTrailLogger>()).Entries, e => e.Text.Contains(worklist.Name));
+
+            // a control of two tubes after the samples
+            TalriTroFiles.AddProfile(this.container, "AssayE", "APS-E", this.mode,
+                new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 },
+                new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 2 });
+            var endControl = this.Import(this.Write(7, ("A:1", "S1", TT.SampleSampleType, "APS-E"), ("B:1", "NC-1", TT.NegativeControlSampleType, "APS-E"), ("C:1", "NC-1", TT.NegativeControlSampleType, "APS-E")));
+            Assert.True(endControl.PlateImportSuccessful.Single());
+            var samples = this.container.Resolve<IWorklistRepository>().GetByNameIgnoreCase(endControl.WorklistNames.Single(), this.mode).WorklistAssays.Single().WorklistSamples;
+            Assert.Equal(new[] { "S1", "NC" }, samples.Select(s => s.SampleId));
         }
 
         [Fact]
