@@ -113,6 +113,22 @@ namespace Ident.Setup.Tests
             Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AssayCompatibility_ThermoProfilesNotMergable_msg, "AssayOther").ToString(), Assert.Single(results[1]).Message);
             var again = check.CheckCompatibility(new[] { onWorklist.AssayProfileKey }, new[] { onWorklist.AssayProfileKey }, new[] { onWorklist.Id }).Single();
             Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AssayCompatibility_AssayAlreadyPresent_msg, "AssayT").ToString(), Assert.Single(again).Message);
+
+            // with two assays on the worklist, a third needs a rotor type that both have
+            AssayProfile OnRotors(string name, params string[] rotors)
+            {
+                var profile = Add(name, 10);
+                profile.RotorTypeNames.Clear();
+                profile.RotorTypeNames.AddRange(rotors);
+                profiles.SaveOrUpdate(profile);
+                return profile;
+            }
+
+            var r12 = OnRotors("AssayR12", "R1", "R2");
+            var r23 = OnRotors("AssayR23", "R2", "R3");
+            var r13 = OnRotors("AssayR13", "R1", "R3");
+            var third = check.CheckCompatibility(new[] { r12.AssayProfileKey, r23.AssayProfileKey }, new[] { r13.AssayProfileKey }, new[] { r13.Id }).Single();
+            Assert.Equal(new RalsatraMessage(ErrorMessages.MessageKeys.AssayCompatibility_RotorTypesNotCompatible_msg, "AssayR13").ToString(), Assert.Single(third).Message);
         }
 
         private void AssertRejected(string path, MessageKey expected, params object[] arguments)
