@@ -63,6 +63,17 @@ namespace Ident.Setup.Tests
             Assert.Equal("Order1", stored.Name);
             Assert.Equal(new[] { "S1", "S2" }, stored.WorklistAssays.Single().WorklistSamples.Select(s => s.SampleId));
             Assert.Equal("AssayA", stored.WorklistAssays.Single().AssayProfileName);
+
+            // a control typed by its control type
+            var withControl = new AssayProfile { Name = "AssayP", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated };
+            withControl.SampleProfiles.Add(new SampleProfile { Name = "PC", SampleType = SampleType.Control, ControlType = ControlType.Positive, NumberOfTubes = 1 });
+            withControl.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
+            withControl.RotorTypeNames.Add("72-Well Rotor");
+            withControl.ReactionVolumes.Add(25);
+            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(withControl);
+            Assert.Null(this.ImportLims(this.WriteLims("Order2", "1", ApplicationModes.Closed, "AssayP", "Positive")).Error);
+            var controlFirst = this.container.Resolve<IWorklistRepository>().GetByNameIgnoreCase("Order2", ApplicationModes.Closed).WorklistAssays.Single().WorklistSamples;
+            Assert.Equal(new[] { ControlType.Positive, ControlType.None }, controlFirst.Select(s => s.ControlType));
         }
 
         [Fact]
@@ -137,12 +148,12 @@ namespace Ident.Setup.Tests
             return worklist;
         }
 
-        private string WriteLims(string name, string version, ApplicationMode loginMode)
+        private string WriteLims(string name, string version, ApplicationMode loginMode, string assay = "AssayA", string firstSampleType = "ExternalPatientSample")
         {
-            var samples = string.Concat(new[] { "S1", "S2" }.Select((id, i) => "<Sample><SampleID>" + id + "</SampleID><SampleType>ExternalPatientSample</SampleType><UpstreamStatus>Haemolytic</UpstreamStatus><FirstTubeIndex>"
+            var samples = string.Concat(new[] { "S1", "S2" }.Select((id, i) => "<Sample><SampleID>" + id + "</SampleID><SampleType>" + (i == 0 ? firstSampleType : "ExternalPatientSample") + "</SampleType><UpstreamStatus>Haemolytic</UpstreamStatus><FirstTubeIndex>"
                 + (i + 1) + "</FirstTubeIndex><NumberOfCoveredTubes>1</NumberOfCoveredTubes><Concentration>0</Concentration></Sample>"));
             var path = Path.Combine(this.folder, name + ".lwl");
-            File.WriteAllText(path, "<LIMSWorklist Version=\"" + version + "\"><WorklistOrder><OrderID>O1</OrderID></WorklistOrder><Assays><Assay><AssayProfileName>AssayA</AssayProfileName>"
+            File.WriteAllText(path, "<LIMSWorklist Version=\"" + version + "\"><WorklistOrder><OrderID>O1</OrderID></WorklistOrder><Assays><Assay><AssayProfileName>" + assay + "</AssayProfileName>"
                 + "<AssayProfileVersion><MajorVersion>1</MajorVersion><MinorVersion>0</MinorVersion><MaintenanceVersion>0</MaintenanceVersion></AssayProfileVersion><LoginMode>Closed</LoginMode>"
                 + "<LotNumber>1234</LotNumber><LotExpiryDate>31122099</LotExpiryDate><MaterialCode>1234567</MaterialCode><Samples>" + samples + "</Samples></Assay></Assays></LIMSWorklist>");
             return path;
