@@ -14,7 +14,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return OBPHAJOFLFPMLLCABOEOAHEAOOFPGMIOKBBO;
+                    return worklistSelectionDataGridReactionVolumeColumnHeader_lbl;
                 }
             }
 
@@ -25,7 +25,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return PIAJDPMKHICBFNNNLBPIOJCIILIMNDKEJCOJ;
+                    return worklistSelectionDataGridRotorTypeColumnHeader_lbl;
                 }
             }
 
@@ -36,7 +36,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return KJMGBJFDNDEINAJOPLMHCCAAFMCBJBDAHLOI;
+                    return worklistSelectionDataGridSamplesColumnHeader_lbl;
                 }
             }
 
@@ -47,7 +47,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return JBCFKLGHKNEACGKBPMDPFOFHMBBOIILMHLED;
+                    return worklistSelectionImport_NoSourceTooltip_lbl;
                 }
             }
 
@@ -58,7 +58,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return IFOGFEDGDDIBONEBBAIMEJFLMJIMDPFNMLAN;
+                    return worklistSelectionImport_SourceIdent_lbl;
                 }
             }
 
@@ -69,7 +69,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return FBFFHPLAEDMICFNINPGKIGPFIALJAHCGPJEE;
+                    return worklistSelectionImport_SourceIdentTooltip_lbl;
                 }
             }
 
@@ -80,7 +80,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return NIHCPEJFEDFDEEGKOGJLAMCJEMMHLDGMJGEB;
+                    return worklistSelectionImport_SourceLims_lbl;
                 }
             }
 
@@ -91,7 +91,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return BLEBJPLBBPLOPEGAFFKAIOBOJBOOAENNHIHO;
+                    return worklistSelectionImport_SourceLimsTooltip_lbl;
                 }
             }
 
@@ -102,7 +102,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return HEIIJBDFJNDMHJNNLDAAMGKAAPDJPNHNMCMD;
+                    return worklistSelectionImport_SourceTalriTro_lbl;
                 }
             }
 
@@ -113,7 +113,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return DCCOOMBPEBEJKLNFEKGIBNKJDNHGODKIANJG;
+                    return worklistSelectionImport_SourceTalriTroTooltip_lbl;
                 }
             }
 
@@ -124,7 +124,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return HIEMGLNGDFHIDEDFPFEJEIMEPBPANEGAOHHB;
+                    return worklistSelectionImportComboBoxLabel_lbl;
                 }
             }
 
@@ -135,7 +135,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return APPCMJHGDEHBDOGMFJFCHIGJKLLAFJJDBFOH;
+                    return worklistSelectionStep_DeleteConfirmation_lbl;
                 }
             }
 
@@ -146,7 +146,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return GEIBKDHLHCCBPMBFKNOHCMHLNHEBIMOBDHEG;
+                    return worklistSelectionStep_RemoveConfirmation_Header_lbl;
                 }
             }
 
@@ -157,7 +157,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return KCCLFBGIJDNHALAAOCBDAKLDMBFHJOEMCHPI;
+                    return worklistSelectionStep_RemoveConfirmation_Text_lbl;
                 }
             }
 
@@ -168,7 +168,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return DHFLINNNININLBLJMNEKNLNPDAELOMOIGMHO;
+                    return worklistSelectionTableHeader_lbl;
                 }
             }
 
@@ -179,7 +179,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return NOLMMHIKPKJAHKMIGGAFDCOBGCKPDDNGNDEE;
+                    return worklistSelectionWorklistFilterUnusedWorklists_chk_lbl;
                 }
             }
 
@@ -190,7 +190,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return JPJFDGMJAPKMGLADCPJEJKLIKFIGCPJBGPLD;
+                    return worklistView_ButtonEnterAssayRackID_btn;
                 }
             }
 
@@ -201,7 +201,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return EOLPOKHGDNFNNBKNCOJEAAIKMAGGDHOGKEJF;
+                    return worklistView_ButtonEnterAssayRackID_Tooltip_Lbl;
                 }
             }
 
@@ -212,7 +212,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return AEJCHAEJFCHJEKDPMPALPHJLNDLJDEGICCOE;
+                    return worklistView_ScanOrEnterAssayRackIdDialog_AssayRackId_Lbl;
                 }
             }
 
@@ -223,7 +223,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return HINDCNNIOLMHKNBCDGHDOHJGAFEHCHCMHDJN;
+                    return worklistView_ScanOrEnterAssayRackIdDialog_Cancel_Lbl;
                 }
             }
 
@@ -234,7 +234,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return GGIFFFONGMMBEJLBLIPFLINKFMFKMNPHMGCK;
+                    return worklistView_ScanOrEnterAssayRackIdDialog_Header_Lbl;
                 }
             }
 
@@ -245,7 +245,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return GBAGKFJKEANJEBGAILINICGACIECNPMAFKIJ;
+                    return worklistView_ScanOrEnterAssayRackIdDialog_Ok_Lbl;
                 }
             }
 
@@ -256,7 +256,7 @@ namespace Ident.Setup.Resources
             {
                 get
                 {
-                    return ODBNBJHIBEONHDINBOMOONLABFHPNNGCFNIF;
+                    return worklistView_Worklist_NotFound;
                 }
             }
         }

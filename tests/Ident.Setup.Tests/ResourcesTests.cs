@@ -23,7 +23,7 @@ namespace Ident.Setup.Tests
         [Fact]
         public void LabelsMessageKeysStandForTheirOwnResources()
         {
-            // one getter from each piece of Labels.MessageKeys: _X fields, camelCase fields, the obfuscated fields of mfcommon
+            // one getter from each piece of Labels.MessageKeys: _X fields, camelCase fields, the fields declared in Labels.MessageKeys.Fields.cs
             MessageKey[] keys = { Labels.MessageKeys.Assays_AssayPosition_lbl, Labels.MessageKeys.RunCheckWorkListName_lbl, Labels.MessageKeys.WorklistSelectionDataGridSamplesColumnHeader_lbl };
             string[] names = { "Assays_AssayPosition_lbl", "RunCheckWorkListName_lbl", "WorklistSelectionDataGridSamplesColumnHeader_lbl" };
 
