@@ -30,7 +30,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 	{
 		private global::Ident.ObjectModel.Worklists.Worklist InitializeWorklist(SecondLevel.OutputPlateTrackNode plate, RalsatraObservableList<FourthLevel.MessageNode> messageList, string rotorType, double reactionVolume, string name)
 		{
-			var obj = new global::Ident.ObjectModel.Worklists.Worklist
+			var worklist = new global::Ident.ObjectModel.Worklists.Worklist
 			{
 				Source = WorklistSource.QS,
 				WorklistRunStatus = WorklistRunStatus.PreRun,
@@ -55,31 +55,31 @@ namespace Ident.Setup.Services.WorklistImportExport
 				EndOfAssaySetupRun = ParseDateTime(_resultFile.EndOfRun),
 				QSASSerialNumber = _resultFile.QSASSerialNumber
 			};
-			FillMessage(messageList, obj.Messages);
-			return obj;
+			FillMessage(messageList, worklist.Messages);
+			return worklist;
 		}
 
 		private void FillMessage(IRalsatraObservableList<FourthLevel.MessageNode> messageList, IRalsatraObservableList<global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage> messages)
 		{
-			foreach (FourthLevel.MessageNode item in messageList)
+			foreach (FourthLevel.MessageNode messageNode in messageList)
 			{
 				var talriTroMessage = new global::Ident.ObjectModel.Worklists.WorklistImportExport.TalriTro.FourthLevel.TalriTroMessage();
-				talriTroMessage.MessageText = item.MessageText;
+				talriTroMessage.MessageText = messageNode.MessageText;
 				int messageId;
-				if (int.TryParse(item.MessageId, NumberStyles.Integer, CultureInfo.InvariantCulture, out messageId))
+				if (int.TryParse(messageNode.MessageId, NumberStyles.Integer, CultureInfo.InvariantCulture, out messageId))
 				{
 					talriTroMessage.MessageId = messageId;
 				}
-				talriTroMessage.CommandName = item.CommandName;
-				talriTroMessage.Timestamp = ParseDateTime(item.Timestamp);
+				talriTroMessage.CommandName = messageNode.CommandName;
+				talriTroMessage.Timestamp = ParseDateTime(messageNode.Timestamp);
 				messages.Add(talriTroMessage);
 			}
 		}
 
 		private string CreateWorklistName(SecondLevel.OutputPlateTrackNode plate)
 		{
-			string text = _fileTimestamp.Year + _fileTimestamp.Month.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Day.ToString("00", CultureInfo.CurrentCulture) + "-" + _fileTimestamp.Hour.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Minute.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Second.ToString("00", CultureInfo.CurrentCulture);
-			return StringFormatter.Format(CultureInfo.CurrentUICulture, Labels.TalriTroImport_Worklist_Name, _resultFile.BatchId, plate.SlotName, plate.PlateId, text);
+			string timestamp = _fileTimestamp.Year + _fileTimestamp.Month.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Day.ToString("00", CultureInfo.CurrentCulture) + "-" + _fileTimestamp.Hour.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Minute.ToString("00", CultureInfo.CurrentCulture) + _fileTimestamp.Second.ToString("00", CultureInfo.CurrentCulture);
+			return StringFormatter.Format(CultureInfo.CurrentUICulture, Labels.TalriTroImport_Worklist_Name, _resultFile.BatchId, plate.SlotName, plate.PlateId, timestamp);
 		}
 
 		private void AddSamplePrepInformation(global::Ident.ObjectModel.Worklists.Worklist worklist)
@@ -155,7 +155,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 			{
 				assayPointTrackBatchId.AddRange((from x in plate.AssayPointTrack
 					select x.SPBatchId).Distinct());
-				IEnumerable<ThirdLevel.SPBatchNode> enumerable = from x in _resultFile.SamplePreparationTrack.SPBatchList
+				IEnumerable<ThirdLevel.SPBatchNode> referencedBatches = from x in _resultFile.SamplePreparationTrack.SPBatchList
 					where assayPointTrackBatchId.Contains(x.BatchId)
 					select x;
 				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
@@ -165,9 +165,9 @@ namespace Ident.Setup.Services.WorklistImportExport
 						continue;
 					}
 
-					if (enumerable.FirstOrDefault() != null)
+					if (referencedBatches.FirstOrDefault() != null)
 					{
-						if (enumerable.Where((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId == assayPointTrackNode.SPBatchId).Select((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId).Count() != 0)
+						if (referencedBatches.Where((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId == assayPointTrackNode.SPBatchId).Select((ThirdLevel.SPBatchNode symphonyBatchNode) => symphonyBatchNode.BatchId).Count() != 0)
 						{
 							continue;
 						}
@@ -189,64 +189,64 @@ namespace Ident.Setup.Services.WorklistImportExport
 			{
 				assayPointTrackKitRef.AddRange((from x in plate.AssayPointTrack
 					select x.KitRef).Distinct());
-				bool flag;
-				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
+				bool isKitRefLoaded;
+				IEnumerable<ThirdLevel.SPLoadedKitNode> referencedKits = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
 					where assayPointTrackKitRef.Contains(x.KitRef)
 					select x;
-				foreach (ThirdLevel.AssayPointTrackNode current2 in plate.AssayPointTrack)
+				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
 				{
-					flag = true;
-					if (string.IsNullOrEmpty(current2.KitRef))
+					isKitRefLoaded = true;
+					if (string.IsNullOrEmpty(assayPointTrackNode.KitRef))
 					{
 						continue;
 					}
-					if (enumerable.FirstOrDefault() != null)
+					if (referencedKits.FirstOrDefault() != null)
 					{
-						foreach (ThirdLevel.SPLoadedKitNode loadedKit in enumerable)
+						foreach (ThirdLevel.SPLoadedKitNode loadedKit in referencedKits)
 						{
-							if (current2.KitRef != loadedKit.KitRef)
+							if (assayPointTrackNode.KitRef != loadedKit.KitRef)
 							{
-								flag = false;
+								isKitRefLoaded = false;
 								continue;
 							}
-							flag = true;
+							isKitRefLoaded = true;
 							break;
 						}
-						if (!flag)
+						if (!isKitRefLoaded)
 						{
-							_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+							_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, assayPointTrackNode.KitRef, assayPointTrackNode.SampleType));
 							return false;
 						}
 						continue;
 					}
-					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, current2.KitRef, current2.SampleType));
+					_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_KitRefMismatch_msg, assayPointTrackNode.KitRef, assayPointTrackNode.SampleType));
 					return false;
 				}
 				assayPointTrackICKitRef.AddRange((from x in plate.AssayPointTrack
 					select x.ICKitRef).Distinct());
-				IEnumerable<ThirdLevel.SPLoadedKitNode> enumerable2 = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
+				IEnumerable<ThirdLevel.SPLoadedKitNode> referencedInternalControlKits = from x in _resultFile.SPLoadedReagentTrack.SPLoadedKitList
 					where assayPointTrackICKitRef.Contains(x.KitRef)
 					select x;
 				foreach (ThirdLevel.AssayPointTrackNode assayPointTrackNode in plate.AssayPointTrack)
 				{
-					flag = true;
+					isKitRefLoaded = true;
 					if (string.IsNullOrEmpty(assayPointTrackNode.ICKitRef))
 					{
 						continue;
 					}
-					if (enumerable2.FirstOrDefault() != null)
+					if (referencedInternalControlKits.FirstOrDefault() != null)
 					{
-						foreach (ThirdLevel.SPLoadedKitNode item in enumerable2)
+						foreach (ThirdLevel.SPLoadedKitNode loadedKit in referencedInternalControlKits)
 						{
-							if (assayPointTrackNode.ICKitRef != item.KitRef)
+							if (assayPointTrackNode.ICKitRef != loadedKit.KitRef)
 							{
-								flag = false;
+								isKitRefLoaded = false;
 								continue;
 							}
-							flag = true;
+							isKitRefLoaded = true;
 							break;
 						}
-						if (!flag)
+						if (!isKitRefLoaded)
 						{
 							_plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_ICKitRefMismatch_msg, assayPointTrackNode.ICKitRef, assayPointTrackNode.SampleType));
 							return false;
@@ -262,7 +262,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
 		private void SetAnalysisResultFromPlugin(global::Ident.ObjectModel.Worklists.Worklist worklist)
 		{
-			bool flag = false;
+			bool canRunProhibited = false;
 			foreach (WorklistAssay worklistAssay in worklist.WorklistAssays)
 			{
 				AssayProfile assayProfile = null;
@@ -272,14 +272,14 @@ namespace Ident.Setup.Services.WorklistImportExport
 				}
 				IPluginWorklistImportService pluginWorklistImportService = _unityContainer.Resolve<IPluginManager>().Resolve<IPluginWorklistImportService>(assayProfile.PluginKey);
 				pluginWorklistImportService.SetPluginSpecificWorklistData(worklistAssay);
-				List<RalsatraMessage> message = new List<RalsatraMessage>();
-				if (!pluginWorklistImportService.CanAnalysisValid(assayProfile, worklistAssay, out message))
+				List<RalsatraMessage> analysisMessages = new List<RalsatraMessage>();
+				if (!pluginWorklistImportService.CanAnalysisValid(assayProfile, worklistAssay, out analysisMessages))
 				{
-					flag = true;
+					canRunProhibited = true;
 					break;
 				}
 			}
-			worklist.CanRunProhibited = flag;
+			worklist.CanRunProhibited = canRunProhibited;
 		}
 
 		private bool AreRotorPositionsOK(SecondLevel.OutputPlateTrackNode plate)
@@ -297,16 +297,16 @@ namespace Ident.Setup.Services.WorklistImportExport
 
 		private void CheckSamples(IRalsatraObservableList<WorklistAssay> worklistAssays)
 		{
-			bool flag = false;
-			foreach (WorklistAssay item in worklistAssays)
+			bool hasRejectedSamples = false;
+			foreach (WorklistAssay worklistAssay in worklistAssays)
 			{
-				if (item.WorklistSamples.Any((WorklistSample item2) => item2.UpstreamStatus == UpstreamStatus.RejectedCustomer || item2.UpstreamStatus == UpstreamStatus.RejectedOperator))
+				if (worklistAssay.WorklistSamples.Any((WorklistSample sample) => sample.UpstreamStatus == UpstreamStatus.RejectedCustomer || sample.UpstreamStatus == UpstreamStatus.RejectedOperator))
 				{
-					flag = true;
+					hasRejectedSamples = true;
 					break;
 				}
 			}
-			if (flag)
+			if (hasRejectedSamples)
 			{
 				_violationList[_processSlotName].Add(new RalsatraMessage(Messages.MessageKeys.TalriTroWorklistImport_Success_TextAddition_UnclearOrInvalidSamples_msg));
 			}
