@@ -77,8 +77,8 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
 
         private void DgWorklistSelection_Loaded(object sender, RoutedEventArgs e)
         {
-            var item = this.DgWorklistSelection.Columns.Where(c => c.FieldName == PropertyHelper.GetPropertyName<WorklistTO>(i => i.LastUsedDateString)).FirstOrDefault();
-            item.AllowSort = true;
+            var lastUsedDateColumn = this.DgWorklistSelection.Columns.Where(c => c.FieldName == PropertyHelper.GetPropertyName<WorklistTO>(i => i.LastUsedDateString)).FirstOrDefault();
+            lastUsedDateColumn.AllowSort = true;
         }
 
         private void DgWorklistSelection_SelectionChanged(object sender, DataGridSelectionChangedEventArgs e)
@@ -379,18 +379,18 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
             }
 
             DependencyObject element = hitTestresult.VisualHit;
-            DataCell element2 = element as DataCell;
+            DataCell dataCell = element as DataCell;
 
             if (element != null)
             {
-                while (element != null && element2 == null)
+                while (element != null && dataCell == null)
                 {
                     element = VisualTreeHelper.GetParent(element);
-                    element2 = element as DataCell;
+                    dataCell = element as DataCell;
                 }
             }
 
-            return element2;
+            return dataCell;
         }
 
         private void ColumnManagerCell_PreviewMouseDown(object sender, MouseButtonEventArgs e)

@@ -731,7 +731,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
 
 		private void OnInstrumentStateChangedEvent(InstrumentStateChangedEventArgs args)
 		{
-		    var cycler = SelectableCyclerList.FirstOrDefault(cycler1 => cycler1.SerialNumber == args.SerialNumber);
+		    var cycler = SelectableCyclerList.FirstOrDefault(selectableCycler => selectableCycler.SerialNumber == args.SerialNumber);
 
             if (cycler == null)
 		    {

@@ -138,8 +138,8 @@ namespace Ident.Setup.Services.WorklistImportExport
 
         private void OnDeleteErrorMessageFromAutoImportQWService(DeleteErrorMessageFromAutoImportQWServiceEventArguments obj)
         {
-            RalsatraMessageBase errorMessage1 = new RalsatraMessage(MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, obj.Error.FailedFilePath);
-            this.autoImportErrorMessagesForLogFile.RemoveAll(x => x.ToStringUIWithId() == errorMessage1.ToStringUIWithId());
+            RalsatraMessageBase pathNotFoundMessage = new RalsatraMessage(MessageKeys.AutoImportTalriTroWorklistService_PathNotFound, obj.Error.FailedFilePath);
+            this.autoImportErrorMessagesForLogFile.RemoveAll(x => x.ToStringUIWithId() == pathNotFoundMessage.ToStringUIWithId());
         }
 
         /// <summary>

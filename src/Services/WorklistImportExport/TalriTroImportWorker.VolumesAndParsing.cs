@@ -144,21 +144,21 @@ namespace Ident.Setup.Services.WorklistImportExport
                                            Dictionary<string, Tuple<SampleType, string, string>> positionTypeVolumes,
                                            AssayPointTrackNode tube, out double? volumeOne, out double? volumeTwo)
         {
-            var s = ParseDouble(tube.SampleInputVolume);
-            var e = ParseDouble(tube.EluateVolume);
+            var sampleInputVolume = ParseDouble(tube.SampleInputVolume);
+            var eluateVolume = ParseDouble(tube.EluateVolume);
 
-            if (s > 0)
+            if (sampleInputVolume > 0)
             {
-                volumeOne = s;
+                volumeOne = sampleInputVolume;
             }
             else
             {
                 volumeOne = null;
             }
 
-            if (e > 0)
+            if (eluateVolume > 0)
             {
-                volumeTwo = e;
+                volumeTwo = eluateVolume;
             }
             else
             {
@@ -235,10 +235,10 @@ namespace Ident.Setup.Services.WorklistImportExport
                 return 0.0;
             }
 
-            double dat;
-            if (double.TryParse(doubleString, NumberStyles.Float, CultureInfo.InvariantCulture, out dat))
+            double parsedValue;
+            if (double.TryParse(doubleString, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedValue))
             {
-                return dat;
+                return parsedValue;
             }
 
             return 0.0;

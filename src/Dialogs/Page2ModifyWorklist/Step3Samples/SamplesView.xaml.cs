@@ -1196,11 +1196,11 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
                         if (this.IsSelectionWithInRegion(worklistSelectedFirstIndex, clipBoardDataLength) == false)
                         {
-                            RalsatraMessage message1 = new RalsatraMessage(ErrorMessages.MessageKeys.ModifyWorklist_Samples_NotEnoughRegion);
+                            RalsatraMessage notEnoughRegionMessage = new RalsatraMessage(ErrorMessages.MessageKeys.ModifyWorklist_Samples_NotEnoughRegion);
                             Microsoft.Practices.ServiceLocation.ServiceLocator
                             .Current.GetInstance<Ralsatra.ApplicationFramework.Presentation
                                     .Dialogs.IErrorDialogViewModel>()
-                                .ShowError(message1, Messages.Error);
+                                .ShowError(notEnoughRegionMessage, Messages.Error);
                             return;
                         }
                         else if (
@@ -1283,11 +1283,11 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                     RalsatraMessage message = new RalsatraMessage(Ident.Setup.Resources.Messages.MessageKeys.ModifyWorklist_Samples_Overwrite_Confirmation);
                     if (this.IsSelectionWithInRegion(worklistSelectedFirstIndex, clipBoardDataLength) == false)
                     {
-                        RalsatraMessage message1 = new RalsatraMessage(ErrorMessages.MessageKeys.ModifyWorklist_Samples_NotEnoughRegion);
+                        RalsatraMessage notEnoughRegionMessage = new RalsatraMessage(ErrorMessages.MessageKeys.ModifyWorklist_Samples_NotEnoughRegion);
                         Microsoft.Practices.ServiceLocation.ServiceLocator
                         .Current.GetInstance<Ralsatra.ApplicationFramework.Presentation
                                 .Dialogs.IErrorDialogViewModel>()
-                            .ShowError(message1, Messages.Error);
+                            .ShowError(notEnoughRegionMessage, Messages.Error);
                         return;
                     }
                     else if (
@@ -1364,20 +1364,20 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
         /// <returns> List of string array</returns>
         private string[] ParseClipBoardData()
         {
-            var sarry = System.Windows.Clipboard.GetText().Replace("\r", string.Empty).Split(new string[] { "\n" }, StringSplitOptions.None);
-            if (string.IsNullOrEmpty(sarry[sarry.Length - 1]))
+            var clipboardLines = System.Windows.Clipboard.GetText().Replace("\r", string.Empty).Split(new string[] { "\n" }, StringSplitOptions.None);
+            if (string.IsNullOrEmpty(clipboardLines[clipboardLines.Length - 1]))
             {
                 string[] temp;
-                temp = new string[sarry.Length - 1];
-                for (int i = 0; i < sarry.Length - 1; i++)
+                temp = new string[clipboardLines.Length - 1];
+                for (int i = 0; i < clipboardLines.Length - 1; i++)
                 {
-                    temp[i] = sarry[i];
+                    temp[i] = clipboardLines[i];
                 }
 
                 return temp;
             }
 
-            return sarry;
+            return clipboardLines;
         }
 
         /// <summary>
