@@ -318,7 +318,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Cyclomatic complexity is above threshold because of explicit checking for reaction volumes.")]
         private AssayProfile FindTheReferencedAssayByMatchingVolumes(IList<AssayProfile> candidates, OutputPlateTrackNode plate, AssayParameterSetName assayParameterSetDetails)
         {
-            _assayPointSample = new Tuple<string, string>(Messages.TalriTroNAReason_msg, Messages.TalriTroNAReason_msg);
+            _currentVolumePair = new Tuple<string, string>(Messages.TalriTroNAReason_msg, Messages.TalriTroNAReason_msg);
 
             // Extract the input volumes and the reaction volume from the AssayPointTrackNodes for the assay.
             var assayPointTrackNodes = FindRelevantAssayPointTracks(plate, assayParameterSetDetails.Name).ToList();

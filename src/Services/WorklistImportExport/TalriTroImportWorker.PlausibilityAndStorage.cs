@@ -78,16 +78,16 @@ namespace Ident.Setup.Services.WorklistImportExport
             {
                 List<AssayProfile> assayProfiles = GetAssayProfilesForAssayParameterSetName(allAssayProfiles, assayParameterSetName);
                 AssayProfile referencedAssayProfile = FindTheReferencedAssayByMatchingVolumes(assayProfiles, plate, assayParameterSetName);
-                if (referencedAssayProfile == null && _areVolumesIdentical)
+                if (referencedAssayProfile == null && _hasNoValidSamples)
                 {
                     _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoValidSamples_msg));
-                    _areVolumesIdentical = false;
+                    _hasNoValidSamples = false;
                     return false;
                 }
                 if (referencedAssayProfile == null)
                 {
                     string majorVersion = assayParameterSetName.MajorVersion.HasValue ? assayParameterSetName.MajorVersion.ToString() : string.Empty;
-                    RalsatraMessage missingAssayProfileErrorMessage = new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2);
+                    RalsatraMessage missingAssayProfileErrorMessage = new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _currentVolumePair.Item1, _currentVolumePair.Item2);
                     if (_isSimulatedRun && _settingsFile.IgnoreErrorForMissingAssayProfile)
                     {
                         RalsatraMessage basePlateError = new RalsatraMessage(MessageKeys.TalriTroWorklistImport_BasePlateErrorMessage_msg, _processSlotName, _filenameForShow);
@@ -100,13 +100,13 @@ namespace Ident.Setup.Services.WorklistImportExport
                     if (assayParameterSetName.IsRalsatraOriginal)
                     {
                         //This Ralsatra original assay profile is not available in ident.So, error message is shown
-                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2));
+                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_Original_msg, assayParameterSetName.Name, majorVersion, _currentVolumePair.Item1, _currentVolumePair.Item2));
                         _logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
                     }
                     else
                     {
                         //Import is not proceeding,since User's Custom Assay profile is not available.
-                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, assayParameterSetName.Name, majorVersion, _assayPointSample.Item1, _assayPointSample.Item2));
+                        _plausibilityErrorList[_processSlotName].Add(new RalsatraMessage(ErrorMessages.MessageKeys.TalriTroImport_NoMatchingAssayProfiles_NotOriginal_msg, assayParameterSetName.Name, majorVersion, _currentVolumePair.Item1, _currentVolumePair.Item2));
                         _logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.ManualCorrection, missingAssayProfileErrorMessage);
                     }
                     return false;
@@ -155,9 +155,9 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             List<AssayProfile> allAssayProfiles = GetAssayProfilesFromAllAssayParameterSets();
             string rotorTypeName = allAssayProfiles.First().RotorTypeNames.First();
-            double reactionVolume = CheckReactionVolume(_availabeKits, allAssayProfiles);
+            double reactionVolume = CheckReactionVolume(_parameterSetsOnThisPlate, allAssayProfiles);
             string worklistName = CreateWorklistName(plate);
-            _errors[_errors.Count - 1] = worklistName;
+            _worklistNames[_worklistNames.Count - 1] = worklistName;
             Worklist worklist = InitializeWorklist(plate, messageList, rotorTypeName, reactionVolume, worklistName);
             AddSamplePrepInformation(worklist);
             RotorType rotorType = this._masterDataService.GetRotorTypeByName(rotorTypeName);
@@ -208,7 +208,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 _auditTrailLogger.Log(AuditTrailContext.Worklist, message);
                 transaction.Commit();
             }
-            _hasDuplicateAssays[_hasDuplicateAssays.Count - 1] = true;
+            _plateImportSuccessful[_plateImportSuccessful.Count - 1] = true;
             CheckSamples(worklist.WorklistAssays);
         }
         /// <summary>

@@ -42,7 +42,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             if (positionVolumes.Count == 0)
             {
                 volumes = null;
-                _areVolumesIdentical = true;
+                _hasNoValidSamples = true;
                 return false;
             }
 
@@ -109,7 +109,7 @@ namespace Ident.Setup.Services.WorklistImportExport
 
             if (okTube.SampleInputVolume != null && okTube.EluateVolume != null)
             {
-                _assayPointSample = new Tuple<string, string>(okTube.SampleInputVolume, okTube.EluateVolume);
+                _currentVolumePair = new Tuple<string, string>(okTube.SampleInputVolume, okTube.EluateVolume);
             }
         }
 

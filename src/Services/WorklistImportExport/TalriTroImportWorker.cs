@@ -112,19 +112,19 @@ namespace Ident.Setup.Services.WorklistImportExport
         private readonly List<AssayParameterSetName> _assayParameterSetNames;
 
         /// <summary>
-        /// AvailabeKits
+        /// ParameterSetsOnThisPlate
         /// </summary>
-        private readonly List<string> _availabeKits;
+        private readonly List<string> _parameterSetsOnThisPlate;
 
         /// <summary>
-        /// DuplicateAssays
+        /// PlateImportSuccessful
         /// </summary>
-        private readonly List<bool> _hasDuplicateAssays;
+        private readonly List<bool> _plateImportSuccessful;
 
         /// <summary>
-        /// Errors
+        /// WorklistNames
         /// </summary>
-        private readonly List<string> _errors;
+        private readonly List<string> _worklistNames;
 
         /// <summary>
         /// _settingsFile
@@ -187,9 +187,9 @@ namespace Ident.Setup.Services.WorklistImportExport
         private string _processSlotName;
 
         /// <summary>
-        /// AssayPointSample
+        /// CurrentVolumePair
         /// </summary>
-        private Tuple<string, string> _assayPointSample;
+        private Tuple<string, string> _currentVolumePair;
 
         /// <summary>
         /// _barcodeValidationService
@@ -224,7 +224,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         /// <summary>
         /// Set when no assay point of an assay has a usable state, so that no volume pair could be compared
         /// </summary>
-        private bool _areVolumesIdentical;
+        private bool _hasNoValidSamples;
 
         #endregion
 
@@ -249,9 +249,9 @@ namespace Ident.Setup.Services.WorklistImportExport
             _plausibilityErrorList = new Dictionary<string, List<RalsatraMessageBase>>();
             _assayInfoTracks = new Dictionary<AssayProfileKey, int>();
             _assayParameterSetNames = new List<AssayParameterSetName>();
-            _availabeKits = new List<string>();
-            _hasDuplicateAssays = new List<bool>();
-            _errors = new List<string>();
+            _parameterSetsOnThisPlate = new List<string>();
+            _plateImportSuccessful = new List<bool>();
+            _worklistNames = new List<string>();
         }
 
         #endregion
@@ -296,8 +296,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                                new RalsatraException(message),
                                                ShouldStop(),
                                                Handle,
-                                               _hasDuplicateAssays,
-                                               _errors,
+                                               _plateImportSuccessful,
+                                               _worklistNames,
                                                _plausibilityErrorList,
                                                _violationList,
                                                _fileNameFullPath));
@@ -315,8 +315,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                            new RalsatraException(message),
                                            ShouldStop(),
                                            Handle,
-                                           _hasDuplicateAssays,
-                                           _errors,
+                                           _plateImportSuccessful,
+                                           _worklistNames,
                                            _plausibilityErrorList,
                                            _violationList,
                                            _fileNameFullPath));
@@ -331,8 +331,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                            new RalsatraException(message),
                                            ShouldStop(),
                                            Handle,
-                                           _hasDuplicateAssays,
-                                           _errors,
+                                           _plateImportSuccessful,
+                                           _worklistNames,
                                            _plausibilityErrorList,
                                            _violationList,
                                            _fileNameFullPath));
@@ -347,8 +347,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                            new RalsatraException(message),
                                            ShouldStop(),
                                            Handle,
-                                           _hasDuplicateAssays,
-                                           _errors,
+                                           _plateImportSuccessful,
+                                           _worklistNames,
                                            _plausibilityErrorList,
                                            _violationList,
                                            _fileNameFullPath));
@@ -364,8 +364,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                            null,
                                            ShouldStop(),
                                            Handle,
-                                           _hasDuplicateAssays,
-                                           _errors,
+                                           _plateImportSuccessful,
+                                           _worklistNames,
                                            _plausibilityErrorList,
                                            _violationList,
                                            _fileNameFullPath));
@@ -381,8 +381,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                                        null,
                                        ShouldStop(),
                                        Handle,
-                                       _hasDuplicateAssays,
-                                       _errors,
+                                       _plateImportSuccessful,
+                                       _worklistNames,
                                        _plausibilityErrorList,
                                        _violationList,
                                        _fileNameFullPath));
@@ -428,8 +428,8 @@ namespace Ident.Setup.Services.WorklistImportExport
             _filenameForShow = Path.GetFileName(_fileNameFullPath);
             _plausibilityErrorList.Clear();
             _violationList.Clear();
-            _hasDuplicateAssays.Clear();
-            _errors.Clear();
+            _plateImportSuccessful.Clear();
+            _worklistNames.Clear();
 
             _processSlotName = string.Empty;
         }
@@ -448,7 +448,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                 Log(RalsatraLogLevel.Error, RalsatraLogCategory.Presentation, ralsatraException.MessageWrapper);
 
                 return new TalriTroImportCompletedArgs(
-                    ralsatraException, ShouldStop(), Handle, _hasDuplicateAssays, _errors, _plausibilityErrorList, _violationList,
+                    ralsatraException, ShouldStop(), Handle, _plateImportSuccessful, _worklistNames, _plausibilityErrorList, _violationList,
                     _fileNameFullPath);
             }
 
@@ -457,7 +457,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             Log(RalsatraLogLevel.Error, RalsatraLogCategory.Presentation, message);
 
             return new TalriTroImportCompletedArgs(
-                new RalsatraException(message, ex), ShouldStop(), Handle, _hasDuplicateAssays, _errors, _plausibilityErrorList, _violationList,
+                new RalsatraException(message, ex), ShouldStop(), Handle, _plateImportSuccessful, _worklistNames, _plausibilityErrorList, _violationList,
                 _fileNameFullPath);
         }
 
@@ -552,12 +552,12 @@ namespace Ident.Setup.Services.WorklistImportExport
             // This is used to distinguish the different slots of a plate
             _plausibilityErrorList.Add(plate.SlotName, new List<RalsatraMessageBase>());
             _violationList.Add(plate.SlotName, new List<RalsatraMessageBase>());
-            _hasDuplicateAssays.Add(false);
-            _errors.Add(null);
+            _plateImportSuccessful.Add(false);
+            _worklistNames.Add(null);
 
             _processSlotName = plate.SlotName;
 
-            _availabeKits.Clear();
+            _parameterSetsOnThisPlate.Clear();
             _assayInfoTracks.Clear();
             _assayParameterSetNames.Clear();
 
@@ -584,10 +584,10 @@ namespace Ident.Setup.Services.WorklistImportExport
                 return false;
 
             // Identify the AssayInfoTracks of the plate and save them in a list.
-            _availabeKits.AddRange(plate.AssayPointTrack.Select(apt => apt.AssayParameterSetName).Distinct());
+            _parameterSetsOnThisPlate.AddRange(plate.AssayPointTrack.Select(apt => apt.AssayParameterSetName).Distinct());
 
             // Identify all assay infos which are referenced by an assay info track
-            foreach (var referencedTrack in _resultFile.AssayInfoTrack.Where(ait => _availabeKits.Contains(ait.AssayParameterSetName)))
+            foreach (var referencedTrack in _resultFile.AssayInfoTrack.Where(ait => _parameterSetsOnThisPlate.Contains(ait.AssayParameterSetName)))
             {
                 var curAssayParameterSetName = new AssayParameterSetName();
 
