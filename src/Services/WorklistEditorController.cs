@@ -517,9 +517,9 @@ namespace Ident.Setup.Services
 
             if (indexToRemoveWorklistAssayTo > 0 && indexToRemoveWorklistAssayTo != _worklistAssay.Count && SelectedRotorType == _systemConstantsService.Rotor72WellTypeName)
             {
-                var selectedController = _worklistAssay.ElementAtOrDefault(indexToRemoveWorklistAssayTo);
-                this.ModifyEmptyTubesAboveToSelectedAssay(selectedController);
-                this.ModifyEmptyTubesAndBelowToSelectedAssay(selectedController);
+                var followingAssay = _worklistAssay.ElementAtOrDefault(indexToRemoveWorklistAssayTo);
+                this.ModifyEmptyTubesAboveToSelectedAssay(followingAssay);
+                this.ModifyEmptyTubesAndBelowToSelectedAssay(followingAssay);
             }
             else if (indexToRemoveWorklistAssayTo == _worklistAssay.Count)
             {
@@ -545,10 +545,10 @@ namespace Ident.Setup.Services
                 return;
             }
 
-            var hostedController = _worklistAssay.FirstOrDefault(wa => wa.AssayProfileKey == key);
-            var index = _worklistAssay.IndexOf(hostedController);
+            var assayToMove = _worklistAssay.FirstOrDefault(wa => wa.AssayProfileKey == key);
+            var index = _worklistAssay.IndexOf(assayToMove);
 
-            if (index == 0 || index == -1 || hostedController == null)
+            if (index == 0 || index == -1 || assayToMove == null)
             {
                 return;
             }
@@ -561,7 +561,7 @@ namespace Ident.Setup.Services
             UnsubscribeFromChangedEvents();
             NotifySampleListChanging();
             _worklistAssay.RemoveAt(index);
-            _worklistAssay.Insert(index - 1, hostedController);
+            _worklistAssay.Insert(index - 1, assayToMove);
 
             UpdateAssayStripTubeInfoAfterMovement(index, canAssayMovedUp: true);
             UpdateEmptyTubesBetweenAssays();
@@ -569,7 +569,7 @@ namespace Ident.Setup.Services
             // Move the assay kit information as well to the moved assay
             _worklistAssayKitInformationTos.RemoveAt(indexKitinformation);
             _worklistAssayKitInformationTos.Insert(indexKitinformation - 1, assayKitInformationTO);
-            UpdateAssayStripTube(hostedController);
+            UpdateAssayStripTube(assayToMove);
             SubscribeToChangedEvents();
             NotifySampleListChanged();
         }
@@ -582,10 +582,10 @@ namespace Ident.Setup.Services
                 return;
             }
 
-            var hostedController = _worklistAssay.FirstOrDefault(wa => wa.AssayProfileKey == key);
-            var index = _worklistAssay.IndexOf(hostedController);
+            var assayToMove = _worklistAssay.FirstOrDefault(wa => wa.AssayProfileKey == key);
+            var index = _worklistAssay.IndexOf(assayToMove);
 
-            if (index == _worklistAssay.Count - 1 || index == -1 || hostedController == null)
+            if (index == _worklistAssay.Count - 1 || index == -1 || assayToMove == null)
             {
                 return;
             }
@@ -598,14 +598,14 @@ namespace Ident.Setup.Services
             UnsubscribeFromChangedEvents();
             NotifySampleListChanging();
             _worklistAssay.RemoveAt(index);
-            _worklistAssay.Insert(index + 1, hostedController);
+            _worklistAssay.Insert(index + 1, assayToMove);
             UpdateAssayStripTubeInfoAfterMovement(index);
             UpdateEmptyTubesBetweenAssays();
 
             // Move the assay kit information as well to the moved assay
             _worklistAssayKitInformationTos.RemoveAt(indexKitinformation);
             _worklistAssayKitInformationTos.Insert(indexKitinformation + 1, assayKitInformationTO);
-            UpdateAssayStripTube(hostedController);
+            UpdateAssayStripTube(assayToMove);
             SubscribeToChangedEvents();
             NotifySampleListChanged();
         }
@@ -683,15 +683,15 @@ namespace Ident.Setup.Services
             }
         }
 
-        private void ModifyEmptyTubesAboveToSelectedAssay(WorklistAssayTO controllerAssayToChange)
+        private void ModifyEmptyTubesAboveToSelectedAssay(WorklistAssayTO assayToChange)
         {
-            var upperAssayTo = _worklistAssay.ElementAtOrDefault(_worklistAssay.IndexOf(controllerAssayToChange) - 1);
+            var upperAssayTo = _worklistAssay.ElementAtOrDefault(_worklistAssay.IndexOf(assayToChange) - 1);
 
             if (upperAssayTo != null)
             {
-                if (controllerAssayToChange.HasStripTube)
+                if (assayToChange.HasStripTube)
                 {
-                    var numberOfTubes = CalculateTotalNumberOfTubesAboveToAssay(this._worklistAssay.IndexOf(controllerAssayToChange));
+                    var numberOfTubes = CalculateTotalNumberOfTubesAboveToAssay(this._worklistAssay.IndexOf(assayToChange));
                     upperAssayTo.AddEmptyTubes(numberOfTubes);
                 }
                 else
@@ -701,9 +701,9 @@ namespace Ident.Setup.Services
             }
         }
 
-        private void ModifyEmptyTubesAndBelowToSelectedAssay(WorklistAssayTO controllerAssayToChange)
+        private void ModifyEmptyTubesAndBelowToSelectedAssay(WorklistAssayTO assayToChange)
         {
-            for (var i = this._worklistAssay.IndexOf(controllerAssayToChange); i < _worklistAssay.Count; i++)
+            for (var i = this._worklistAssay.IndexOf(assayToChange); i < _worklistAssay.Count; i++)
             {
                 var curentAssayTo = _worklistAssay.ElementAtOrDefault(i);
                 var nextAssayTo = _worklistAssay.ElementAtOrDefault(i + 1);

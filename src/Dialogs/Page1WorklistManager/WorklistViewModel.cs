@@ -387,8 +387,8 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
         {
             using (Container.Resolve<IUnitOfWorkFactory>().Create())
             {
-                var ErrorMessages = Container.Resolve<ITalriTroAutoImportErrorRepository>().GetAllByApplicationId;
-                var errorCount = ErrorMessages.Count();
+                var autoImportErrors = Container.Resolve<ITalriTroAutoImportErrorRepository>().GetAllByApplicationId;
+                var errorCount = autoImportErrors.Count();
 
                 if (localSettings.ImportTalriTroWorklists && localSettings.AutoImportTalriTroWorklists)
                 {

@@ -98,7 +98,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             var startIndexOfSampleBlock = GetStartIndexOfSampleBlock(startIndex, ralsatraAssayProfile, plate, areQuantificationStandardsNecessary);
             var endIndexOfSampleBlock = GetEndIndexOfSampleBlock(ralsatraAssayProfile, plate, areQuantificationStandardsNecessary);
 
-            ControlType sampleType;
+            ControlType controlType;
 
             // Additional external controls are only moved while no positive control was removed from the assay
             if (_areAdditionalExternalControlsMoved)
@@ -106,10 +106,10 @@ namespace Ident.Setup.Services.WorklistImportExport
                 int i = startIndexOfSampleBlock - 1;
                 while (i <= endIndexOfSampleBlock - 1)
                 {
-                    sampleType = MapSampleType(plate.AssayPointTrack[i].SampleType).Item1;
+                    controlType = MapSampleType(plate.AssayPointTrack[i].SampleType).Item1;
 
                     // if any external contorl is found between Controls /Sample Block
-                    if ((sampleType == ControlType.Positive) || (sampleType == ControlType.Negative))
+                    if ((controlType == ControlType.Positive) || (controlType == ControlType.Negative))
                     {
                         // if duplicate control is additional control move sample type and id to additional control
                         plate.AssayPointTrack[i].AdditionalExternalControl = plate.AssayPointTrack[i].SampleType;
@@ -454,36 +454,36 @@ namespace Ident.Setup.Services.WorklistImportExport
         {
             var assayProfile = _assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
             var sampleProfile = assayProfile.SampleProfiles.First(sp => sp.Name == sampleProfileName);
-            var runInfoNode = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == firstTubeIndex);
+            var firstAssayPoint = plate.AssayPointTrack.FirstOrDefault(assayPointTrack => assayPointTrack.RotorPosition == firstTubeIndex);
 
-            if (runInfoNode == null)
+            if (firstAssayPoint == null)
             {
                 return;
             }
 
             var sampleToAdd = new WorklistSample
             {
-                ControlType = MapSampleType(runInfoNode.SampleType).Item1,
-                SampleType = MapSampleType(runInfoNode.SampleType).Item2,
+                ControlType = MapSampleType(firstAssayPoint.SampleType).Item1,
+                SampleType = MapSampleType(firstAssayPoint.SampleType).Item2,
                 SampleProfileName = sampleProfile.Name,
                 CurveVisualization = sampleProfile.CurveVisualization.DeepClone(),
                 UpstreamStatus = upstreamStatus,
-                SPBatchId = runInfoNode.SPBatchId,
-                KitRef = runInfoNode.KitRef,
-                ICKitRef = runInfoNode.ICKitRef,
-                ICConcentration = Convert.ToDouble(runInfoNode.ICConcentration, CultureInfo.InvariantCulture),
-                ICConcentrationFormatted = runInfoNode.ICConcentrationFormatted,
-                ICConcentrationUnit = runInfoNode.ICConcentrationUnit
+                SPBatchId = firstAssayPoint.SPBatchId,
+                KitRef = firstAssayPoint.KitRef,
+                ICKitRef = firstAssayPoint.ICKitRef,
+                ICConcentration = Convert.ToDouble(firstAssayPoint.ICConcentration, CultureInfo.InvariantCulture),
+                ICConcentrationFormatted = firstAssayPoint.ICConcentrationFormatted,
+                ICConcentrationUnit = firstAssayPoint.ICConcentrationUnit
             };
 
             if (sampleToAdd.SampleType != SampleType.Control)
             {
                 // For Sample, the identifier should come from TalriTro_Worlist file
-                sampleToAdd.SampleId = runInfoNode.SampleIdentifier;
-                if (!string.IsNullOrEmpty(runInfoNode.AdditionalExternalControl))
+                sampleToAdd.SampleId = firstAssayPoint.SampleIdentifier;
+                if (!string.IsNullOrEmpty(firstAssayPoint.AdditionalExternalControl))
                 {
                     // We have to add additional external control text to worklist order comment
-                    sampleToAdd.OrderComment = StringFormatter.Format(CultureInfo.CurrentCulture, Messages.TalritroImport_AdditionalExternalControl_SampleOrderComment, runInfoNode.AdditionalExternalControl);
+                    sampleToAdd.OrderComment = StringFormatter.Format(CultureInfo.CurrentCulture, Messages.TalritroImport_AdditionalExternalControl_SampleOrderComment, firstAssayPoint.AdditionalExternalControl);
                 }
             }
             else
@@ -492,16 +492,16 @@ namespace Ident.Setup.Services.WorklistImportExport
                 sampleToAdd.SampleId = sampleProfileName;
                     
                 // Add the Id for information of user.
-                sampleToAdd.OrderComment = StringFormatter.Format(CultureInfo.CurrentCulture, Messages.TalritroImport_SampleOrderComment, runInfoNode.SampleIdentifier);
+                sampleToAdd.OrderComment = StringFormatter.Format(CultureInfo.CurrentCulture, Messages.TalritroImport_SampleOrderComment, firstAssayPoint.SampleIdentifier);
             }           
 
             foreach (var target in sampleProfile.TargetProfileKeys)
             {
-                sampleToAdd.WorklistTargets.Add(new WorklistTarget { TargetProfileName = target.TargetProfileName, Concentration = Convert.ToDouble(runInfoNode.Concentration, CultureInfo.InvariantCulture) });
+                sampleToAdd.WorklistTargets.Add(new WorklistTarget { TargetProfileName = target.TargetProfileName, Concentration = Convert.ToDouble(firstAssayPoint.Concentration, CultureInfo.InvariantCulture) });
                 sampleToAdd.WorklistTargets.First(t => t.TargetProfileName == target.TargetProfileName).TubePositions.Add(firstTubeIndex + target.RelativeTubePosition.Value - 1);
             }
 
-            AddErrorMessagesToSample(runInfoNode, sampleToAdd);
+            AddErrorMessagesToSample(firstAssayPoint, sampleToAdd);
             assay.WorklistSamples.Add(sampleToAdd);
         }
     }
