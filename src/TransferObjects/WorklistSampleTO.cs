@@ -504,9 +504,9 @@ namespace Ident.Setup.TransferObjects
             if (this.SampleIdentifier == null)
             {
                 RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
-                results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
+                results.AddResult(new ValidationResult(message, this, "SampleIdentifier", string.Empty, null));
                 message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
-                results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
+                results.AddResult(new ValidationResult(message, this, "SampleIdentifier", string.Empty, null));
             }
 
             else
@@ -515,14 +515,14 @@ namespace Ident.Setup.TransferObjects
                     this.SampleIdentifier.Count() > 40)
                 {
                     RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId);
-                    results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
+                    results.AddResult(new ValidationResult(message, this, "SampleIdentifier", string.Empty, null));
                 }
 
                 var regex = new System.Text.RegularExpressions.Regex("^[^\\/:\\*\\?\"<>|\\\\"+"]{1,40}$");
                 if (!regex.IsMatch(this.SampleIdentifier))
                 {
                     RalsatraMessage message = new RalsatraMessage(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId_Regex);
-                    results.AddResult(new ValidationResult(message, (object)this, "SampleIdentifier", string.Empty, (Validator)null));
+                    results.AddResult(new ValidationResult(message, this, "SampleIdentifier", string.Empty, null));
                 }
             }
         }

@@ -206,8 +206,7 @@ namespace Ident.Setup.Services.WorklistImportExport
         private Worklist DeserializeWorklist()
         {
             var xmlSerializationService = this.container.Resolve<IXmlSerializationService>();
-            Worklist worklist = xmlSerializationService.Deserialize<Worklist>(this.worklistPath, false, false);
-            return worklist;
+            return xmlSerializationService.Deserialize<Worklist>(this.worklistPath, false, false);
         }
 
         private ApplicationMode GetCurrentMode()
