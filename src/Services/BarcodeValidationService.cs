@@ -234,11 +234,11 @@ namespace Ident.Setup.Services
 
             if (_applicationMode == ApplicationModes.UserDefinedTest)
             {
-                validationResults.AddAllResults(InnerCheckLotNumber(assayProfileName, validLotNumber, 1, 40, null, new RalsatraMessage(MessageKeys.AssaysView_LotNumberMustBeMax40AlphaChars_msg, assayProfileName), string.Empty, null));
+                validationResults.AddAllResults(InnerCheckLotNumber(assayProfileName, validLotNumber, UserDefinedLotNumberMinLength, UserDefinedLotNumberMaxLength, null, new RalsatraMessage(MessageKeys.AssaysView_LotNumberMustBeMax40AlphaChars_msg, assayProfileName), string.Empty, null));
             }
             else
             {
-                validationResults.AddAllResults(InnerCheckLotNumber(assayProfileName, validLotNumber, 4, 10, new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName), new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName), @"^\d*$", new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName)));
+                validationResults.AddAllResults(InnerCheckLotNumber(assayProfileName, validLotNumber, LotNumberMinLength, LotNumberMaxLength, new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName), new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName), @"^\d*$", new RalsatraMessage(MessageKeys.AssaysView_InvalidLotNumber, assayProfileName)));
             }
 
             return validationResults;
@@ -307,11 +307,11 @@ namespace Ident.Setup.Services
 
             if (_applicationMode == ApplicationModes.UserDefinedTest)
             {
-                validationResults.AddAllResults(InnerCheckMaterialNumber(assayProfileName, materialNumber, assayProfile, 40, new RalsatraMessage(MessageKeys.AssaysView_MaterialNumberMustBeMax40AlphaChars_msg, assayProfileName), string.Empty, null));
+                validationResults.AddAllResults(InnerCheckMaterialNumber(assayProfileName, materialNumber, assayProfile, UserDefinedMaterialNumberMaxLength, new RalsatraMessage(MessageKeys.AssaysView_MaterialNumberMustBeMax40AlphaChars_msg, assayProfileName), string.Empty, null));
             }
             else
             {
-                validationResults.AddAllResults(InnerCheckMaterialNumber(assayProfileName, materialNumber, assayProfile, 7, null, @"^\w*$", new RalsatraMessage(MessageKeys.AssaysView_MaterialNumberMustContain7Digits_msg, assayProfileName)));
+                validationResults.AddAllResults(InnerCheckMaterialNumber(assayProfileName, materialNumber, assayProfile, MaterialNumberLength, null, @"^\w*$", new RalsatraMessage(MessageKeys.AssaysView_MaterialNumberMustContain7Digits_msg, assayProfileName)));
             }
 
             return validationResults;

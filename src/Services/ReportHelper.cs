@@ -123,7 +123,7 @@ namespace Ident.Setup.Services
         {
             return new MitavikReportLabel(left, top, width, height, headline)
             {
-                Style = { Font = {  FontFamily = "Arial", FontSize = 14, Color = Color.FromArgb(54, 95, 145), FontWeight = Labels.lbl_Report_FontWeight },
+                Style = { Font = {  FontFamily = "Arial", FontSize = HeadlineFontSize, Color = StandardBlue, FontWeight = Labels.lbl_Report_FontWeight },
                           Padding = {Bottom = 0, Top = 0}
                 }
             };

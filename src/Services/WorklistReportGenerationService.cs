@@ -444,7 +444,7 @@ namespace Ident.Setup.Services
                 this.mitavikReport.Body.Items.Add(headlineLabel);
                 this.currentPosition += headlineLabel.Extent.Height;
 
-                MitavikReportRectangle headlineLine = new MitavikReportRectangle(WorklistReportWorker.StandardTableStartPosition, this.currentPosition, WorklistReportWorker.StandardTableWidth, 0.01, Color.FromArgb(54, 95, 145));
+                MitavikReportRectangle headlineLine = new MitavikReportRectangle(WorklistReportWorker.StandardTableStartPosition, this.currentPosition, WorklistReportWorker.StandardTableWidth, 0.01, ReportHelper.StandardBlue);
 
                 this.mitavikReport.Body.Items.Add(headlineLine);
                 this.currentPosition += headlineLine.Extent.Height;
@@ -565,7 +565,7 @@ namespace Ident.Setup.Services
                 sampleInformationTable.HeaderHeight = 0;
                 sampleInformationTable.HeaderCanGrow = false;
 
-                return this.currentPosition = this.currentPosition + 1.5 + WorklistReportWorker.StandardSpaceAfterTable;
+                return this.currentPosition = this.currentPosition + ReportHelper.StandardTableWithHeadlineHeight + WorklistReportWorker.StandardSpaceAfterTable;
             }
 
             /// <summary>
@@ -742,7 +742,7 @@ namespace Ident.Setup.Services
 
                 sampleDetailTable.TableLayoutDirection = TableLayoutDirection.Vertical;
 
-                return this.currentPosition = this.currentPosition + 1.5 + WorklistReportWorker.StandardSpaceAfterTable;
+                return this.currentPosition = this.currentPosition + ReportHelper.StandardTableWithHeadlineHeight + WorklistReportWorker.StandardSpaceAfterTable;
             }
 
             /// <summary>
