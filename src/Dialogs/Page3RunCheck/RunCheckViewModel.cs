@@ -816,7 +816,7 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
 		}
 
 		/// <summary>
-		/// When no cycler is connected: Show an information to warn the user [Check#2].
+		/// When no cycler is connected: Show an information to warn the user.
 		/// </summary>
 		private void UpdateMessages()
 		{

@@ -1382,7 +1382,6 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
         /// <summary>
         /// Handles the RightMouse Click behaviour for mouse right button, on single row, single column and single cell.
-        /// Task No: #3438
         /// </summary>
         /// <param name="sender">The Object</param>
         /// <param name="e">RoutedEventArgs parameter</param>
