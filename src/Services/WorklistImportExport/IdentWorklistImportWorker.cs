@@ -92,7 +92,7 @@ namespace Ident.Setup.Services.WorklistImportExport
                         {
                             using (IGenericTransaction transaction = unitOfWork.StartTransaction())
                             {
-                                DeleteWorklist(existingWorklist, unitOfWork, worklistRepository);
+                                DeleteWorklist(existingWorklist, worklistRepository);
                                 AdaptWorklist(worklist);
                                 worklistRepository.SaveOrUpdate(worklist);
                                 this.IdentAuditTrailLogger.Log(AuditTrailContext.Worklists,
@@ -136,7 +136,7 @@ namespace Ident.Setup.Services.WorklistImportExport
             }
         }
 
-        private static void DeleteWorklist(Worklist existingWorklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository)
+        private static void DeleteWorklist(Worklist existingWorklist, IWorklistRepository worklistRepository)
         {
             worklistRepository.Delete(existingWorklist);
         }
