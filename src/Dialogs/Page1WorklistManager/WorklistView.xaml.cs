@@ -230,9 +230,9 @@ namespace Ident.Setup.Dialogs.Page1WorklistManager
             }
 
             int numberOfChildren = VisualTreeHelper.GetChildrenCount(parent);
-            for (var errorIndex = 0; errorIndex < numberOfChildren; errorIndex++)
+            for (var childIndex = 0; childIndex < numberOfChildren; childIndex++)
             {
-                DependencyObject rootChild = VisualTreeHelper.GetChild(parent, errorIndex);
+                DependencyObject rootChild = VisualTreeHelper.GetChild(parent, childIndex);
                 if ((rootChild as T) == null)
                 {
                     child = this.FindChild<T>(rootChild, childName);

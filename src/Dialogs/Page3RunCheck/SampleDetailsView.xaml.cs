@@ -94,24 +94,24 @@ namespace Ident.Setup.Dialogs.Page3RunCheck
 
             StringBuilder sbRows = new StringBuilder();
             DataRow dataRow = gridControl.GetContainerFromItem(sample) as DataRow;
-            string[] colorStyle = { sample.SampleColor.ToString(), sample.LineStyle.ToString(), sample.SampleIdentifier, sample.SampleTypeEnumRepresentation, sample.AssayShortName, sample.Comment };
+            string[] sampleArray = { sample.SampleColor.ToString(), sample.LineStyle.ToString(), sample.SampleIdentifier, sample.SampleTypeEnumRepresentation, sample.AssayShortName, sample.Comment };
 
-            for (int tt = 0; tt < sample.TubePositions.Count; tt++)
+            for (int tubeIndex = 0; tubeIndex < sample.TubePositions.Count; tubeIndex++)
             {
-                if (tt != 0)
+                if (tubeIndex != 0)
                 {
-                    colorStyle[0] = colorStyle[1] = colorStyle[2] = colorStyle[3] = colorStyle[4] = colorStyle[5] = DefaultSampleRepresentation;
+                    sampleArray[0] = sampleArray[1] = sampleArray[2] = sampleArray[3] = sampleArray[4] = sampleArray[5] = DefaultSampleRepresentation;
                 }
                 foreach (Cell cell in dataRow.Cells)
                 {
-                    if (cell.FieldName == Column_Position) sbRows.Append(sample.TubePositions[tt]);
-                    if (cell.FieldName == Column_Color) sbRows.Append(Tab + colorStyle[0]);
-                    if (cell.FieldName == Column_LineStyle) sbRows.Append(Tab + colorStyle[1]);
-                    if (cell.FieldName == Column_SampleId) sbRows.Append(Tab + colorStyle[2]);
-                    if (cell.FieldName == Column_Type) sbRows.Append(Tab + colorStyle[3]);
-                    if (cell.FieldName == Column_ResultTarget) sbRows.Append(Tab + sample.Targets[tt]);
-                    if (cell.FieldName == Column_Configuration) sbRows.Append(Tab + colorStyle[4]);
-                    if (cell.FieldName == Column_Comment) sbRows.Append(Tab + colorStyle[5]);
+                    if (cell.FieldName == Column_Position) sbRows.Append(sample.TubePositions[tubeIndex]);
+                    if (cell.FieldName == Column_Color) sbRows.Append(Tab + sampleArray[0]);
+                    if (cell.FieldName == Column_LineStyle) sbRows.Append(Tab + sampleArray[1]);
+                    if (cell.FieldName == Column_SampleId) sbRows.Append(Tab + sampleArray[2]);
+                    if (cell.FieldName == Column_Type) sbRows.Append(Tab + sampleArray[3]);
+                    if (cell.FieldName == Column_ResultTarget) sbRows.Append(Tab + sample.Targets[tubeIndex]);
+                    if (cell.FieldName == Column_Configuration) sbRows.Append(Tab + sampleArray[4]);
+                    if (cell.FieldName == Column_Comment) sbRows.Append(Tab + sampleArray[5]);
                 }
                 sbRows.Append(Environment.NewLine);
             }
