@@ -90,15 +90,8 @@ namespace Ident.Setup.Services.WorklistImportExport
                     {
                         if (overwrite)
                         {
-                            using (IGenericTransaction transaction = unitOfWork.StartTransaction())
-                            {
-                                DeleteWorklist(existingWorklist, worklistRepository);
-                                AdaptWorklist(worklist);
-                                worklistRepository.SaveOrUpdate(worklist);
-                                this.IdentAuditTrailLogger.Log(AuditTrailContext.Worklists,
-                                    new RalsatraMessage(LogMessages.MessageKeys.WorklistOverwritten_adt, worklist.Name));
-                                transaction.Commit();
-                            }
+                            AdaptWorklist(worklist);
+                            OverwriteWorklist(existingWorklist, worklist, unitOfWork, worklistRepository);
                             SendCompletedEvent(new IdentWorklistImportCompletedArgs(null, ShouldStop(), Handle, true, this.worklistPath, worklist.Name, false));
                         }
                         else
@@ -125,10 +118,22 @@ namespace Ident.Setup.Services.WorklistImportExport
                 new RalsatraMessage(LogMessages.MessageKeys.WorklistImported_adt, worklist.Name));
         }
 
-        private void SaveWorklist(Worklist worklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository, RalsatraMessage auditTrailMessage)
+        private void OverwriteWorklist(Worklist existingWorklist, Worklist worklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository)
+        {
+            SaveWorklist(worklist, unitOfWork, worklistRepository,
+                new RalsatraMessage(LogMessages.MessageKeys.WorklistOverwritten_adt, worklist.Name), existingWorklist);
+        }
+
+        /// <summary>Stores the worklist and its audit entry in one transaction, with the deletion of the worklist it replaces, if any.</summary>
+        private void SaveWorklist(Worklist worklist, IUnitOfWork unitOfWork, IWorklistRepository worklistRepository, RalsatraMessage auditTrailMessage, Worklist replacedWorklist = null)
         {
             using (IGenericTransaction transaction = unitOfWork.StartTransaction())
             {
+                if (replacedWorklist != null)
+                {
+                    DeleteWorklist(replacedWorklist, worklistRepository);
+                }
+
                 worklistRepository.SaveOrUpdate(worklist);
 
                 this.IdentAuditTrailLogger.Log(AuditTrailContext.Worklists, auditTrailMessage);
