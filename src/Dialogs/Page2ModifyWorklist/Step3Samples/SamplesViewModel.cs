@@ -434,7 +434,8 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
                     bool shouldProceed = true;
 
                     var selectedSamplesInAssayCount = talritroSPResultFileTO.TalriTroSPSampleTrackList.Where(s => s.IsSampleSelected).Count();
-                    foreach (var targetSample in WorklistSampleList.Skip(selRowIndex).Where(s => s.SampleType == SampleType.NormalSample && s.AssayTooltip == assayTooltip).Take(selectedSamplesInAssayCount))
+                    var targetSamples = WorklistSampleList.Skip(selRowIndex).Where(s => s.SampleType == SampleType.NormalSample && s.AssayTooltip == assayTooltip).ToList();
+                    foreach (var targetSample in targetSamples.Take(selectedSamplesInAssayCount))
                     {
                         if (!string.IsNullOrEmpty(targetSample.SampleIdentifier))
                         {
@@ -455,27 +456,13 @@ namespace Ident.Setup.Dialogs.Page2ModifyWorklist.Step3Samples
 
                     if (shouldProceed)
                     {
-                        foreach (var qiasympohnySPSampleTrack in talritroSPResultFileTO.TalriTroSPSampleTrackList)
+                        var selectedSampleTracks = talritroSPResultFileTO.TalriTroSPSampleTrackList.Where(s => s.IsSampleSelected);
+                        foreach (var target in selectedSampleTracks.Zip(targetSamples, (track, sample) => new { Track = track, Sample = sample }))
                         {
-                            if (qiasympohnySPSampleTrack.IsSampleSelected)
-                            {
-                                while (selRowIndex < sampleCount && (WorklistSampleList[selRowIndex].SampleType != SampleType.NormalSample || WorklistSampleList[selRowIndex].AssayTooltip != assayTooltip))
-                                {
-                                    selRowIndex++;
-                                }
+                            target.Sample.SampleIdentifier = target.Track.SampleID;
 
-                                if (selRowIndex >= sampleCount)
-                                {
-                                    break;
-                                }
-
-                                WorklistSampleList[selRowIndex].SampleIdentifier = qiasympohnySPSampleTrack.SampleID;
-
-                                // EluateRackID_SamplePos_Status
-                                WorklistSampleList[selRowIndex].Comment = string.Concat(talritroSPResultFileTO.EluateRackID, "_", qiasympohnySPSampleTrack.SamplePosition, "_", qiasympohnySPSampleTrack.SampleStatus);
-
-                                selRowIndex++;
-                            }
+                            // EluateRackID_SamplePos_Status
+                            target.Sample.Comment = string.Concat(talritroSPResultFileTO.EluateRackID, "_", target.Track.SamplePosition, "_", target.Track.SampleStatus);
                         }
                     }
                 }
