@@ -39,12 +39,7 @@ namespace Ident.Setup.Tests
             this.container.RegisterType<ITalriTroSPImportService, TalriTroSPImportService>();
             this.container.RegisterType<IIdentWorklistExportService, IdentWorklistExportService>();
             this.mode = this.container.Resolve<ISessionController>().CurrentSession.Mode;
-            var profile = new AssayProfile { Name = "AssayA", ShortName = "A", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated };
-            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
-            profile.SampleProfiles[0].TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
-            profile.RotorTypeNames.Add("72-Well Rotor");
-            profile.ReactionVolumes.Add(25);
-            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+            this.AddProfile("AssayA", new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
         }
 
         public void Dispose()
@@ -65,12 +60,9 @@ namespace Ident.Setup.Tests
             Assert.Equal("AssayA", stored.WorklistAssays.Single().AssayProfileName);
 
             // a control typed by its control type
-            var withControl = new AssayProfile { Name = "AssayP", Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated };
-            withControl.SampleProfiles.Add(new SampleProfile { Name = "PC", SampleType = SampleType.Control, ControlType = ControlType.Positive, NumberOfTubes = 1 });
-            withControl.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
-            withControl.RotorTypeNames.Add("72-Well Rotor");
-            withControl.ReactionVolumes.Add(25);
-            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(withControl);
+            this.AddProfile("AssayP",
+                new SampleProfile { Name = "PC", SampleType = SampleType.Control, ControlType = ControlType.Positive, NumberOfTubes = 1 },
+                new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, AllowReplicates = true, NumberOfTubes = 1 });
             Assert.Null(this.ImportLims(this.WriteLims("Order2", "1", ApplicationModes.Closed, "AssayP", "Positive")).Error);
             var controlFirst = this.container.Resolve<IWorklistRepository>().GetByNameIgnoreCase("Order2", ApplicationModes.Closed).WorklistAssays.Single().WorklistSamples;
             Assert.Equal(new[] { ControlType.Positive, ControlType.None }, controlFirst.Select(s => s.ControlType));
@@ -136,6 +128,21 @@ namespace Ident.Setup.Tests
             var empty = this.ImportSp(this.WriteSp("sp2.xml", string.Empty));
             Assert.NotNull(empty.Error);
             Assert.Null(empty.TalritroFile);
+        }
+
+        /// <summary>Stores an activated assay profile of the closed mode, version 1.0.0.0, on the 72-well rotor with reaction volume 25.</summary>
+        private void AddProfile(string name, params SampleProfile[] sampleProfiles)
+        {
+            var profile = new AssayProfile { Name = name, ShortName = name.Substring(name.Length - 1), Version = new RalsatraVersion(1, 0, 0, 0), ApplicationMode = ApplicationModes.Closed, ActivationState = ActivationState.Activated };
+            foreach (var sampleProfile in sampleProfiles)
+            {
+                profile.SampleProfiles.Add(sampleProfile);
+                sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
+            }
+
+            profile.RotorTypeNames.Add("72-Well Rotor");
+            profile.ReactionVolumes.Add(25);
+            this.container.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
         }
 
         private Worklist NewWorklist(string name)
