@@ -331,12 +331,16 @@ namespace Ident.Setup.TransferObjects
             {
                 totalNumberOfTubes = worklistSamples.Where(sample => sample.IsNotEmptyTubeBetweenAssay).Sum(sample => sample.NumberOfTubes);
             }
+            else
+            {
+                // the total counts this assay's empty tubes as well, which are removed below
+                totalNumberOfTubes -= worklistSamples.Where(sample => !sample.IsNotEmptyTubeBetweenAssay).Sum(sample => sample.NumberOfTubes);
+            }
 
+            RemoveEmptyTube();
             int emptySlots = totalNumberOfTubes % NumberOfTubesInStrip;
             if (emptySlots != 0)
             {
-                RemoveEmptyTube();
-
                 int numberOfEmptyTubes = (NumberOfTubesInStrip - emptySlots);
                 for (int emptyTube = 1; emptyTube <= numberOfEmptyTubes; emptyTube++)
                 { 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Ident.Infrastructure;
 using Ident.Infrastructure.HostServices;
@@ -40,17 +41,23 @@ namespace Ident.Setup.Tests
             c.RegisterType<ISetupRunController, SetupRunController>();
             c.RegisterType<IWorklistEditorController, WorklistEditorController>();
 
-            // assay "Assay A": a negative control and test samples, one tube each
-            profile = new AssayProfile { Name = "Assay A", ShortName = "A", Version = new RalsatraVersion("1.0.0"), ApplicationMode = Mode, ActivationState = ActivationState.Activated };
-            profile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
-            profile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, NumberOfTubes = 1 });
-            foreach (var sampleProfile in profile.SampleProfiles)
+            profile = StoreProfile("Assay A", "A");
+        }
+
+        /// <summary>Stores an assay profile with a negative control and test samples, one tube each.</summary>
+        private AssayProfile StoreProfile(string name, string shortName)
+        {
+            var assayProfile = new AssayProfile { Name = name, ShortName = shortName, Version = new RalsatraVersion("1.0.0"), ApplicationMode = Mode, ActivationState = ActivationState.Activated };
+            assayProfile.SampleProfiles.Add(new SampleProfile { Name = "NC", SampleType = SampleType.Control, ControlType = ControlType.Negative, NumberOfTubes = 1 });
+            assayProfile.SampleProfiles.Add(new SampleProfile { Name = "Sample", SampleType = SampleType.NormalSample, NumberOfTubes = 1 });
+            foreach (var sampleProfile in assayProfile.SampleProfiles)
             {
                 sampleProfile.TargetProfileKeys.Add(new TargetProfileKey { TargetProfileName = "T1", RelativeTubePosition = 1 });
             }
 
-            profile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = Material });
-            c.Resolve<IAssayProfileRepository>().SaveOrUpdate(profile);
+            assayProfile.AllowedKitMaterialNumbers.Add(new AllowedKitMaterialNumber { MaterialNumber = Material });
+            c.Resolve<IAssayProfileRepository>().SaveOrUpdate(assayProfile);
+            return assayProfile;
         }
 
         private ApplicationMode Mode => c.Resolve<ISessionController>().CurrentSession.Mode;
@@ -226,6 +233,38 @@ namespace Ident.Setup.Tests
             samples = new ValidationResults();
             editor.GetSamplesValidationResults(samples);
             Assert.Equal(Text(ErrorMessages.MessageKeys.WorklistSample_Validation_SampleId), Assert.Single(samples).Message);
+        }
+
+        [Theory]
+        [InlineData(1, 6)]  // A (3 tubes, one of them empty before the move) is filled up to the strip that S starts
+        [InlineData(0, 3)]  // A ends where that strip starts: its empty tube goes
+        public void EmptyTubesOnA72WellRotorFillTheStripBeforeEachStripTubeAssayAfterAMove(int testSamplesOfC, int tubesOfA)
+        {
+            var editor = c.Resolve<IWorklistEditorController>();
+            editor.Initialize(WorklistEditorAction.Create, 0);
+            editor.SelectedRotorType = "72-Well Rotor";
+            var keys = new List<AssayProfileKey>();
+            foreach (var (name, testSamples, stripTube) in new[] { ("F", 3, false), ("C", testSamplesOfC, false), ("S", 3, true), ("A", 2, false) })
+            {
+                var key = name == "A" ? profile.AssayProfileKey : StoreProfile("Assay " + name, name).AssayProfileKey;
+                keys.Add(key);
+                editor.AddAssayToWorklist(key);
+                editor.ChangeNumberOfTestSamples(key, testSamples);
+                if (stripTube)
+                {
+                    // the strip tube check box of the assays page
+                    var assay = editor.WorklistAssayList.Last();
+                    assay.HasStripTube = true;
+                    editor.UpdateAssayStripTube(assay);
+                }
+            }
+
+            int[] Tubes() => editor.WorklistAssayList.Select(a => a.WorklistSamples.Sum(s => s.NumberOfTubes)).ToArray();
+            Assert.Equal(new[] { 4, 4, 4, 4 }, Tubes());
+
+            // S below A: C loses its empty tubes
+            editor.MoveAssayDown(keys[2]);
+            Assert.Equal(new[] { 4, 1 + testSamplesOfC, tubesOfA, 4 }, Tubes());
         }
 
         public static TheoryData<string, string, string> BarcodeCases => new TheoryData<string, string, string>
